@@ -1,0 +1,44 @@
+/*
+ * A ballista arrow that, on a hit, spawns an explosion half a unit below itself and deals ranged
+ * physical damage. The damage is halved against AntiRanger targets and multiplied by five against
+ * buildings, so 40 damage on an AntiRanger building gives 40 / 2 × 5 = 100. ReSetTarget aims 13
+ * units ahead on the bullet's side, to the right for player bullets and to the left otherwise, and
+ * keeps the old target's height.
+ */
+using UnityEngine;
+
+public class BalistarBullet : arrows
+{
+    protected override void DestroyArrow(InforUnitBar _t)
+    {
+        Vector3 position = new Vector3(this.tran.position.x, this.tran.position.y - 0.5f, this.tran.position.z);
+        Quaternion rotation = (_t) .transform.rotation;
+        rotation.y += 180f;
+        ObjectPoolManager.CreatePooled(this.ex, position, rotation);
+        float amount = this.damage;
+        if (_t.Properties.AntiRanger)
+        {
+            amount /= 2f;
+        }
+        if (!_t.Properties.Building)
+        {
+            MathP.PhysicRangeDamage(amount, _t, true, false);
+        }
+        else
+        {
+            MathP.PhysicRangeDamage((float) (amount * 5f), _t, true, false);
+        }
+    }
+
+    protected override void ReSetTarget()
+    {
+        if (base.CompareTag("PlayerBullet"))
+        {
+            this.targetPos = new Vector3(this.tran.position.x + 13f, this.targetPos.y, this.targetPos.z);
+        }
+        else
+        {
+            this.targetPos = new Vector3(this.tran.position.x - 13f, this.targetPos.y, this.targetPos.z);
+        }
+    }
+}

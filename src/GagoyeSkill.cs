@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// When the bullet ends, it spawns an immune unit with 400 HP at fixed height 1.694, on the
+/// shooter's side.
+/// </summary>
+public class GagoyeSkill : BasicBullet {
+
+	public GameObject _Skill;
+
+	protected override void OnDes ()
+	{
+		InforUnitBar _tempSkill = ObjectPoolManager.CreatePooled(_Skill, new Vector2(transform.position.x,1.694f), transform.rotation).GetComponent<InforUnitBar>();
+		_tempSkill.Properties.Immu = true;
+		_tempSkill.maxHP = 400;
+		_tempSkill.tag = tag;
+		if(!CompareTag("Player")){
+			// Non-player spawns use layer 9.
+			_tempSkill.gameObject.layer = 9;
+		}
+	}
+}

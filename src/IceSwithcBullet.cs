@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Behaviour comes entirely from forwardBu.
+/// </summary>
+public class IceSwithcBullet : forwardBu
+{
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Adds _Exp percent of a unit's damage as a buff while attached.
+/// </summary>
+public class IncreaseDamage : SkillPoint
+{
+	public GameObject _Effect;
+	public float _Exp{get;set;}
+	UnitAttack _Attack;
+	float dam;
+	Animator ani;
+	GameObject e;
+
+	protected override void Start ()
+	{
+		dying = true;
+		_Attack = GetComponent<UnitAttack>();
+		if(_Effect != null){
+			e = Instantiate(_Effect, transform.position, Quaternion.identity) as GameObject;
+			e.transform.parent = transform;
+			ani = e.GetComponent<Animator>();
+			StartCoroutine("ChangeEffect");
+		}
+		// Damage 50 with _Exp 2 adds 1.
+		dam = (_Attack.damage/100f) * _Exp;
+		_Attack._BuffDamage += MathP.Rounding(dam);
+		base.Start ();
+	}
+
+	IEnumerator ChangeEffect(){
+		yield return new WaitForSeconds(1.4f);
+		ani.SetBool("oho", true);
+	}
+
+	protected override void RepareToDead ()
+	{
+		base.RepareToDead ();
+	}
+
+	/// <summary>
+	/// The same rounded value is taken back, so dam must not change in between.
+	/// </summary>
+	void OnDestroy(){
+		Destroy(e);
+		_Attack._BuffDamage -= MathP.Rounding(dam);
+
+	}
+}

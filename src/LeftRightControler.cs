@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members, so attaching it does nothing.
+/// </summary>
+public class LeftRightControler : MonoBehaviour
+{
+    
+
+}

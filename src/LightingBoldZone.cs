@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// Spawns Lighting strikes and darkens the background for as long as the zone lives.
+/// </summary>
+public class LightingBoldZone : CreateItemRandomZone
+{
+    #region Private member
+    private Ground _bg;
+    #endregion
+
+    protected override void Start()
+    {
+        base.Start();
+        _bg = GameObject.Find("BG").GetComponent<Ground>();
+        _bg.BGStartDark();
+    }
+
+    protected override void DeadNow()
+    {
+        // Undoes the BGStartDark call from Start before the base teardown.
+        _bg.BGEndDark();
+        base.DeadNow();
+    }
+
+    protected override void SetItemInfo(GameObject item)
+    {
+        var damge = item.GetComponent<Lighting>();
+        damge.Damage = power;
+        if(CompareTag("EnemyZone"))
+        {
+            // Targets are chosen from this zone's own tag, not from targetTag.
+            damge.targetTag = "Player";
+        }
+        else
+        {
+            damge.targetTag = "Enemy";
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour; it only lets the component be attached.
+/// </summary>
+public class NetGameManager : MonoBehaviour {
+	
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ScoreSurvival : MonoBehaviour {
+
+	public Text _Text;
+
+	void Start(){
+		// Casting to int truncates; 125.7 seconds shows as 2 : 5.
+		int min = (int)PlayerData.Data.SurvivalScore/60;
+		int sec = (int)PlayerData.Data.SurvivalScore-min*60;
+		if(sec <= 0){
+			sec = 0;
+		}
+		// Seconds are not zero padded, so 2 : 5 rather than 2 : 05.
+		_Text.text = min+" : "+sec;
+	}
+}
