@@ -51,7 +51,7 @@ public class AnubisCoffinBullet : StraightAhead
         else
         {
             this.skill.Disable(false);
-            if (info.type == UnitName.Train)
+            if (info.type == InforUnitBar.Type.Train)
             {
                 ObjectPoolManager.DestroyPooled(base.gameObject);
             }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Dortavio.UI.StatusBar;
 
 /// <summary>
 /// Panel that compares the selected card's current stats with the upgraded stats and routes the

@@ -36,7 +36,7 @@ public class ForestGuadianBullet : SmartBullet
         _moveUp = !_moveUp;
     }
 
-    public void CreateBullet(Transform tran, ForestGuardianSkillTwo unit, Darts darts, float z, bool isSpecicalSkill)
+    public void CreateBullet(Transform tran, ForestGuardianSkillTwo unit, Darts darts, float z, bool isSpecicalSkill = false)
     {
         _collider.enabled = true;
         _Ani.enabled = true;

@@ -12,7 +12,7 @@ using UnityEngine;
 public class InforUnitBar : MonoBehaviour {
 	
 	public GameObject _MiniMapIcon;
-	public enum Type {Base, Tower, Unit};
+	public enum Type {Base, Tower, Unit, Akaran, Train};
 	public Type type = Type.Unit;
 	public GameObject _DeadEffect;
 	public Unit Properties;
@@ -271,7 +271,7 @@ public class InforUnitBar : MonoBehaviour {
 	/// alpha. On later hits against a Building, baseE calls LastStand while at or below half of
 	/// maxHP.
 	/// </summary>
-	public void RefrestHealthBar(int damage,bool specical){
+	public void RefrestHealthBar(int damage,bool specical=false){
 	
 		if(damage != 0){
 			if(!firstHit){

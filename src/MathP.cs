@@ -38,7 +38,7 @@ public class MathP:MonoBehaviour {
 				return (int)number;
 		}
 
-		public static void PhysicNearDamage(float damage,InforUnitBar target,bool BlockByShield,bool SpecicalAttack)
+		public static void PhysicNearDamage(float damage,InforUnitBar target,bool BlockByShield=true,bool SpecicalAttack=false)
 		{
 				if (!target._Visible)
 						return;
@@ -59,7 +59,7 @@ public class MathP:MonoBehaviour {
 				
 		}
 		
-		public static void PhysicRangeDamage(float damage,InforUnitBar target,bool BlockByShield,bool SpecicalAttack)
+		public static void PhysicRangeDamage(float damage,InforUnitBar target,bool BlockByShield=true,bool SpecicalAttack=false)
 		{
 				if (!target._Visible)
 						return;
@@ -79,7 +79,7 @@ public class MathP:MonoBehaviour {
 				}
 		}
 
-		public static void MagicDamage(float damage,InforUnitBar target,bool BlockByShield,bool SpecicalAttack, bool near)
+		public static void MagicDamage(float damage,InforUnitBar target,bool BlockByShield=true,bool SpecicalAttack=false, bool near=false)
 		{
 				if (!target._Visible)
 						return;

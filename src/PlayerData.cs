@@ -94,7 +94,7 @@ public class CardInventory
 	/// Stats at level l are base + (l-1)*upgrade step. For example, with power 10 and a step of 2,
 	/// level 3 gives 14. A name missing from either list throws NullReferenceException.
 	/// </summary>
-	public CardInventory(string name,int l,bool isSkill)
+	public CardInventory(string name,int l,bool isSkill=false)
 	{
 		PlayerData data=GameObject.Find("PlayerCustom").GetComponent<PlayerData>();
 		CardInventory upgrade=null;
@@ -232,6 +232,7 @@ public class PlayerData : MonoBehaviour {
 	public List<CardUse> cardSkillUse= new List<CardUse>();
 	public List<CardUse> cardSkillUseTemp= new List<CardUse>();
 	public List<MyCard> myUnitCard= new List<MyCard>();
+	public List<HeroModel> _myHeroCard= new List<HeroModel>();
 	public List<CardUse> cardUnitUse= new List<CardUse>();
 	public List<CardUse> cardUnitUseTemp= new List<CardUse>();
     public List<LevelStar> myLevelStar= new List<LevelStar>();

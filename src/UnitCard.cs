@@ -16,6 +16,7 @@ using UnityEngine.UI;
 public class UnitCard : Card
 {
 	[HideInInspector] public CardInventory cardProperties; //card properties in script execute in game
+	[HideInInspector] public MoneyControl mo;
 
 	protected bool paused;
 
@@ -285,6 +286,13 @@ public class UnitCard : Card
 			skill._SkillImage = _UnitSprite;
 		}
 		
+	}
+	
+	private void ReStart()
+	{
+		// A ready flash left from the last reload stops before the new cooldown starts.
+		StopCoroutine("Flashing");
+		_reload.enabled = false;
 	}
 	
 	IEnumerator Realoading()

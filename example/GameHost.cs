@@ -1,0 +1,158 @@
+// The host: what the engine and its editor do for the game. It sets the screen, registers the scenes and the
+// Resources assets, loads "mainMenu" and runs a player's typed commands (tap, key, type, wait, screen, show, quit).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class GameHost
+{
+	public const float Frame = 1f / 60f;
+
+	/// <summary>A new run of the program: forgets every object, reads PlayerPrefs anew and loads "mainMenu".</summary>
+	public static void Boot()
+	{
+		Engine.Reset();
+		Screen.width = 1280;
+		Screen.height = 720;
+		UnityEngine.Random.seed = 1;
+		Application.levels = new List<string> { "mainMenu", "1" };
+		Engine.RegisterScene("mainMenu", MainMenuScene.Build);
+		Assets.Register();
+		Engine.LoadSceneNow("mainMenu");
+		Wait(0.1f);
+	}
+
+	public static void Wait(float seconds)
+	{
+		for (float t = 0; t < seconds && !Engine.QuitRequested; t += Frame) Engine.Step(Frame);
+	}
+
+	/// <summary>Runs one command line and returns what the player is told.</summary>
+	public static string Run(string line)
+	{
+		string[] parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (parts.Length == 0) return "";
+		string arg = parts.Length > 1 ? line.Trim().Substring(parts[0].Length).Trim() : "";
+		switch (parts[0])
+		{
+			case "tap":
+				if (parts.Length == 3 && float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x) && float.TryParse(parts[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+				{ TapAt(new Vector2(x, y)); return "tapped " + x + " " + y; }
+				return Tap(arg);
+			case "key":
+				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+				Wait(0.1f);
+				return "pressed " + arg;
+			case "type":
+				return Type(parts.Length > 1 ? parts[1] : "", parts.Length > 2 ? parts[2] : "");
+			case "wait":
+				Wait(float.Parse(arg, CultureInfo.InvariantCulture));
+				return "waited " + arg;
+			case "screen": return ScreenListing();
+			case "show": return Show(arg);
+			case "quit": Engine.QuitRequested = true; return "bye";
+			default: return "unknown command: " + parts[0];
+		}
+	}
+
+	public static GameObject FindActive(string name)
+	{
+		return Engine.AllSceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+	}
+
+	/// <summary>Taps a named object the way a player would.</summary>
+	public static string Tap(string name)
+	{
+		GameObject go = FindActive(name);
+		if (go == null) return "nothing named " + name + " can be tapped";
+		Button button = go.GetComponent<Button>();
+		if (button != null)
+		{
+			if (!button.Click()) return name + " can't be used now";
+			Wait(0.1f);
+			return "tapped " + name;
+		}
+		HUBControl hub = go.GetComponent<HUBControl>();
+		if (hub != null)
+		{
+			// An IMGUI control: a MouseDown in the middle of its rect (GUI y counts down from the top).
+			Vector2 c = hub.r.center;
+			TapAt(new Vector2(c.x, Screen.height - c.y));
+			return "tapped " + name;
+		}
+		Camera cam = Camera.main;
+		if (cam == null) return name + " is not on the screen";
+		TapAt(cam.WorldToScreenPoint(go.transform.position));
+		return "tapped " + name;
+	}
+
+	public static void TapAt(Vector2 screen)
+	{
+		Input.PointerDown(screen);
+		Engine.Step(Frame);
+		Input.PointerUp();
+		Engine.Step(Frame);
+		Wait(0.5f);
+	}
+
+	static string Type(string name, string text)
+	{
+		GameObject go = FindActive(name);
+		if (go == null) return "nothing named " + name + " to type into";
+		InputField field = go.GetComponent<InputField>();
+		if (field != null) field.text = text;
+		else if (go.GetComponent<Text>() != null) go.GetComponent<Text>().text = text;
+		else return name + " takes no text";
+		Wait(0.1f);
+		return "typed " + text;
+	}
+
+	/// <summary>What a player would see: active texts, buttons, images, drawn textures and sprites.</summary>
+	public static string ScreenListing()
+	{
+		var sb = new StringBuilder();
+		sb.AppendLine("scene " + Application.loadedLevelName);
+		foreach (GameObject go in Engine.AllSceneObjects().Where(g => g.activeInHierarchy))
+		{
+			Text text = go.GetComponent<Text>();
+			if (text != null && text.enabled && text.text != "") sb.AppendLine("text " + go.name + ": " + text.text.Replace("\n", " "));
+			Button b = go.GetComponent<Button>();
+			if (b != null && b.enabled) sb.AppendLine("button " + go.name + (b.interactable ? "" : " (disabled)"));
+			Image i = go.GetComponent<Image>();
+			if (i != null && i.enabled && b == null && i.sprite != null) sb.AppendLine("image " + go.name + ": " + i.sprite.name);
+			SpriteRenderer s = go.GetComponent<SpriteRenderer>();
+			if (s != null && s.enabled && s.sprite != null) sb.AppendLine("sprite " + go.name + " at " + s.transform.position);
+		}
+		foreach (GuiDraw d in GUI.Drawn.OrderBy(d => -d.depth))
+			sb.AppendLine(d.kind + " " + d.owner + (string.IsNullOrEmpty(d.content) ? "" : ": " + d.content) + " " + d.rect);
+		return sb.ToString().TrimEnd();
+	}
+
+	/// <summary>The public state of one object's components.</summary>
+	public static string Show(string name)
+	{
+		GameObject go = FindActive(name) ?? Engine.AllSceneObjects().FirstOrDefault(g => g.name == name);
+		if (go == null) return "nothing named " + name;
+		var sb = new StringBuilder();
+		sb.AppendLine(go.name + (go.activeInHierarchy ? "" : " (inactive)") + " at " + go.transform.position);
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			if (c is Transform) continue;
+			sb.AppendLine("  " + c.GetType().Name);
+			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				object v = f.GetValue(c);
+				if (v is UnityEngine.Object o) v = o ? o.name : "none";
+				else if (v is ICollection col && !(v is string)) v = "[" + col.Count + "]";
+				sb.AppendLine("    " + f.Name + " = " + v);
+			}
+		}
+		return sb.ToString().TrimEnd();
+	}
+}

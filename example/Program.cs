@@ -1,0 +1,22 @@
+// The start: boots the game in the host and reads a player's commands, one a line, from standard input.
+using System;
+using UnityEngine;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		GameHost.Boot();
+		Console.WriteLine("Game started. Commands: tap NAME | tap X Y | key NAME | type NAME TEXT | wait SECONDS | screen | show NAME | quit");
+		Console.WriteLine(GameHost.ScreenListing());
+		string line;
+		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			int logged = Engine.Log.Count;
+			string answer = GameHost.Run(line);
+			for (int i = logged; i < Engine.Log.Count; i++) Console.Error.WriteLine("log: " + Engine.Log[i]);
+			Console.WriteLine(answer);
+		}
+		return 0;
+	}
+}

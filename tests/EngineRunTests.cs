@@ -1,0 +1,68 @@
+// The game's own code as it runs on the engine stand-in.
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class EngineRunTests
+{
+	public EngineRunTests() { Engine.Reset(); }
+
+	public class Counter : MonoBehaviour
+	{
+		public int starts, enables, disables;
+		void Start() { starts++; }
+		void OnEnable() { enables++; }
+		void OnDisable() { disables++; }
+	}
+
+	[Fact]
+	public void ObjectPoolHandsBackAParkedObjectAndSendsStartAgain()
+	{
+		GameObject prefab = Engine.BuildAsset(null, () => { var g = new GameObject("bullet"); g.AddComponent<Counter>(); return g; });
+		ObjectPool pool = new GameObject("pool").AddComponent<ObjectPool>();
+		pool.Prefab = prefab;
+		GameObject first = pool.Instanciate(Vector3.zero, Quaternion.identity);
+		Engine.Step(0.02f);
+		pool.Recycle(first);
+		Assert.False(first.activeSelf);
+		GameObject again = pool.Instanciate(new Vector3(3, 1, 0), Quaternion.identity);
+		Counter c = again.GetComponent<Counter>();
+		Assert.Same(first, again);
+		Assert.Equal(new Vector3(3, 1, 0), again.transform.position);
+		Assert.Equal(2, c.starts);
+		Assert.Equal(2, c.enables);
+		Assert.Equal(1, c.disables);
+	}
+
+	public class RealWaiter : MonoBehaviour
+	{
+		public bool done;
+		IEnumerator Start() { yield return StartCoroutine(CoroutineUtil.WaitForRealSeconds(0.5f)); done = true; }
+	}
+
+	[Fact]
+	public void WaitForRealSecondsRunsWhileTimeIsStopped()
+	{
+		Time.timeScale = 0;
+		RealWaiter w = new GameObject("w").AddComponent<RealWaiter>();
+		for (int i = 0; i < 20; i++) Engine.Step(0.02f);
+		Assert.False(w.done);
+		for (int i = 0; i < 20; i++) Engine.Step(0.02f);
+		Assert.True(w.done);
+		Assert.Equal(0f, Time.time);
+	}
+
+	[Fact]
+	public void LoadXmlDataReadsEachCardOfAnAllCardsTable()
+	{
+		string card = "name='{0}' cooldown='2' damage='10' damageUpgra='1' costingame='{1}' hp='100' hpUpgra='5' defense='0' defenseUpgra='0' armor='1' armorUpgra='0' magicres='0' magicresUpgra='0' range='1' speedMove='1' speedMoveUpgra='0' maxBuy='3' costInShop='100' costUpgra='50' idieTime='1'";
+		var xml = new LoadXmlData { Asset = new TextAsset("<Root><AllCards><Card " + string.Format(card, "knight", 20) + "/><Note/><Card " + string.Format(card, "archer", 30) + "/></AllCards></Root>") };
+		xml.GetUnit();
+		Dictionary<string, string> table = Assert.Single(xml.ListLevel);
+		Assert.Equal("20", table["knight:costingame"]);
+		Assert.Equal("30", table["archer:costingame"]);
+		Assert.Equal("2", table["archer:coolDown"]);
+		Assert.Equal(40, table.Count);
+	}
+}
