@@ -1,9 +1,30 @@
 // The Resources assets, built in code: prefabs with only what the scripts read, and blank placeholder art.
 using UnityEngine;
+using UnityEngine.UI;
+using static Kit;
 
-public static class Assets
+public static partial class Assets
 {
 	public static void Register()
 	{
+		Engine.BuildAsset("Other/CardInfo", () => UI("CardInfo", null));
+		RegisterShopAssets();
+		RegisterBattleAssets();
+		RegisterSpellAssets();
 	}
+
+	/// <summary>The achievement pop-up PlayerData pools: its first child shows the achievement's name.</summary>
+	public static GameObject AchievementPopup()
+	{
+		return Engine.BuildAsset(null, () =>
+		{
+			GameObject p = UI("AchievementPopup", null);
+			Label("Content", p);
+			return p;
+		});
+	}
+
+	static partial void RegisterShopAssets();
+	static partial void RegisterBattleAssets();
+	static partial void RegisterSpellAssets();
 }

@@ -18,14 +18,32 @@ public static class GameHost
 	public static void Boot()
 	{
 		Engine.Reset();
+		ResetStatics();
+		// The card tables are read with the current culture's parsers.
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Screen.width = 1280;
 		Screen.height = 720;
 		UnityEngine.Random.seed = 1;
 		Application.levels = new List<string> { "mainMenu", "1" };
 		Engine.RegisterScene("mainMenu", MainMenuScene.Build);
+		Engine.RegisterScene("1", BattleScene.Build);
 		Assets.Register();
 		Engine.LoadSceneNow("mainMenu");
 		Wait(0.1f);
+	}
+
+	/// <summary>Static state starts as in a new process: the game's classes and the plug-in stand-ins.</summary>
+	static void ResetStatics()
+	{
+		var types = typeof(PlayerData).Assembly.GetTypes().Concat(typeof(PlayerPrefsX).Assembly.GetTypes().Where(t => t.Namespace == null))
+			.SelectMany(t => t.BaseType != null && t.BaseType.IsConstructedGenericType && t.BaseType.Namespace == null ? new[] { t, t.BaseType } : new[] { t })
+			.Where(t => !t.ContainsGenericParameters).Distinct();
+		foreach (Type t in types)
+		{
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			t.TypeInitializer?.Invoke(null, null);
+		}
 	}
 
 	public static void Wait(float seconds)
@@ -61,9 +79,17 @@ public static class GameHost
 		}
 	}
 
+	/// <summary>The first active object of that name; "Slot1/Create" names a child by its parents.</summary>
 	public static GameObject FindActive(string name)
 	{
-		return Engine.AllSceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+		string[] path = name.Split('/');
+		return Engine.AllSceneObjects().FirstOrDefault(g => g.activeInHierarchy && Matches(g.transform, path));
+	}
+	static bool Matches(Transform t, string[] path)
+	{
+		for (int i = path.Length - 1; i >= 0; i--, t = t.parent)
+			if (t == null || t.name != path[i]) return false;
+		return true;
 	}
 
 	/// <summary>Taps a named object the way a player would.</summary>
@@ -120,14 +146,15 @@ public static class GameHost
 		sb.AppendLine("scene " + Application.loadedLevelName);
 		foreach (GameObject go in Engine.AllSceneObjects().Where(g => g.activeInHierarchy))
 		{
+			string name = (go.transform.parent != null ? go.transform.parent.name + "/" : "") + go.name;
 			Text text = go.GetComponent<Text>();
-			if (text != null && text.enabled && text.text != "") sb.AppendLine("text " + go.name + ": " + text.text.Replace("\n", " "));
+			if (text != null && text.enabled && text.text != "") sb.AppendLine("text " + name + ": " + text.text.Replace("\n", " "));
 			Button b = go.GetComponent<Button>();
-			if (b != null && b.enabled) sb.AppendLine("button " + go.name + (b.interactable ? "" : " (disabled)"));
+			if (b != null && b.enabled) sb.AppendLine("button " + name + (b.interactable ? "" : " (disabled)"));
 			Image i = go.GetComponent<Image>();
-			if (i != null && i.enabled && b == null && i.sprite != null) sb.AppendLine("image " + go.name + ": " + i.sprite.name);
+			if (i != null && i.enabled && b == null && i.sprite != null) sb.AppendLine("image " + name + ": " + i.sprite.name);
 			SpriteRenderer s = go.GetComponent<SpriteRenderer>();
-			if (s != null && s.enabled && s.sprite != null) sb.AppendLine("sprite " + go.name + " at " + s.transform.position);
+			if (s != null && s.enabled && s.sprite != null) sb.AppendLine("sprite " + name + " at " + s.transform.position);
 		}
 		foreach (GuiDraw d in GUI.Drawn.OrderBy(d => -d.depth))
 			sb.AppendLine(d.kind + " " + d.owner + (string.IsNullOrEmpty(d.content) ? "" : ": " + d.content) + " " + d.rect);
@@ -137,7 +164,7 @@ public static class GameHost
 	/// <summary>The public state of one object's components.</summary>
 	public static string Show(string name)
 	{
-		GameObject go = FindActive(name) ?? Engine.AllSceneObjects().FirstOrDefault(g => g.name == name);
+		GameObject go = FindActive(name) ?? Engine.AllSceneObjects().FirstOrDefault(g => Matches(g.transform, name.Split('/')));
 		if (go == null) return "nothing named " + name;
 		var sb = new StringBuilder();
 		sb.AppendLine(go.name + (go.activeInHierarchy ? "" : " (inactive)") + " at " + go.transform.position);
