@@ -15,9 +15,10 @@ public static class GameHost
 	public const float Frame = 1f / 60f;
 
 	/// <summary>A new run of the program: forgets every object, reads PlayerPrefs anew and loads "mainMenu".</summary>
-	public static void Boot()
+	public static void Boot(RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
 	{
 		Engine.Reset();
+		Application.platform = platform;
 		ResetStatics();
 		// The card tables are read with the current culture's parsers.
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
@@ -32,18 +33,27 @@ public static class GameHost
 		Wait(0.1f);
 	}
 
-	/// <summary>Static state starts as in a new process: the game's classes and the plug-in stand-ins.</summary>
+	static List<(FieldInfo field, object value)> initialStatics;
+
+	/// <summary>Static state starts as in a new process: the game's classes and the plug-in stand-ins get
+	/// the values they had before any game code ran (empty collections anew).</summary>
 	static void ResetStatics()
 	{
-		var types = typeof(PlayerData).Assembly.GetTypes().Concat(typeof(PlayerPrefsX).Assembly.GetTypes().Where(t => t.Namespace == null))
-			.SelectMany(t => t.BaseType != null && t.BaseType.IsConstructedGenericType && t.BaseType.Namespace == null ? new[] { t, t.BaseType } : new[] { t })
-			.Where(t => !t.ContainsGenericParameters).Distinct();
-		foreach (Type t in types)
+		if (initialStatics == null)
 		{
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			t.TypeInitializer?.Invoke(null, null);
+			var types = typeof(PlayerData).Assembly.GetTypes().Concat(typeof(PlayerPrefsX).Assembly.GetTypes().Where(t => t.Namespace == null))
+				.SelectMany(t => t.BaseType != null && t.BaseType.IsConstructedGenericType && t.BaseType.Namespace == null ? new[] { t, t.BaseType } : new[] { t })
+				.Where(t => !t.ContainsGenericParameters).Distinct();
+			initialStatics = new List<(FieldInfo, object)>();
+			foreach (Type t in types)
+			{
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly) initialStatics.Add((f, f.GetValue(null)));
+			}
 		}
+		foreach ((FieldInfo f, object v) in initialStatics)
+			f.SetValue(null, v is ICollection ? Activator.CreateInstance(v.GetType()) : v);
 	}
 
 	public static void Wait(float seconds)
@@ -92,7 +102,8 @@ public static class GameHost
 		return true;
 	}
 
-	/// <summary>Taps a named object the way a player would.</summary>
+	/// <summary>Taps a named object the way a player would, at a player's pace: the menus drop a second
+	/// tap within half a second.</summary>
 	public static string Tap(string name)
 	{
 		GameObject go = FindActive(name);
@@ -101,7 +112,7 @@ public static class GameHost
 		if (button != null)
 		{
 			if (!button.Click()) return name + " can't be used now";
-			Wait(0.1f);
+			Wait(0.6f);
 			return "tapped " + name;
 		}
 		HUBControl hub = go.GetComponent<HUBControl>();
@@ -124,7 +135,7 @@ public static class GameHost
 		Engine.Step(Frame);
 		Input.PointerUp();
 		Engine.Step(Frame);
-		Wait(0.5f);
+		Wait(0.6f);
 	}
 
 	static string Type(string name, string text)

@@ -17,22 +17,22 @@ public class EngineRunTests
 	}
 
 	[Fact]
-	public void ObjectPoolHandsBackAParkedObjectAndSendsStartAgain()
+	public void APooledObjectIsParkedOnReleaseAndHandedBackWithStartSentAgain()
 	{
 		GameObject prefab = Engine.BuildAsset(null, () => { var g = new GameObject("bullet"); g.AddComponent<Counter>(); return g; });
-		ObjectPool pool = new GameObject("pool").AddComponent<ObjectPool>();
-		pool.Prefab = prefab;
-		GameObject first = pool.Instanciate(Vector3.zero, Quaternion.identity);
+		GameObject first = ObjectPoolManager.CreatePooled(prefab, Vector3.zero, Quaternion.identity);
 		Engine.Step(0.02f);
-		pool.Recycle(first);
+		ObjectPoolManager.DestroyPooled(first, 0.1f);
+		Engine.Step(0.02f);
+		Assert.True(first.activeSelf);
+		for (int i = 0; i < 10; i++) Engine.Step(0.02f);
 		Assert.False(first.activeSelf);
-		GameObject again = pool.Instanciate(new Vector3(3, 1, 0), Quaternion.identity);
+		GameObject again = ObjectPoolManager.CreatePooled(prefab, new Vector3(3, 1, 0), Quaternion.identity);
 		Counter c = again.GetComponent<Counter>();
 		Assert.Same(first, again);
 		Assert.Equal(new Vector3(3, 1, 0), again.transform.position);
-		Assert.Equal(2, c.starts);
-		Assert.Equal(2, c.enables);
-		Assert.Equal(1, c.disables);
+		Assert.Equal(new[] { 2, 2, 1 }, new[] { c.starts, c.enables, c.disables });
+		Assert.NotSame(again, ObjectPoolManager.CreatePooled(prefab, Vector3.zero, Quaternion.identity));
 	}
 
 	public class RealWaiter : MonoBehaviour
