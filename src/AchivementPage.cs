@@ -69,7 +69,7 @@ public class AchivementPage : MonoBehaviour
                 else if (_AchivementData[k]._Gold < _AchivementData[j]._Gold)
                 {
                     if (_Data._AchievementIdWait.Contains(_AchivementData[k]._Name) == _Data._AchievementIdWait.Contains(_AchivementData[j]._Name) &&
-                    _Data._AchievementReceived.Contains(_AchivementData[k]._Name) == _Data._AchievementIdWait.Contains(_AchivementData[k]._Name))
+                    _Data._AchievementReceived.Contains(_AchivementData[k]._Name) == _Data._AchievementReceived.Contains(_AchivementData[j]._Name))
                     {
                         AchivementData saveA = _AchivementData[k];
                         _AchivementData[k] = _AchivementData[j];

@@ -103,7 +103,7 @@ public class BuffArmorPoint : SkillPoint
             ObjectPoolManager.DestroyPooled(e);
             e = null;
         }
-        armor._BuffArmor -= (int)_armor;       
+        armor._BuffArmor -= MathP.Rounding(_armor);       
     }
 
 }

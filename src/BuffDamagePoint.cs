@@ -29,7 +29,7 @@ public class BuffDamagePoint : SkillPoint {
 
     void OnDestroy()
     {
-        m._BuffDamage -= (int)_damage;
+        m._BuffDamage -= MathP.Rounding(_damage);
     }
 
 }

@@ -21,7 +21,7 @@ public class BuffResZone : ZoneSkill {
             if (target.GetComponent<BuffResPoint>()) {
                 Destroy(target.GetComponent<BuffResPoint>());
             }
-            BuffArmorPoint _AddBuff = target.AddComponent<BuffArmorPoint>();
+            BuffResPoint _AddBuff = target.AddComponent<BuffResPoint>();
 
             //Dieu kien dau ra
             if (_IsBuff) {

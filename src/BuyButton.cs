@@ -222,11 +222,11 @@ public class BuyButton: MonoBehaviour
 			{
 				ShopCard _card = GameObject.Find(this._CardNameToUp).GetComponent<ShopCard>();
 
-                // In this path the price is added to gold and counted as gold used; the 100000 and
+                // In this path the price is taken from gold and counted as gold used; the 100000 and
                 // 500000 achievements unlock in order through AchivementGoldUsed 0 then 1.
                 if (!this._goldBuy)
                 {
-                    PlayerData.Data.gold += _card.price;
+                    PlayerData.Data.gold -= _card.price;
                     Achievement.GoldUsed += _card.price;
 
                     if (SA_Singleton<UM_GameServiceManager>.instance.ConnectionSate == UM_ConnectionState.CONNECTED)
@@ -250,7 +250,7 @@ public class BuyButton: MonoBehaviour
                 {
                     // In the other path the price counts 200 times toward gold used; a price of 5
                     // adds 1000 to the leaderboard score.
-                    PlayerData.Data._GoldBuy += _card.price;
+                    PlayerData.Data._GoldBuy -= _card.price;
                     Achievement.GoldUsed += _card.price * 100 * 2;
 
                     if (SA_Singleton<UM_GameServiceManager>.instance.ConnectionSate == UM_ConnectionState.CONNECTED)

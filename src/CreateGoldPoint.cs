@@ -25,7 +25,7 @@ public class CreateGoldPoint : MonoBehaviour {
 	EnemyInstantiate AI;
 	void OnDestroy(){
 		if(CompareTag("Player")){
-			_moneycontrol.MoneyUp--;
+			_moneycontrol.MoneyUp-=MathP.Rounding(_TowerFallPoint.TowerPower);
 			
 			card.LimitSkill(false);
 		}else{

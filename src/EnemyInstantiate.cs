@@ -110,6 +110,7 @@ public class EnemyInstantiate : MonoBehaviour
         AI = Resources.Load("LevelAI/" + currentLevel) as GameObject;
         LevelAI = AI.GetComponent<LevelAI>();
         health.maxHP = _PlayerBase.maxHP = LevelAI._AIBaseHealth;
+        _difficult = PlayerData.Data.levelDifficult;
 
         foreach (EnemyApproaching e in LevelAI.AI)
         {
@@ -137,7 +138,7 @@ public class EnemyInstantiate : MonoBehaviour
         }
         else
         {
-            // Rush only fires at difficulty 3 or above, and _difficult is still 0 on this path.
+            // Rush only fires at difficulty 3 or above.
             Rush();
             foreach (NormalWaveAttack wave in LevelAI._NormalWaveAttacks)
             {

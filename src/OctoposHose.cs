@@ -38,9 +38,7 @@ public class OctoposHose : MonoBehaviour
 
         yield return new WaitForSeconds(LifeTime);
 
-        // The zone is told before Die, which may disable the object; _heroDie is false here, so
-        // OnDisable reports the loss a second time.
-        OctopusZone.LostAHose(gameObject);
+        // Die returns the hose to the pool; OnDisable reports the loss to the zone.
         GetComponent<InforUnitBar>().Die();
     }
 

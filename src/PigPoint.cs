@@ -1,5 +1,5 @@
 /*
- * Turns a unit into a pig. Start saves the unit's controller, attack clip, speed and flying flag,
+ * Turns a unit into a pig. Start saves the unit's controller, attack clip, speed, damage and flying flag,
  * swaps in pigSprite, stops firing and adds a 0.5 skill range; Appear then grounds the unit with
  * zero speed and damage until the appear clip ends. RepareToDead, reached by expiry or by
  * OnDisable, restores the saved values only once because of _dead.
@@ -57,6 +57,8 @@ public class PigPoint : SkillPoint {
 		_oldAttackClip =_spriteMelee.attack;
 		
 		_oldSpeed = _aimove.OriginSpeed;
+		
+		_oldDamage = _unitAttack.damage;
 		
 		_oldRuntimeAnimatorController = _animator.runtimeAnimatorController;
 		
@@ -139,6 +141,7 @@ public class PigPoint : SkillPoint {
 		_aimove._rangeSkill.Sort();
 		
 		_spriteMelee.attack = _oldAttackClip;
+		_unitAttack.damage = _oldDamage;
 		// Puts the unit back at the saved y and z while keeping its current x.
 		transform.position = new Vector3(transform.position.x,oldPos.y,oldPos.z);
 		}

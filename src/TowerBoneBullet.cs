@@ -182,7 +182,7 @@ public class TowerBoneBullet : MonoBehaviour {
 				}else{
 					print ("bone tang damage");
 					IncreaseDamage point = info.gameObject.AddComponent<IncreaseDamage> ();
-					point._Exp =  - Power;
+					point._Exp =  Power;
 					point.lifeTime = 4;
 					point.dying = true;
 				}

@@ -207,7 +207,7 @@ public class UnitCard : Card
 		allowUse = false;
 		
 		//Reduce money
-		mo.CurrentMoney += cardProperties.costIngame;
+		mo.CurrentMoney -= cardProperties.costIngame;
 		mo.BuyUnitDiaplay();
 		DisplayMoney();
 		
