@@ -135,7 +135,8 @@ namespace UnityEngine
 
 		public static Camera main
 		{
-			get { return Engine.AllSceneObjects().Where(g => g.tag == "MainCamera" && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); }
+			// Enabled cameras in render order (lowest depth first), the first tagged MainCamera.
+			get { return Engine.AllSceneObjects().Where(g => g.tag == "MainCamera" && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).Where(c => c != null && c.enabled).OrderBy(c => c.depth).FirstOrDefault(); }
 		}
 		public static Camera current { get { return main; } }
 		public static Camera[] allCameras { get { return FindObjectsOfType<Camera>(); } }

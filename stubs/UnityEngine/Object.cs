@@ -65,7 +65,10 @@ namespace UnityEngine
 				foreach (Component c in go.components)
 					if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) list.Add(c);
 			}
-			return list.ToArray();
+			// As in Unity, the array's element type is the type asked for, so (GameObject[]) casts hold.
+			Array typed = Array.CreateInstance(typeof(Object).IsAssignableFrom(type) ? type : typeof(Object), list.Count);
+			for (int i = 0; i < list.Count; i++) typed.SetValue(list[i], i);
+			return (Object[])typed;
 		}
 	}
 

@@ -1,0 +1,55 @@
+// The unit prefabs of the card table: each with its attack, its bullets and its own skill script.
+using UnityEngine;
+using static Kit;
+
+public static partial class Assets
+{
+	static partial void RegisterUnits()
+	{
+		UnitPrefab("skeleton_warrior", AIAttack.TypeAttack.Melee, null);
+		UnitPrefab("skeleton_archer", AIAttack.TypeAttack.Shoot, arrowBullet);
+		UnitPrefab("mummy", AIAttack.TypeAttack.Melee, null);
+		// The sand shaman raises a mummy now and then (SandshamanSkill, a UnitSkill).
+		UnitPrefab("sandshaman", AIAttack.TypeAttack.Magic, null, u => Skill<SandshamanSkill>(u, 6, s =>
+		{
+			s.Mummy = units["mummy"];
+			s.Smoke = Pooled("Smoke", g => Add<BasicBullet>(g, b => b.lifeTime = 1));
+		}));
+		UnitPrefab("balistar", AIAttack.TypeAttack.Shoot, arrowBullet);
+		UnitPrefab("Nozombie", AIAttack.TypeAttack.Melee, null);
+		UnitPrefab("NoFireBone", AIAttack.TypeAttack.Melee, null);
+		UnitPrefab("NoMiniTree", AIAttack.TypeAttack.Melee, null);
+		foreach (string hero in new[] { "BossLifeStealer", "BossFiresword", "NoBossFireswordRed" }) Hero(hero);
+		// The life stealer's blows heal it by their damage (Bloodsucking, a MeleeSkill spawned by each hit).
+		units["BossLifeStealer"].GetComponent<UnitAttack>()._TypeAttack = AIAttack.TypeAttack.SpecMelee;
+		units["BossLifeStealer"].GetComponent<UnitAttack>().attackItem = Pooled("LifeSteal", g => Add<Bloodsucking>(g));
+	}
+
+	/// <summary>A UnitSkill on the unit's root, wired to its parts; it fires every delay seconds.</summary>
+	static void Skill<T>(GameObject u, float delay, System.Action<T> set) where T : UnitSkill
+	{
+		GameObject body = u.transform.GetChild(0).gameObject;
+		Add<T>(u, s =>
+		{
+			s._SpriteMelee = body.GetComponent<SpriteMelee>();
+			s._Animator = body.GetComponent<Animator>();
+			s._AIMove = u.GetComponent<AIMove>();
+			s._UnitAttack = u.GetComponent<UnitAttack>();
+			s._TimeDelay = delay;
+			s._SkillClip = Clip(u.name + "Skill", 1f);
+			s._PercentWailtForSkill = 50;
+			set(s);
+		});
+	}
+
+	/// <summary>A hero: its first child also has the SpriteHuB that plays the skill and spawns the hero's zone.</summary>
+	static void Hero(string name)
+	{
+		UnitPrefab(name, AIAttack.TypeAttack.Melee, null, u =>
+		{
+			GameObject body = u.transform.GetChild(0).gameObject;
+			Add<SpriteHuB>(body, h => h.skillAffter = Clip(name + "After", 0.5f));
+			Add<SpecicalSkill>(u, s => { s.skill = Clip(name + "Skill", 1f); s._Animator = body.GetComponent<Animator>(); s._DelayTime = 20; });
+		});
+	}
+}
