@@ -10,6 +10,7 @@ public static partial class Assets
 		Engine.BuildAsset("Other/CardInfo", () => UI("CardInfo", null));
 		RegisterShopAssets();
 		RegisterBattleAssets();
+		RegisterUnitSkills();
 		RegisterSpellAssets();
 	}
 
@@ -27,4 +28,5 @@ public static partial class Assets
 	static partial void RegisterShopAssets();
 	static partial void RegisterBattleAssets();
 	static partial void RegisterSpellAssets();
+	static partial void RegisterUnitSkills();
 }
