@@ -111,7 +111,14 @@ public static partial class MainMenuScene
 		GameObject slots = UI("SlotControl", title);
 		GameObject bg = UI("BGSlot", slots);
 		GameObject maker = UI("ProfileMaker", title);
-		crPro creator = Add<crPro>(maker);
+		crPro creator = Add<crPro>(maker, c =>
+		{
+			// A new player owns the tutorial's cards and has the shop tutorial's cards unlocked.
+			c._StartUnitCard = new[] { "skeleton_warrior", "skeleton_archer" };
+			c._StartSkillCard = new[] { "Arrow" };
+			c._StartUnitUnlocked = new[] { "skeleton_warrior", "skeleton_archer", "BossLifeStealer" };
+			c._StartSkillUnlocked = new[] { "Arrow", "chamMau" };
+		});
 		Add<cancel>(maker);
 		GameObject ask = UI("AskTutorial", title, 0, 0, false);
 		creator._StartTutorial = Add<StartTutorial>(UI("StartTutorial", ask), t => t._ApLoadLevel = apLoadLevel);
@@ -230,7 +237,7 @@ public static partial class MainMenuScene
 			p._AchivementBG = row.Select(r => Picture("Background", r)).ToArray();
 			p._AchivementEffect = row.Select(r => UI("ClaimEffect", r, 0, 0, false)).ToArray();
 			p._Achivement = row.Select(r => Label("Title", r)).ToArray();
-			p._AchivementGold = row.Select(r => Label("Reward", r)).ToArray();
+			p._AchivementGold = row.Select(r => Label("Prize", r)).ToArray();
 			p._AchivementButton = row.Select(r => Button("Claim", r, null, null)).ToArray();
 		});
 		Button("NextPage", panel, data._AchivementPage, "ChangePage", 1);

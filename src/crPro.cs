@@ -9,6 +9,10 @@ using UnityEngine.UI;
 public class crPro : MonoBehaviour {
 
 	public StartTutorial _StartTutorial;
+	/// <summary>
+	/// What a new profile starts with: cards owned at level 1, and cards unlocked in the shops.
+	/// </summary>
+	public string[] _StartUnitCard, _StartSkillCard, _StartUnitUnlocked, _StartSkillUnlocked;
 	public bool Creating{get;set;}
 
 	public void ChoseBT(SlotProfile slot){
@@ -35,7 +39,7 @@ public class crPro : MonoBehaviour {
 
 	/// <summary>
 	/// Puts back the starting values PlayerData and Achievement declare for everything
-	/// SaveGame.Save keeps of a profile.
+	/// SaveGame.Save keeps of a profile, then gives the starting cards.
 	/// </summary>
 	void NewProfile(PlayerData d){
 		d.mySkillCard.Clear();
@@ -47,6 +51,12 @@ public class crPro : MonoBehaviour {
 		d._AchievementReceived.Clear();
 		d.unitCardUnlocked.Clear();
 		d.skillCardUnlocked.Clear();
+		foreach(string card in _StartUnitCard)
+			d.myUnitCard.Add(new MyCard(card, 1));
+		foreach(string card in _StartSkillCard)
+			d.mySkillCard.Add(new MyCard(card, 1));
+		d.unitCardUnlocked.AddRange(_StartUnitUnlocked);
+		d.skillCardUnlocked.AddRange(_StartSkillUnlocked);
 		d.gold = d._GoldBuy = 2000;
 		d.mana = d.introUnlock = d.SurvivalScore = d.ArenaScore = 0;
 		d.Click = 10;

@@ -72,10 +72,10 @@ public class MenuTests : IDisposable
 		CreateProfile("Slot1", "Keeper");
 		PlayerData d = PlayerData.Data;
 		d.gold = 1234; d._GoldBuy = 77; d.ArenaScore = 9;
-		d.myUnitCard.Add(new MyCard("skeleton_archer", 3));
-		d.mySkillCard.Add(new MyCard("Arrow", 2));
+		d.myUnitCard[1].level = 3;
+		d.mySkillCard[0].level = 2;
 		d.myLevelStar.Add(new LevelStar(3, 1) { _WinVeryHard = true });
-		d.unitCardUnlocked.Add("skeleton_archer");
+		d.unitCardUnlocked.Add("balistar");
 		d._AchievementReceived.Add("FIRST BLOOD");
 		Achievement.Tutorial = true;
 		Achievement.EnemyKilled = 42;
@@ -88,11 +88,11 @@ public class MenuTests : IDisposable
 		GameHost.Run("tap Slot1/Choose");
 		d = PlayerData.Data;
 		Assert.Equal(new[] { 1234, 77, 9, 42 }, new[] { d.gold, d._GoldBuy, d.ArenaScore, Achievement.EnemyKilled });
-		Assert.Equal("skeleton_archer:3", string.Join(",", d.myUnitCard.Select(c => c.cardName + ":" + c.level)));
+		Assert.Equal("skeleton_warrior:1,skeleton_archer:3", string.Join(",", d.myUnitCard.Select(c => c.cardName + ":" + c.level)));
 		Assert.Equal("Arrow:2", string.Join(",", d.mySkillCard.Select(c => c.cardName + ":" + c.level)));
 		Assert.True(d.myLevelStar.Single()._WinVeryHard);
 		Assert.Equal(3, d.myLevelStar.Single()._LevelStar);
-		Assert.Equal(new[] { "skeleton_archer" }, d.unitCardUnlocked);
+		Assert.Equal(new[] { "skeleton_warrior", "skeleton_archer", "BossLifeStealer", "balistar" }, d.unitCardUnlocked);
 		Assert.Equal(new[] { "FIRST BLOOD" }, d._AchievementReceived);
 		Assert.True(Achievement.Tutorial);
 		Assert.True(Achievement.Achievements[2]._Status);

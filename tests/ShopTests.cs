@@ -36,7 +36,7 @@ public class ShopTests : IDisposable
 	void Skip(params string[] owned)
 	{
 		Tap("SkipTutorial");
-		foreach (string c in owned)
+		foreach (string c in owned.Where(c => !D.myUnitCard.Concat(D.mySkillCard).Any(m => m.cardName == c)))
 		{
 			(D._AllSkill.Contains(c) ? D.skillCardUnlocked : D.unitCardUnlocked).Add(c);
 			(D._AllSkill.Contains(c) ? D.mySkillCard : D.myUnitCard).Add(new MyCard(c, 1));
@@ -57,6 +57,10 @@ public class ShopTests : IDisposable
 		Assert.Equal(998, D.levelToPlay);
 		Assert.Equal(new[] { "skeleton_warrior", "skeleton_archer" }, D.cardUnitUse.Select(c => c.CardName));
 		Assert.Equal("Arrow", Assert.Single(D.cardSkillUse).CardName);
+		// A new profile owns the tutorial's cards, so the battle's card bar shows them.
+		TaskBar bar = UnityEngine.Object.FindObjectOfType<TaskBar>();
+		Assert.Equal(2, bar.allUnitCard.Count);
+		Assert.Single(bar.allSpellCard);
 	}
 
 	[Fact]
@@ -130,7 +134,7 @@ public class ShopTests : IDisposable
 	public void ACardIsReadBoughtUpgradedAndPutIntoTheDeckAndOut()
 	{
 		Skip("skeleton_warrior");
-		D.unitCardUnlocked.Add("skeleton_archer");
+		D.myUnitCard.RemoveAll(c => c.cardName == "skeleton_archer");
 		OpenUnitShop();
 		Tap("skeleton_archerEvent(Clone)");
 		string screen = Screen();
