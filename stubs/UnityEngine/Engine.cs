@@ -317,8 +317,13 @@ namespace UnityEngine
 				foreach (MonoBehaviour mb in ActiveBehaviours()) if (mb.enabled && mb.started && !mb.destroyed) Call(mb, "FixedUpdate");
 				Physics2D.Step();
 			}
-			foreach (MonoBehaviour mb in ActiveBehaviours())
-				if (!mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) { mb.started = true; Call(mb, "Start"); }
+			// Scripts made by another's Start are started too before any Update of the frame.
+			for (bool any = true; any; )
+			{
+				any = false;
+				foreach (MonoBehaviour mb in ActiveBehaviours())
+					if (!mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) { mb.started = any = true; Call(mb, "Start"); }
+			}
 			foreach (MonoBehaviour mb in ActiveBehaviours()) if (mb.enabled && mb.started && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "Update");
 			RunInvokes();
 			RunRoutines();

@@ -301,7 +301,13 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
-			set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
+			set
+			{
+				// Like Unity, a transform keeps its rotation unit-length (scripts set raw quaternion components).
+				float n = Mathf.Sqrt(value.x * value.x + value.y * value.y + value.z * value.z + value.w * value.w);
+				if (n > 0) value = new Quaternion(value.x / n, value.y / n, value.z / n, value.w / n);
+				localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
+			}
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
