@@ -26,21 +26,7 @@ public static partial class Assets
 	}
 
 	/// <summary>A UnitSkill on the unit's root, wired to its parts; it fires every delay seconds.</summary>
-	static void Skill<T>(GameObject u, float delay, System.Action<T> set) where T : UnitSkill
-	{
-		GameObject body = u.transform.GetChild(0).gameObject;
-		Add<T>(u, s =>
-		{
-			s._SpriteMelee = body.GetComponent<SpriteMelee>();
-			s._Animator = body.GetComponent<Animator>();
-			s._AIMove = u.GetComponent<AIMove>();
-			s._UnitAttack = u.GetComponent<UnitAttack>();
-			s._TimeDelay = delay;
-			s._SkillClip = Clip(u.name + "Skill", 1f);
-			s._PercentWailtForSkill = 50;
-			set(s);
-		});
-	}
+	static void Skill<T>(GameObject u, float delay, System.Action<T> set) where T : UnitSkill { Skill(u, delay, set, u); }
 
 	/// <summary>A hero: its first child also has the SpriteHuB that plays the skill and spawns the hero's zone.</summary>
 	static void Hero(string name)

@@ -151,7 +151,7 @@ public static partial class Assets
 		}
 	}
 
-	/// <summary>A UnitSkill on an object of the unit other than its root (its body or a child), wired to the unit's parts.</summary>
+	/// <summary>A UnitSkill on an object of the unit (its root, its body or a child), wired to the unit's parts.</summary>
 	static void Skill<T>(GameObject u, float delay, Action<T> set, GameObject on) where T : UnitSkill
 	{
 		GameObject body = u.transform.GetChild(0).gameObject;

@@ -175,16 +175,7 @@ public static partial class BattleScene
 		camera.tag = "MainCamera";
 		camera.transform.position = new Vector3(0, 2.2f, -10);
 		Add<Camera>(camera, c => c.orthographicSize = 3.2f);
-		Add<SoundControl>(camera, s =>
-		{
-			s.music = Source(Obj("Music", camera), "battleMusic");
-			s.music.loop = true;
-			s._OneShot = Source(Obj("OneShot", camera));
-			s._AttackEffect = Source(Obj("AttackEffect", camera));
-			s.unknow = Sound("button");
-			s.sw = new[] { Sound("sword1"), Sound("sword2") };
-			s.scream = new[] { Sound("scream1"), Sound("scream2") };
-		});
+		Sounds(camera, "battleMusic");
 		Add<PlayerIngame>(camera, p => { p.LeftBase = playerBase.GetComponent<InforUnitBar>(); p.RightBase = enemyBase.GetComponent<InforUnitBar>(); });
 		Add<CamControl>(camera, c => { c.camSpeed = 10; c.camLimitX = 20; });
 		Add<InteractionControl>(camera, i => i._AttackEffect = Assets.FlashEffect);

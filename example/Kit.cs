@@ -89,6 +89,21 @@ public static class Kit
 		return s;
 	}
 
+	/// <summary>The camera's SoundControl with its music, one-shot and attack-effect sources.</summary>
+	public static SoundControl Sounds(GameObject camera, string music)
+	{
+		return Add<SoundControl>(camera, s =>
+		{
+			s.music = Source(Obj("Music", camera), music);
+			s.music.loop = true;
+			s._OneShot = Source(Obj("OneShot", camera));
+			s._AttackEffect = Source(Obj("AttackEffect", camera));
+			s.unknow = Sound("button");
+			s.sw = new[] { Sound("sword1"), Sound("sword2") };
+			s.scream = new[] { Sound("scream1"), Sound("scream2") };
+		});
+	}
+
 	/// <summary>A data file shipped beside the program (data/).</summary>
 	public static TextAsset Data(string file)
 	{

@@ -46,16 +46,7 @@ public static partial class MainMenuScene
 		camera.transform.position = new Vector3(0, 0, -10);
 		Add<Camera>(camera);
 		Source(camera);
-		sound = Add<SoundControl>(camera, s =>
-		{
-			s.music = Source(Obj("Music", camera), "menuMusic");
-			s.music.loop = true;
-			s._OneShot = Source(Obj("OneShot", camera));
-			s._AttackEffect = Source(Obj("AttackEffect", camera));
-			s.unknow = Sound("button");
-			s.sw = new[] { Sound("sword1"), Sound("sword2") };
-			s.scream = new[] { Sound("scream1"), Sound("scream2") };
-		});
+		sound = Sounds(camera, "menuMusic");
 
 		canvas = UI("Canvas", null);
 		Add<Canvas>(canvas);
