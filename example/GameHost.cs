@@ -145,6 +145,8 @@ public static class GameHost
 		InputField field = go.GetComponent<InputField>();
 		if (field != null) field.text = text;
 		else if (go.GetComponent<Text>() != null) go.GetComponent<Text>().text = text;
+		else if (GUI.Drawn.FirstOrDefault(d => d.owner == go.name && d.kind == "textfield") is GuiDraw box)
+		{ TapAt(new Vector2(box.rect.center.x, Screen.height - box.rect.center.y)); Input.TypeText(text); }
 		else return name + " takes no text";
 		Wait(0.1f);
 		return "typed " + text;
@@ -164,6 +166,8 @@ public static class GameHost
 			if (b != null && b.enabled) sb.AppendLine("button " + name + (b.interactable ? "" : " (disabled)"));
 			Image i = go.GetComponent<Image>();
 			if (i != null && i.enabled && b == null && i.sprite != null) sb.AppendLine("image " + name + ": " + i.sprite.name);
+			GUIText g = go.GetComponent<GUIText>();
+			if (g != null && g.enabled && g.text != "") sb.AppendLine("guitext " + name + ": " + g.text);
 			SpriteRenderer s = go.GetComponent<SpriteRenderer>();
 			if (s != null && s.enabled && s.sprite != null) sb.AppendLine("sprite " + name + " at " + s.transform.position);
 		}

@@ -6,7 +6,9 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		GameHost.Boot();
+		// --platform Android: the game believes it runs there (ads, splash, cross-promotion, touches).
+		int at = Array.IndexOf(args, "--platform");
+		GameHost.Boot(at >= 0 && at + 1 < args.Length ? (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[at + 1], true) : RuntimePlatform.LinuxPlayer);
 		Console.WriteLine("Game started. Commands: tap NAME | tap X Y | key NAME | type NAME TEXT | wait SECONDS | screen | show NAME | quit");
 		Console.WriteLine(GameHost.ScreenListing());
 		string line;

@@ -27,6 +27,7 @@ namespace UnityEngine
 		static bool down, held, up;
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static float horizontal;
+		static string typed = "";
 		public static bool multiTouchEnabled = true;
 
 		/// <summary>Host: the pointer goes down at a screen point (y from the bottom) for the next frame.</summary>
@@ -35,8 +36,10 @@ namespace UnityEngine
 		public static void PointerUp() { up = true; held = false; }
 		/// <summary>Host: a key is pressed for the next frame.</summary>
 		public static void PressKey(KeyCode key) { keysDown.Add(key); }
+		/// <summary>Host: characters typed on the keyboard for the next frame (one KeyDown event each).</summary>
+		public static void TypeText(string text) { typed = text; }
 		public static void SetHorizontal(float value) { horizontal = value; }
-		internal static void EndFrame() { down = false; up = false; keysDown.Clear(); }
+		internal static void EndFrame() { down = false; up = false; keysDown.Clear(); typed = ""; }
 
 		internal static IEnumerable<Event> GuiEvents()
 		{
@@ -44,6 +47,7 @@ namespace UnityEngine
 			if (down) yield return new Event { type = EventType.MouseDown, mousePosition = gui, button = 0 };
 			if (up) yield return new Event { type = EventType.MouseUp, mousePosition = gui, button = 0 };
 			foreach (KeyCode k in keysDown) yield return new Event { type = EventType.KeyDown, keyCode = k };
+			foreach (char c in typed) yield return new Event { type = EventType.KeyDown, character = c };
 			yield return new Event { type = EventType.Layout, mousePosition = gui };
 			yield return new Event { type = EventType.Repaint, mousePosition = gui };
 		}
@@ -170,7 +174,20 @@ namespace UnityEngine
 		public static bool Button(Rect r, GUIContent c) { Record("button", r, c.text); return Clicked(r); }
 		public static bool Button(Rect r, GUIContent c, GUIStyle s) { Record("button", r, c.text); return Clicked(r); }
 		public static string TextField(Rect r, string text) { Record("textfield", r, text); return text; }
-		public static string TextField(Rect r, string text, int max) { Record("textfield", r, text); return text; }
+		// A click in a text field gives it the keyboard; typed characters go to it, up to max.
+		static MonoBehaviour keyboard;
+		public static string TextField(Rect r, string text, int max)
+		{
+			Event e = Event.current;
+			if (Clicked(r)) keyboard = owner;
+			else if (e != null && e.type == EventType.KeyDown && e.character != '\0' && keyboard == owner && owner != null)
+			{
+				if ((text ?? "").Length < max) text += e.character;
+				e.Use();
+			}
+			Record("textfield", r, text);
+			return text;
+		}
 		public static string TextField(Rect r, string text, GUIStyle s) { Record("textfield", r, text); return text; }
 		public static string TextField(Rect r, string text, int max, GUIStyle s) { Record("textfield", r, text); return text; }
 		public static void BeginGroup(Rect r) { }
