@@ -216,6 +216,8 @@ namespace UnityEngine
 		}
 
 		internal static void QueueDestroy(Object obj, float t) { destroyQueue.Add((obj, Time.time + t)); }
+		// A script destroyed (without delay) before its first frame never gets Start.
+		static bool DestroyedThisFrame(MonoBehaviour mb) { return destroyQueue.Any(d => ReferenceEquals(d.obj, mb) && d.due <= Time.time); }
 		internal static void DestroyNow(Object obj)
 		{
 			if (!obj) return;
@@ -322,7 +324,7 @@ namespace UnityEngine
 			{
 				any = false;
 				foreach (MonoBehaviour mb in ActiveBehaviours())
-					if (!mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) { mb.started = any = true; Call(mb, "Start"); }
+					if (!mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy && !DestroyedThisFrame(mb)) { mb.started = any = true; Call(mb, "Start"); }
 			}
 			foreach (MonoBehaviour mb in ActiveBehaviours()) if (mb.enabled && mb.started && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "Update");
 			RunInvokes();
