@@ -108,11 +108,11 @@ public static partial class Assets
 			GameObject u = Obj(name);
 			u.tag = "Player";
 			u.layer = 8;
-			Add<BoxCollider2D>(u, c => c.size = new Vector2(0.8f, 2f));
+			Add<CircleCollider2D>(u, c => c.radius = 0.5f);
 			Add<InforUnitBar>(u, i => { i._PositionY = 1.2f; i.score = 10; i.Properties = new Unit(); });
 			Add<AIMove>(u, m => { m.targetTag = "Enemy"; m.mask = 512; });
 			Add<UnitAttack>(u, a => { a._TypeAttack = type; a.attackItem = bullet; a._deviEnemy = new Vector3(-0.3f, 0.4f, 0); });
-			GameObject body = Obj("Body", u);
+			GameObject body = Obj("Animations", u);
 			Add<SpriteRenderer>(body, s => s.sprite = Blank(name));
 			Add<Animator>(body);
 			Add<SpriteMelee>(body, s => { s.attack = Clip(name + "Attack", 0.6f); s._Percent = 50; });

@@ -90,7 +90,7 @@ public static partial class Assets
 			Add<BoxCollider2D>(u);
 			Add<AIMove>(u);
 			Add<InforUnitBar>(u);
-			GameObject body = Obj("Body", u);
+			GameObject body = Obj("Animations", u);
 			Add<SpriteRenderer>(body, s => s.sprite = Blank(name));
 			Add<Animator>(body);
 			Add<SpriteMelee>(body, m => m.attack = Clip(name + "Attack", 1f));

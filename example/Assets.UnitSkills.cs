@@ -22,7 +22,7 @@ public static partial class Assets
 			{
 				GameObject r = Obj("DruidRock");
 				Add<SpriteRenderer>(r, x => x.sprite = Blank("DruidRock"));
-				Obj("Body", r);
+				Obj("Animations", r);
 				Add<DruidRock>(r, x => { x._Collider = Area(r, 1, 2); x._Exp = Pooled("RockDust", null); });
 				return r;
 			});

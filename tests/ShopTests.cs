@@ -142,7 +142,7 @@ public class ShopTests : IDisposable
 		Assert.Contains("text POWER/Value:  : 10", screen);
 		Assert.Contains("text POWER/Upgrade:  +1.2", screen);
 		Assert.Contains("text buyBG/BuyPrice: 150", screen);
-		Assert.Contains("sprite UnitShow/Body", screen);
+		Assert.Contains("sprite UnitShow/Animations", screen);
 
 		Tap("BuyButton");
 		Assert.Equal(2200 - 150, D.gold);

@@ -56,7 +56,7 @@ public class SpellTests : IDisposable
 		Assert.NotNull(unit.GetComponent<BuffArmorPoint>());
 		Assert.Equal(1, unit._BuffArmor);
 		string screen = GameHost.ScreenListing();
-		Assert.Contains("sprite Body/ArmorEffect(Clone)", screen);
+		Assert.Contains("sprite Animations/ArmorEffect(Clone)", screen);
 		Assert.Contains("image BuffArmorButton(Clone)/CoolDown", screen);
 		Assert.Contains("button Canvas/BuffArmorButton(Clone) (disabled)", screen);
 		// The buff lasts 8 s, the cooldown 15 s; then the card can be chosen again.
