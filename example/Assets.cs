@@ -12,6 +12,8 @@ public static partial class Assets
 		RegisterBattleAssets();
 		RegisterUnitSkills();
 		RegisterSpellAssets();
+		RegisterTowerCards();
+		RegisterHeroCards();
 	}
 
 	/// <summary>The achievement pop-up PlayerData pools: its first child shows the achievement's name.</summary>
@@ -29,4 +31,6 @@ public static partial class Assets
 	static partial void RegisterBattleAssets();
 	static partial void RegisterSpellAssets();
 	static partial void RegisterUnitSkills();
+	static partial void RegisterTowerCards();
+	static partial void RegisterHeroCards();
 }
