@@ -7,36 +7,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class BattleTests : IDisposable
+public class BattleTests : HostTest
 {
-	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
-
-	public BattleTests()
-	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
-		GameHost.Boot();
-	}
-	public void Dispose() { File.Delete(prefs); }
-
-	/// <summary>Starts a level with a deck, as StartLevel and the loading screen do; the frame before Start runs.</summary>
-	static void Enter(int level, int difficulty, string[] deck, string[] spells = null, bool tutorialDone = true)
-	{
-		PlayerData d = PlayerData.Data;
-		Achievement.Tutorial = tutorialDone;
-		d.levelToPlay = level;
-		d.levelDifficult = difficulty;
-		foreach (string u in deck) { d.myUnitCard.Add(new MyCard(u, 1)); d.cardUnitUse.Add(new CardUse(u, null)); }
-		foreach (string s in spells ?? new string[0]) { d.mySkillCard.Add(new MyCard(s, 1)); d.cardSkillUse.Add(new CardUse(s, null)); }
-		UnityEngine.Object.DontDestroyOnLoad(d.gameObject);
-		Application.LoadLevel("1");
-		Engine.Step(GameHost.Frame);
-	}
 
 	static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 	static MoneyControl Gold { get { return Find<MoneyControl>("MoneyInGame"); } }
 	static UnitCard Card(int i) { return Camera.main.GetComponent<TaskBar>().allUnitCard[i]; }
-	static InforUnitBar[] Units(string tag) { return UnityEngine.Object.FindObjectsOfType<InforUnitBar>().Where(u => u.type == InforUnitBar.Type.Unit && u.CompareTag(tag)).ToArray(); }
-	static string Screen() { return GameHost.ScreenListing(); }
 
 	[Fact]
 	public void J9_BattleSetsUpTheEnemyBaseTheCardBarGoldManaAndTheTimer()

@@ -6,16 +6,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class ExtrasTests : IDisposable
+public class ExtrasTests : HostTest
 {
-	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 	PlayerData D { get { return PlayerData.Data; } }
 
-	public ExtrasTests() { Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs); }
-	public void Dispose() { Application.platform = RuntimePlatform.LinuxPlayer; File.Delete(prefs); }
-
-	static string Tap(string name) { string r = GameHost.Run("tap " + name); GameHost.Wait(0.6f); return r; }
-	static string Screen() { return GameHost.ScreenListing(); }
+	public ExtrasTests() : base(false) { }
 
 	/// <summary>A new run on the platform (its splash played), and optionally a new profile with the tutorial skipped: the level map.</summary>
 	static void Start(RuntimePlatform platform = RuntimePlatform.LinuxPlayer, bool toMap = true)

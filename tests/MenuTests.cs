@@ -5,16 +5,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class MenuTests : IDisposable
+public class MenuTests : HostTest
 {
-	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
-
-	public MenuTests()
-	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
-		GameHost.Boot();
-	}
-	public void Dispose() { Application.platform = RuntimePlatform.LinuxPlayer; File.Delete(prefs); }
 
 	static GameObject Active(string name) { return GameHost.FindActive(name); }
 
@@ -154,7 +146,7 @@ public class MenuTests : IDisposable
 	public void TheQuitButtonTakesATapInsideItsRectOnly()
 	{
 		HUBControl quit = Active("Quit").GetComponent<HUBControl>();
-		GameHost.TapAt(new Vector2(quit.r.xMin - 5, Screen.height - quit.r.center.y));
+		GameHost.TapAt(new Vector2(quit.r.xMin - 5, UnityEngine.Screen.height - quit.r.center.y));
 		Assert.False(Engine.QuitRequested);
 		GameHost.Run("tap Quit");
 		Assert.True(Engine.QuitRequested);

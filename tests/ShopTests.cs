@@ -5,23 +5,16 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class ShopTests : IDisposable
+public class ShopTests : HostTest
 {
-	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 	PlayerData D { get { return PlayerData.Data; } }
 
 	public ShopTests()
 	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
-		GameHost.Boot();
 		GameHost.Run("tap Slot1/Choose");
 		GameHost.Run("type Slot1/NameInput Tester");
 		GameHost.Run("tap Slot1/Create");
 	}
-	public void Dispose() { File.Delete(prefs); }
-
-	static string Tap(string name) { string r = GameHost.Run("tap " + name); GameHost.Wait(0.6f); return r; }
-	static string Screen() { return GameHost.ScreenListing(); }
 	/// <summary>Two taps 0.1 s apart (the host's tap waits longer than a double tap allows).</summary>
 	static void DoubleTap(string name)
 	{

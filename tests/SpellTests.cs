@@ -5,33 +5,17 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class SpellTests : IDisposable
+public class SpellTests : HostTest
 {
-	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
-
-	public SpellTests()
-	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
-		GameHost.Boot();
-	}
-	public void Dispose() { File.Delete(prefs); }
 
 	static void Enter(string[] units, string[] spells, int level = 1)
 	{
-		PlayerData d = PlayerData.Data;
-		Achievement.Tutorial = true;
-		d.levelToPlay = level;
-		d.levelDifficult = 1;
-		foreach (string u in units) { d.myUnitCard.Add(new MyCard(u, 1)); d.cardUnitUse.Add(new CardUse(u, Kit.Blank(u))); }
-		foreach (string s in spells) { d.mySkillCard.Add(new MyCard(s, 1)); d.cardSkillUse.Add(new CardUse(s, Kit.Blank(s))); }
-		UnityEngine.Object.DontDestroyOnLoad(d.gameObject);
-		Application.LoadLevel("1");
+		Enter(level, 1, units, spells);
 		GameHost.Wait(0.5f);
 	}
 
 	static PlayerIngame Mana { get { return Camera.main.GetComponent<PlayerIngame>(); } }
 	static SpellCard Spell(string name) { return GameObject.Find(name).GetComponent<SpellCard>(); }
-	static InforUnitBar[] Units(string tag) { return UnityEngine.Object.FindObjectsOfType<InforUnitBar>().Where(u => u.type == InforUnitBar.Type.Unit && u.CompareTag(tag)).ToArray(); }
 
 	/// <summary>The player taps the lane at a world x (y 1), then the spell zone's button takes the tap.</summary>
 	static void TapLane(float x)

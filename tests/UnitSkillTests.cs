@@ -7,27 +7,13 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class UnitSkillTests : IDisposable
+public class UnitSkillTests : HostTest
 {
-	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
-
-	public UnitSkillTests()
-	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
-		GameHost.Boot();
-	}
-	public void Dispose() { File.Delete(prefs); }
 
 	/// <summary>Level 1 with this deck, as the loading screen starts it; then each card is tapped once.</summary>
 	static Dictionary<string, InforUnitBar> Summon(params string[] deck)
 	{
-		PlayerData d = PlayerData.Data;
-		Achievement.Tutorial = true;
-		d.levelToPlay = 1;
-		d.levelDifficult = 1;
-		foreach (string u in deck) { d.myUnitCard.Add(new MyCard(u, 1)); d.cardUnitUse.Add(new CardUse(u, null)); }
-		UnityEngine.Object.DontDestroyOnLoad(d.gameObject);
-		Application.LoadLevel("1");
+		Enter(1, 1, deck);
 		GameHost.Wait(0.5f);
 		Camera.main.GetComponent<PlayerIngame>()._MaxHero = 5;
 		var units = new Dictionary<string, InforUnitBar>();
@@ -40,7 +26,6 @@ public class UnitSkillTests : IDisposable
 		return units;
 	}
 
-	static InforUnitBar[] Units(string tag) { return UnityEngine.Object.FindObjectsOfType<InforUnitBar>().Where(u => u.type == InforUnitBar.Type.Unit && u.CompareTag(tag)).ToArray(); }
 
 	/// <summary>Puts the units a little before the enemy's gate (x 29), where the first wave comes out at 4 s.</summary>
 	static void ToTheFront(IEnumerable<InforUnitBar> units)

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: WWW. http(s) through HttpClient, file:// from disk; the request runs in the
-// background and a coroutine that yields it waits until it is done.
+// Stand-in for the Unity engine: WWW. http(s) through HttpClient, file:// from disk. The request is finished
+// when the constructor returns, so runs repeat frame for frame; a coroutine that yields it goes on next frame.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -22,6 +22,7 @@ namespace UnityEngine
 				if (url.StartsWith("file://")) return File.ReadAllBytes(new Uri(url).LocalPath);
 				return await client.GetByteArrayAsync(url);
 			});
+			Wait();
 		}
 		public bool isDone { get { return task.IsCompleted; } }
 		public float progress { get { return isDone ? 1 : 0; } }

@@ -1,0 +1,106 @@
+// J13's later heroes through the host: each summoned from the bar near the first enemy wave, its skill
+// button tapped once ready, and what the zone its SpriteHuB spawns does to the field.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class HeroTests : IDisposable
+{
+	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+
+	public HeroTests()
+	{
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
+		GameHost.Boot();
+	}
+	public void Dispose() { File.Delete(prefs); }
+
+	static InforUnitBar[] Units(string tag) { return UnityEngine.Object.FindObjectsOfType<InforUnitBar>().Where(u => u.type == InforUnitBar.Type.Unit && u.CompareTag(tag)).ToArray(); }
+	static bool Has<T>(string tag) where T : Component { return Units(tag).Any(u => u.GetComponent<T>()); }
+	static bool Active(string name) { return GameObject.Find(name + "(Clone)") != null; }
+
+	/// <summary>
+	/// Level 1 with these heroes at the enemy's gate (the enemies kept standing); once their skills are
+	/// ready each one's button is tapped, and the battle runs until its check holds (at most 4 s).
+	/// Returns the heroes whose check held.
+	/// </summary>
+	static List<string> Cast(params (string hero, Func<InforUnitBar, bool> holds)[] heroes)
+	{
+		PlayerData d = PlayerData.Data;
+		Achievement.Tutorial = true;
+		d.levelToPlay = 1;
+		d.levelDifficult = 1;
+		foreach (var h in heroes) { d.myUnitCard.Add(new MyCard(h.hero, 1)); d.cardUnitUse.Add(new CardUse(h.hero, null)); }
+		UnityEngine.Object.DontDestroyOnLoad(d.gameObject);
+		Application.LoadLevel("1");
+		GameHost.Wait(0.5f);
+		// Room for every hero and its skill button (a level allows three).
+		PlayerIngame player = Camera.main.GetComponent<PlayerIngame>();
+		player._MaxHero = heroes.Length;
+		player._HeroCard = heroes.Select(h => new HeroCardSlot()).ToArray();
+		var units = new Dictionary<string, InforUnitBar>();
+		float x = 27;
+		foreach (var h in heroes)
+		{
+			GameObject.Find("MoneyInGame").GetComponent<MoneyControl>().CurrentMoney = 500;
+			GameHost.Run("tap " + h.hero + "Button(Clone)");
+			units[h.hero] = Units("Player").Single(u => u.name == h.hero);
+			units[h.hero].transform.position = new Vector3(x -= 0.5f, 1, 0);
+		}
+		Keep(20);
+		var seen = new List<string>();
+		foreach (var h in heroes)
+		{
+			GameHost.Run("tap " + h.hero + "SkillButton");
+			for (float t = 0; t < 4 && !seen.Contains(h.hero); t += 0.1f)
+			{
+				Keep(0.1f);
+				if (h.holds(units[h.hero])) seen.Add(h.hero);
+			}
+		}
+		return seen;
+	}
+
+	/// <summary>Runs the battle, the enemies and the heroes kept standing.</summary>
+	static void Keep(float seconds)
+	{
+		for (float t = 0; t < seconds; t += 0.1f)
+		{
+			GameHost.Wait(0.1f);
+			foreach (InforUnitBar e in Units("Enemy")) if (e.maxHP < 5000) e.maxHP = e.curHP = 5000;
+			foreach (InforUnitBar p in Units("Player")) if (p.curHP > 0) p.curHP = p.maxHP;
+		}
+	}
+
+	[Fact]
+	public void HeroZones_StormIceDashShellsShieldsRockAndMissiles()
+	{
+		var names = new[] { "BossHorus", "BlizzardBear", "BossLeaftornado", "BossTurtle", "BunnyGeneral", "CrocodileGeneral", "BossFireWork" };
+		var seen = Cast(
+			("BossHorus", h => Has<BossHorusSkillPoint>("Enemy")),
+			("BlizzardBear", h => Active("BlizzardIce") && Has<SlowPoint>("Enemy")),
+			("BossLeaftornado", h => !h._Visible && h.GetComponent<AIMove>()._Stun > 0),
+			("BossTurtle", h => Active("TurtleShell")),
+			("BunnyGeneral", h => h._ShieldNumber > 0 && Units("Player").Count(u => u._ShieldNumber > 0) > 1),
+			("CrocodileGeneral", h => Units("Enemy").Any(e => e.GetComponent<AIMove>()._Stun > 0)),
+			("BossFireWork", h => Active("MissileBlast")));
+		Assert.Equal(names, seen);
+	}
+
+	[Fact]
+	public void HeroZones_BlowBreathLeapsHosesPigsAndGifts()
+	{
+		var names = new[] { "Guardbreaker", "IceDragon", "NineTails", "Octopus", "BossPig", "Santa" };
+		var seen = Cast(
+			("Guardbreaker", h => Has<TossEnemyPoint>("Enemy") && Active("GuardBlow")),
+			("IceDragon", h => Has<IceFallPoint>("Enemy")),
+			("NineTails", h => h.CompareTag("Nontag")),
+			("Octopus", h => Active("Hose") && h.GetComponent<AIMove>()._Stun > 0),
+			("BossPig", h => Has<PigPoint>("Enemy")),
+			("Santa", h => Has<StunPoint>("Enemy") || Units("Enemy").Any(e => e.transform.FindChild("GiftStun(Clone)"))));
+		Assert.Equal(names, seen);
+	}
+}

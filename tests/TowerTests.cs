@@ -1,0 +1,82 @@
+// Job J12 for the other tower cards and the last spell zones: each tower dropped on the lane fires its own shot.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class TowerTests : IDisposable
+{
+	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+
+	public TowerTests()
+	{
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
+		GameHost.Boot();
+	}
+	public void Dispose() { File.Delete(prefs); }
+
+	static InforUnitBar[] Units(string tag) { return UnityEngine.Object.FindObjectsOfType<InforUnitBar>().Where(u => u.type == InforUnitBar.Type.Unit && u.CompareTag(tag)).ToArray(); }
+
+	static void Cast(string card, float x)
+	{
+		Camera.main.GetComponent<PlayerIngame>().currentMana = 1000;
+		GameHost.Run("tap " + card + "Button(Clone)");
+		GameHost.TapAt(Camera.main.WorldToScreenPoint(new Vector3(x, 1, 0)));
+		GameHost.Run("tap CashSpellZone");
+	}
+
+	/// <summary>Whether an enemy on the lane when the snapshot was taken was hurt, cursed or killed since.</summary>
+	static bool Acted(Dictionary<InforUnitBar, int> before)
+	{
+		return before.Any(p => !p.Key || p.Key.curHP < p.Value || p.Key.GetComponent<DoubleSpeed>() || p.Key.GetComponent<IncreaseDamage>());
+	}
+
+	[Fact]
+	public void J12_EachTowerCardDropsATowerWhoseShotActsOnTheEnemy()
+	{
+		string[] towers = { "TowerLighting", "TowerShip", "TowerBone", "TowerFire", "TowerFlash", "TowerCannon", "TowerTree" };
+		string[] zones = { "RockFall", "GroundSmash" };
+		PlayerData d = PlayerData.Data;
+		Achievement.Tutorial = true;
+		d.levelToPlay = 1;
+		d.levelDifficult = 1;
+		d.myUnitCard.Add(new MyCard("skeleton_warrior", 1));
+		d.cardUnitUse.Add(new CardUse("skeleton_warrior", Kit.Blank("skeleton_warrior")));
+		foreach (string s in towers.Concat(zones)) { d.mySkillCard.Add(new MyCard(s, 1)); d.cardSkillUse.Add(new CardUse(s, Kit.Blank(s))); }
+		UnityEngine.Object.DontDestroyOnLoad(d.gameObject);
+		Application.LoadLevel("1");
+		GameHost.Wait(0.5f);
+		GameHost.Run("tap skeleton_warriorButton(Clone)");
+		GameHost.Wait(26);
+		// The first tower stands behind the player's unit; each next one behind the last, which then goes, so only
+		// the new tower fires while it is watched.
+		InforUnitBar unit = Units("Player").Single();
+		float x = unit.transform.position.x - 1;
+		foreach (string tower in towers)
+		{
+			TowerFallPoint[] old = UnityEngine.Object.FindObjectsOfType<TowerFallPoint>();
+			Cast(tower, x);
+			GameHost.Wait(0.5f);
+			Assert.True(UnityEngine.Object.FindObjectsOfType<TowerFallPoint>().Length > old.Length, tower + GameObject.Find(tower).GetComponent<SpellCard>().inUse + PlayerData.Data.selectCardName + x + " R:" + Physics2D.Raycast(new Vector2(x, 1.3f), Vector2.right, Mathf.Infinity, (1 << 12) | (1 << 8)).transform?.name + " L:" + Physics2D.Raycast(new Vector2(x, 1.3f), -Vector2.right, Mathf.Infinity, (1 << 12) | (1 << 9)).transform?.name + string.Join(",", Units("Enemy").Select(u => u.transform.position.x)));
+			UnityEngine.Object.Destroy(old.Length == 0 ? unit.gameObject : old[0].gameObject);
+			var before = Units("Enemy").ToDictionary(u => u, u => u.curHP);
+			GameHost.Wait(5);
+			if (tower == "TowerTree")
+				Assert.Equal(3, Units("Player").Count(u => u.name == "NoMiniTree(Clone)"));
+			else
+				Assert.True(Acted(before), tower);
+			x -= 1.5f;
+		}
+		foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType<TowerFallPoint>().Select(t => (UnityEngine.Object)t.gameObject).Concat(Units("Player").Select(u => u.gameObject)))
+			UnityEngine.Object.Destroy(o);
+		foreach (string zone in zones)
+		{
+			var before = Units("Enemy").ToDictionary(u => u, u => u.curHP);
+			Cast(zone, before.Keys.Min(u => u.transform.position.x));
+			GameHost.Wait(2);
+			Assert.True(Acted(before), zone);
+		}
+	}
+}
