@@ -133,7 +133,7 @@ public static partial class BattleScene
 		b.transform.position = new Vector3(x, 1, 0);
 		Add<BoxCollider2D>(b, c => c.size = new Vector2(2, 4));
 		// A building: its health bar is the base bar on the canvas, not a pooled sprite.
-		Add<InforUnitBar>(b, i => { i.type = InforUnitBar.Type.Base; i.Properties = new Unit { UnitName = name, Building = true }; });
+		Add<InforUnitBar>(b, i => { i.type = InforUnitBar.Type.Base; i.Properties = new Unit { UnitName = name, Building = true, Immu = true }; });
 		if (name == "baseE")
 		{
 			Add<EnemyInstantiate>(b);

@@ -50,24 +50,30 @@ public class TowerTests : IDisposable
 		GameHost.Wait(0.5f);
 		GameHost.Run("tap skeleton_warriorButton(Clone)");
 		GameHost.Wait(26);
-		// The first tower stands behind the player's unit; each next one behind the last, which then goes, so only
+		// The player's unit, unhurt and unarmed, holds the enemies; each tower stands just behind it, alone, so only
 		// the new tower fires while it is watched.
 		InforUnitBar unit = Units("Player").Single();
-		float x = unit.transform.position.x - 1;
+		unit.maxHP = unit.curHP = 100000;
+		unit.GetComponent<UnitAttack>().enabled = false;
 		foreach (string tower in towers)
 		{
-			TowerFallPoint[] old = UnityEngine.Object.FindObjectsOfType<TowerFallPoint>();
-			Cast(tower, x);
+			// A tower cast puts the other tower cards on half its cooldown.
+			for (int i = 0; i < 30 && GameHost.ScreenListing().Contains(tower + "Button(Clone)/CoolDown"); i++) GameHost.Wait(1);
+			foreach (TowerFallPoint t in UnityEngine.Object.FindObjectsOfType<TowerFallPoint>()) UnityEngine.Object.Destroy(t.gameObject);
+			GameHost.Wait(0.1f);
+			Cast(tower, unit.transform.position.x - 0.6f);
 			GameHost.Wait(0.5f);
-			Assert.True(UnityEngine.Object.FindObjectsOfType<TowerFallPoint>().Length > old.Length, tower + GameObject.Find(tower).GetComponent<SpellCard>().inUse + PlayerData.Data.selectCardName + x + " R:" + Physics2D.Raycast(new Vector2(x, 1.3f), Vector2.right, Mathf.Infinity, (1 << 12) | (1 << 8)).transform?.name + " L:" + Physics2D.Raycast(new Vector2(x, 1.3f), -Vector2.right, Mathf.Infinity, (1 << 12) | (1 << 9)).transform?.name + string.Join(",", Units("Enemy").Select(u => u.transform.position.x)));
-			UnityEngine.Object.Destroy(old.Length == 0 ? unit.gameObject : old[0].gameObject);
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<TowerFallPoint>());
 			var before = Units("Enemy").ToDictionary(u => u, u => u.curHP);
 			GameHost.Wait(5);
 			if (tower == "TowerTree")
-				Assert.Equal(3, Units("Player").Count(u => u.name == "NoMiniTree(Clone)"));
+			{
+				// The tree tower plants three mini trees at each shot.
+				int trees = Units("Player").Count(u => u.name == "NoMiniTree");
+				Assert.True(trees >= 3 && trees % 3 == 0);
+			}
 			else
 				Assert.True(Acted(before), tower);
-			x -= 1.5f;
 		}
 		foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType<TowerFallPoint>().Select(t => (UnityEngine.Object)t.gameObject).Concat(Units("Player").Select(u => u.gameObject)))
 			UnityEngine.Object.Destroy(o);
