@@ -64,13 +64,13 @@ public class HeroTests : IDisposable
 		return seen;
 	}
 
-	/// <summary>Runs the battle, the enemies and the heroes kept standing.</summary>
+	/// <summary>Runs the battle, the enemies (their base too) and the heroes kept standing.</summary>
 	static void Keep(float seconds)
 	{
 		for (float t = 0; t < seconds; t += 0.1f)
 		{
 			GameHost.Wait(0.1f);
-			foreach (InforUnitBar e in Units("Enemy")) if (e.maxHP < 5000) e.maxHP = e.curHP = 5000;
+			foreach (InforUnitBar e in UnityEngine.Object.FindObjectsOfType<InforUnitBar>()) if (e.CompareTag("Enemy") && e.maxHP < 5000) e.maxHP = e.curHP = 5000;
 			foreach (InforUnitBar p in Units("Player")) if (p.curHP > 0) p.curHP = p.maxHP;
 		}
 	}
@@ -83,9 +83,9 @@ public class HeroTests : IDisposable
 			("BossHorus", h => Has<BossHorusSkillPoint>("Enemy")),
 			("BlizzardBear", h => Active("BlizzardIce") && Has<SlowPoint>("Enemy")),
 			("BossLeaftornado", h => !h._Visible && h.GetComponent<AIMove>()._Stun > 0),
-			("BossTurtle", h => Active("TurtleShell")),
+			("BossTurtle", h => GameObject.Find("TurtleShell")),
 			("BunnyGeneral", h => h._ShieldNumber > 0 && Units("Player").Count(u => u._ShieldNumber > 0) > 1),
-			("CrocodileGeneral", h => Units("Enemy").Any(e => e.GetComponent<AIMove>()._Stun > 0)),
+			("CrocodileGeneral", h => Active("CrocodileRock") && Units("Enemy").Any(e => e.GetComponent<AIMove>()._Stun > 0)),
 			("BossFireWork", h => Active("MissileBlast")));
 		Assert.Equal(names, seen);
 	}
@@ -93,14 +93,15 @@ public class HeroTests : IDisposable
 	[Fact]
 	public void HeroZones_BlowBreathLeapsHosesPigsAndGifts()
 	{
-		var names = new[] { "Guardbreaker", "IceDragon", "NineTails", "Octopus", "BossPig", "Santa" };
+		// The guardbreaker's blow tosses the foes far back down the lane, so it goes last.
+		var names = new[] { "IceDragon", "NineTails", "Octopus", "BossPig", "Santa", "Guardbreaker" };
 		var seen = Cast(
-			("Guardbreaker", h => Has<TossEnemyPoint>("Enemy") && Active("GuardBlow")),
 			("IceDragon", h => Has<IceFallPoint>("Enemy")),
 			("NineTails", h => h.CompareTag("Nontag")),
-			("Octopus", h => Active("Hose") && h.GetComponent<AIMove>()._Stun > 0),
+			("Octopus", h => GameObject.Find("Hose") && h.GetComponent<AIMove>()._Stun > 0),
 			("BossPig", h => Has<PigPoint>("Enemy")),
-			("Santa", h => Has<StunPoint>("Enemy") || Units("Enemy").Any(e => e.transform.FindChild("GiftStun(Clone)"))));
+			("Santa", h => Units("Enemy").Any(e => e.transform.FindChild("GiftStun(Clone)"))),
+			("Guardbreaker", h => Has<TossEnemyPoint>("Enemy") && Active("GuardBlow")));
 		Assert.Equal(names, seen);
 	}
 }
