@@ -7,18 +7,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class HeroTests : IDisposable
+public class HeroTests : HostTest
 {
-	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
-
-	public HeroTests()
-	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
-		GameHost.Boot();
-	}
-	public void Dispose() { File.Delete(prefs); }
-
-	static InforUnitBar[] Units(string tag) { return UnityEngine.Object.FindObjectsOfType<InforUnitBar>().Where(u => u.type == InforUnitBar.Type.Unit && u.CompareTag(tag)).ToArray(); }
 	static bool Has<T>(string tag) where T : Component { return Units(tag).Any(u => u.GetComponent<T>()); }
 	static bool Active(string name) { return GameObject.Find(name + "(Clone)") != null; }
 
@@ -29,13 +19,7 @@ public class HeroTests : IDisposable
 	/// </summary>
 	static List<string> Cast(params (string hero, Func<InforUnitBar, bool> holds)[] heroes)
 	{
-		PlayerData d = PlayerData.Data;
-		Achievement.Tutorial = true;
-		d.levelToPlay = 1;
-		d.levelDifficult = 1;
-		foreach (var h in heroes) { d.myUnitCard.Add(new MyCard(h.hero, 1)); d.cardUnitUse.Add(new CardUse(h.hero, null)); }
-		UnityEngine.Object.DontDestroyOnLoad(d.gameObject);
-		Application.LoadLevel("1");
+		Enter(1, 1, heroes.Select(h => h.hero).ToArray());
 		GameHost.Wait(0.5f);
 		// Room for every hero and its skill button (a level allows three).
 		PlayerIngame player = Camera.main.GetComponent<PlayerIngame>();

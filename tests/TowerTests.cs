@@ -6,18 +6,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class TowerTests : IDisposable
+public class TowerTests : HostTest
 {
-	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
-
-	public TowerTests()
-	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
-		GameHost.Boot();
-	}
-	public void Dispose() { File.Delete(prefs); }
-
-	static InforUnitBar[] Units(string tag) { return UnityEngine.Object.FindObjectsOfType<InforUnitBar>().Where(u => u.type == InforUnitBar.Type.Unit && u.CompareTag(tag)).ToArray(); }
 
 	static void Cast(string card, float x)
 	{
@@ -38,15 +28,7 @@ public class TowerTests : IDisposable
 	{
 		string[] towers = { "TowerLighting", "TowerShip", "TowerBone", "TowerFire", "TowerFlash", "TowerCannon", "TowerTree" };
 		string[] zones = { "RockFall", "GroundSmash" };
-		PlayerData d = PlayerData.Data;
-		Achievement.Tutorial = true;
-		d.levelToPlay = 1;
-		d.levelDifficult = 1;
-		d.myUnitCard.Add(new MyCard("skeleton_warrior", 1));
-		d.cardUnitUse.Add(new CardUse("skeleton_warrior", Kit.Blank("skeleton_warrior")));
-		foreach (string s in towers.Concat(zones)) { d.mySkillCard.Add(new MyCard(s, 1)); d.cardSkillUse.Add(new CardUse(s, Kit.Blank(s))); }
-		UnityEngine.Object.DontDestroyOnLoad(d.gameObject);
-		Application.LoadLevel("1");
+		Enter(1, 1, new[] { "skeleton_warrior" }, towers.Concat(zones).ToArray());
 		GameHost.Wait(0.5f);
 		GameHost.Run("tap skeleton_warriorButton(Clone)");
 		GameHost.Wait(26);
@@ -68,9 +50,8 @@ public class TowerTests : IDisposable
 			GameHost.Wait(5);
 			if (tower == "TowerTree")
 			{
-				// The tree tower plants three mini trees at each shot.
-				int trees = Units("Player").Count(u => u.name == "NoMiniTree");
-				Assert.True(trees >= 3 && trees % 3 == 0);
+				// The tree tower plants three mini trees at each shot (the enemies may have felled some since).
+				Assert.True(Units("Player").Count(u => u.name == "NoMiniTree") >= 3);
 			}
 			else
 				Assert.True(Acted(before), tower);
