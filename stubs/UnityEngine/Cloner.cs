@@ -60,7 +60,6 @@ namespace UnityEngine
 		{
 			if (fieldCache.TryGetValue(type, out FieldInfo[] result)) return result;
 			var list = new List<FieldInfo>();
-			bool engine = type.Assembly == typeof(Object).Assembly;
 			for (Type t = type; t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
 			{
 				bool engineLevel = t.Assembly == typeof(Object).Assembly;

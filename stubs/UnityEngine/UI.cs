@@ -19,7 +19,6 @@ namespace UnityEngine
 		public Vector2 offsetMax { get { return anchoredPosition + sizeDelta / 2; } set { } }
 		public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
 		public void SetSizeWithCurrentAnchors(int axis, float size) { if (axis == 0) sizeDelta.x = size; else sizeDelta.y = size; }
-		internal override void CopyFrom(Transform t) { base.CopyFrom(t); }
 	}
 
 	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
