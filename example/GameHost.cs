@@ -1,5 +1,6 @@
 // The host: what the engine and its editor do for the game. It sets the screen, registers the scenes and the
-// Resources assets, loads "mainMenu" and runs a player's typed commands (tap, key, type, wait, screen, show, quit).
+// Resources assets, loads "mainMenu" and runs a player's typed commands (tap, drag, key, switchapp, type, wait,
+// screen, show, quit).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,6 +19,7 @@ public static class GameHost
 	public static void Boot(RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
 	{
 		Engine.Reset();
+		tapped = null;
 		Application.platform = platform;
 		ResetStatics();
 		// The card tables are read with the current culture's parsers.
@@ -61,22 +63,43 @@ public static class GameHost
 		for (float t = 0; t < seconds && !Engine.QuitRequested; t += Frame) Engine.Step(Frame);
 	}
 
+	// What the last tap touched while the rest of the player's pause after it is still to come: a tap on the
+	// same thing comes within half a second of the first (a double tap), any other command after the pause.
+	static string tapped;
+
 	/// <summary>Runs one command line and returns what the player is told.</summary>
 	public static string Run(string line)
 	{
 		string[] parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 		if (parts.Length == 0) return "";
 		string arg = parts.Length > 1 ? line.Trim().Substring(parts[0].Length).Trim() : "";
+		if (tapped != null && !(parts[0] == "tap" && arg == tapped)) Wait(0.3f);
+		tapped = null;
+		float[] point = arg.Split(' ').Select(n => float.TryParse(n, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : float.NaN).ToArray();
 		switch (parts[0])
 		{
 			case "tap":
-				if (parts.Length == 3 && float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x) && float.TryParse(parts[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
-				{ TapAt(new Vector2(x, y)); return "tapped " + x + " " + y; }
-				return Tap(arg);
+				if (point.Length == 2 && !point.Any(float.IsNaN))
+				{ TapAt(new Vector2(point[0], point[1])); }
+				else if (Tap(arg) is string refused) return refused;
+				tapped = arg;
+				Wait(0.3f);
+				return "tapped " + arg;
+			case "drag":
+				if (point.Length != 4 || point.Any(float.IsNaN)) return "drag takes X1 Y1 X2 Y2";
+				Drag(new Vector2(point[0], point[1]), new Vector2(point[2], point[3]));
+				return "dragged " + arg;
 			case "key":
-				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+				if (!Enum.TryParse(arg, true, out KeyCode key) || !Enum.IsDefined(key)) return "no key named " + arg;
+				Input.PressKey(key);
 				Wait(0.1f);
 				return "pressed " + arg;
+			case "switchapp":
+				// The player switches to another app and back.
+				Engine.SendToAll("OnApplicationPause", true);
+				Engine.SendToAll("OnApplicationPause", false);
+				Wait(0.1f);
+				return "switched away and back";
 			case "type":
 				return Type(parts.Length > 1 ? parts[1] : "", parts.Length > 2 ? parts[2] : "");
 			case "wait":
@@ -102,40 +125,48 @@ public static class GameHost
 		return true;
 	}
 
-	/// <summary>Taps a named object the way a player would, at a player's pace: the menus drop a second
-	/// tap within half a second.</summary>
-	public static string Tap(string name)
+	/// <summary>Taps a named object the way a player would; null when it was tapped, else why not.</summary>
+	static string Tap(string name)
 	{
 		GameObject go = FindActive(name);
 		if (go == null) return "nothing named " + name + " can be tapped";
 		Button button = go.GetComponent<Button>();
-		if (button != null)
-		{
-			if (!button.Click()) return name + " can't be used now";
-			Wait(0.6f);
-			return "tapped " + name;
-		}
+		if (button != null) return button.Click() ? null : name + " can't be used now";
 		HUBControl hub = go.GetComponent<HUBControl>();
 		if (hub != null)
 		{
 			// An IMGUI control: a MouseDown in the middle of its rect (GUI y counts down from the top).
 			Vector2 c = hub.r.center;
 			TapAt(new Vector2(c.x, Screen.height - c.y));
-			return "tapped " + name;
+			return null;
 		}
 		Camera cam = Camera.main;
 		if (cam == null) return name + " is not on the screen";
 		TapAt(cam.WorldToScreenPoint(go.transform.position));
-		return "tapped " + name;
+		return null;
 	}
 
-	public static void TapAt(Vector2 screen)
+	static void TapAt(Vector2 screen)
 	{
 		Input.PointerDown(screen);
 		Engine.Step(Frame);
 		Input.PointerUp();
 		Engine.Step(Frame);
-		Wait(0.6f);
+	}
+
+	/// <summary>Presses at from, moves the held pointer to to over ten frames, and lets go.</summary>
+	static void Drag(Vector2 from, Vector2 to)
+	{
+		Input.PointerDown(from);
+		Engine.Step(Frame);
+		for (int i = 1; i <= 10; i++)
+		{
+			Input.PointerMove(Vector2.Lerp(from, to, i / 10f));
+			Engine.Step(Frame);
+		}
+		Input.PointerUp();
+		Engine.Step(Frame);
+		Wait(0.1f);
 	}
 
 	static string Type(string name, string text)
@@ -194,6 +225,7 @@ public static class GameHost
 				else if (v is ICollection col && !(v is string)) v = "[" + col.Count + "]";
 				sb.AppendLine("    " + f.Name + " = " + v);
 			}
+			if (c is AudioSource a) sb.AppendLine("    isPlaying = " + a.isPlaying);
 		}
 		return sb.ToString().TrimEnd();
 	}

@@ -9,7 +9,8 @@ public static class Program
 		// --platform Android: the game believes it runs there (ads, splash, cross-promotion, touches).
 		int at = Array.IndexOf(args, "--platform");
 		GameHost.Boot(at >= 0 && at + 1 < args.Length ? (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[at + 1], true) : RuntimePlatform.LinuxPlayer);
-		Console.WriteLine("Game started. Commands: tap NAME | tap X Y | key NAME | type NAME TEXT | wait SECONDS | screen | show NAME | quit");
+		foreach (string logged in Engine.Log) Console.Error.WriteLine("log: " + logged);
+		Console.WriteLine("Game started. Commands: tap NAME | tap X Y | drag X1 Y1 X2 Y2 | key NAME | switchapp | type NAME TEXT | wait SECONDS | screen | show NAME | quit");
 		Console.WriteLine(GameHost.ScreenListing());
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)

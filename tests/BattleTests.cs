@@ -36,6 +36,9 @@ public class BattleTests : HostTest
 		Assert.Equal(20, Camera.main.GetComponent<PlayerIngame>().currentMana, 0);
 		Assert.Contains("text Canvas/TimeRemain: 3:26", Screen());
 		Assert.Contains("image MiniMap/CameraIcon(Clone)", Screen());
+		// Dragging the lane to the left pans the camera toward the enemy.
+		GameHost.Run("drag 900 225 300 225");
+		Assert.True(Camera.main.transform.position.x > 10);
 	}
 
 	[Fact]
@@ -129,8 +132,8 @@ public class BattleTests : HostTest
 		GameHost.Run("tap skeleton_warriorButton(Clone)");
 		GameHost.Wait(1);
 		Transform unit = Units("Player")[0].transform;
-		float x = unit.position.x, gold = Gold.CurrentMoney;
 		GameHost.Run("tap PauseButton");
+		float x = unit.position.x, gold = Gold.CurrentMoney;
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains("button Panel/ButtonResume", Screen());
 		Assert.Contains("button Canvas/PauseButton (disabled)", Screen());
@@ -144,7 +147,7 @@ public class BattleTests : HostTest
 		Assert.True(unit.position.x > x + 0.5f);
 		Assert.True(Gold.CurrentMoney > gold);
 		// Leaving the app pauses the battle with its menu.
-		Engine.SendToAll("OnApplicationPause", true);
+		GameHost.Run("switchapp");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains("button Panel/ButtonResume", Screen());
 	}

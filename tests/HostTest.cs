@@ -33,5 +33,11 @@ public abstract class HostTest : IDisposable
 
 	protected static InforUnitBar[] Units(string tag) { return UnityEngine.Object.FindObjectsOfType<InforUnitBar>().Where(u => u.type == InforUnitBar.Type.Unit && u.CompareTag(tag)).ToArray(); }
 	protected static string Screen() { return GameHost.ScreenListing(); }
-	protected static string Tap(string name) { string r = GameHost.Run("tap " + name); GameHost.Wait(0.6f); return r; }
+	protected static string Tap(string name) { string r = GameHost.Run("tap " + name); GameHost.Run("wait 0.6"); return r; }
+	/// <summary>The player taps the lane at a world x (y 1).</summary>
+	protected static void TapLane(float x)
+	{
+		Vector3 p = Camera.main.WorldToScreenPoint(new Vector3(x, 1, 0));
+		GameHost.Run(FormattableString.Invariant($"tap {p.x} {p.y}"));
+	}
 }

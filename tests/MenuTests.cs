@@ -128,6 +128,22 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
+	public void TheMapsBackAndAchievementButtonsWorkAfterAShopVisit()
+	{
+		CreateProfile("Slot1", "Shopper");
+		GameHost.Run("tap SkipTutorial");
+		GameHost.Run("tap Level1");
+		GameHost.Run("tap PlayButton");
+		GameHost.Run("tap ShopingUnit/BackButton");
+		GameHost.Run("tap AchievementButton");
+		Assert.NotNull(Active("Achievement"));
+		GameHost.Run("tap AchievementBack");
+		GameHost.Run("tap ChooseLevel/BackButton");
+		GameHost.Run("wait 0.5");
+		Assert.NotNull(Active("mainMenu"));
+	}
+
+	[Fact]
 	public void BackKeyLeavesTheMapAndOpensTheExitPanelWhichQuits()
 	{
 		GameHost.Boot(RuntimePlatform.Android);
@@ -146,7 +162,7 @@ public class MenuTests : HostTest
 	public void TheQuitButtonTakesATapInsideItsRectOnly()
 	{
 		HUBControl quit = Active("Quit").GetComponent<HUBControl>();
-		GameHost.TapAt(new Vector2(quit.r.xMin - 5, UnityEngine.Screen.height - quit.r.center.y));
+		GameHost.Run(FormattableString.Invariant($"tap {quit.r.xMin - 5} {UnityEngine.Screen.height - quit.r.center.y}"));
 		Assert.False(Engine.QuitRequested);
 		GameHost.Run("tap Quit");
 		Assert.True(Engine.QuitRequested);

@@ -15,14 +15,11 @@ public class ShopTests : HostTest
 		GameHost.Run("type Slot1/NameInput Tester");
 		GameHost.Run("tap Slot1/Create");
 	}
-	/// <summary>Two taps 0.1 s apart (the host's tap waits longer than a double tap allows).</summary>
+	/// <summary>Two taps in a row on the same card: the host's double tap.</summary>
 	static void DoubleTap(string name)
 	{
-		UnityEngine.UI.Button b = GameHost.FindActive(name).GetComponent<UnityEngine.UI.Button>();
-		b.Click();
-		GameHost.Wait(0.1f);
-		b.Click();
-		GameHost.Wait(0.6f);
+		GameHost.Run("tap " + name);
+		Tap(name);
 	}
 
 	/// <summary>The tutorial skipped (200 gold, the map); the cards unlocked and owned at level 1.</summary>

@@ -18,9 +18,9 @@ public class SpellTests : HostTest
 	static SpellCard Spell(string name) { return GameObject.Find(name).GetComponent<SpellCard>(); }
 
 	/// <summary>The player taps the lane at a world x (y 1), then the spell zone's button takes the tap.</summary>
-	static void TapLane(float x)
+	static void Cast(float x)
 	{
-		GameHost.TapAt(Camera.main.WorldToScreenPoint(new Vector3(x, 1, 0)));
+		TapLane(x);
 		GameHost.Run("tap CashSpellZone");
 	}
 
@@ -34,7 +34,7 @@ public class SpellTests : HostTest
 		Mana.currentMana = 50;
 		GameHost.Run("tap BuffArmorButton(Clone)");
 		Assert.Contains("texture BuffArmor: cancelLayer", GameHost.ScreenListing());
-		TapLane(unit.transform.position.x);
+		Cast(unit.transform.position.x);
 		// 30 mana spent (and under 2 s of regeneration at 5 a second); the armour buff is on the unit.
 		Assert.InRange(Mana.currentMana, 20, 31);
 		Assert.NotNull(unit.GetComponent<BuffArmorPoint>());
@@ -106,7 +106,7 @@ public class SpellTests : HostTest
 		Mana.currentMana = 100;
 		GameHost.Run("tap TowerIceButton(Clone)");
 		Assert.True(tower.inUse);
-		TapLane(0);
+		Cast(0);
 		Assert.True(tower.inUse);
 		Assert.Equal(100, Mana.currentMana);
 		Assert.Null(GameObject.Find("spell"));
@@ -114,9 +114,28 @@ public class SpellTests : HostTest
 		GameHost.Run("tap TowerIceButton(Clone)/Money");
 		Assert.False(tower.inUse);
 		Assert.Contains("button Canvas/TowerIceButton(Clone)\n", GameHost.ScreenListing() + "\n");
-		TapLane(0);
+		Cast(0);
 		Assert.Null(GameObject.Find("spell"));
 		Assert.Equal(100, Mana.currentMana);
+	}
+
+	[Fact]
+	public void IceFallFreezesAUnitAndAcidPoisonsWithoutFault()
+	{
+		Enter(new string[0], new[] { "IceFall", "Acid" });
+		GameHost.Wait(31);
+		InforUnitBar enemy = Units("Enemy").OrderBy(u => u.transform.position.x).First();
+		Mana.currentMana = 100;
+		GameHost.Run("tap IceFallButton(Clone)");
+		Cast(enemy.transform.position.x);
+		GameHost.Wait(1.5f);
+		Assert.Contains(Units("Enemy"), u => u.GetComponent<IceFallPoint>());
+		Assert.Contains("sprite IceWall(Clone)", GameHost.ScreenListing());
+		GameHost.Run("tap AcidButton(Clone)");
+		Cast(enemy.transform.position.x);
+		GameHost.Wait(1);
+		Assert.Contains(Units("Enemy"), u => u.GetComponent<Poisoned>());
+		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Exception"));
 	}
 
 	/// <summary>Arrow hits are ranged physical damage: armour takes its percent off each of the three hits, and
@@ -133,7 +152,7 @@ public class SpellTests : HostTest
 		int hp = enemy.curHP;
 		int hit = MathP.Rounding(30 - 0.3f * (enemy.armor + 15));
 		GameHost.Run("tap ArrowButton(Clone)");
-		TapLane(enemy.transform.position.x - 1);
+		Cast(enemy.transform.position.x - 1);
 		GameHost.Wait(1);
 		Assert.Equal(hp - 3 * hit, enemy.curHP);
 		Assert.Equal(1, enemy._ShieldNumber);

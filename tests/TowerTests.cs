@@ -13,7 +13,7 @@ public class TowerTests : HostTest
 	{
 		Camera.main.GetComponent<PlayerIngame>().currentMana = 1000;
 		GameHost.Run("tap " + card + "Button(Clone)");
-		GameHost.TapAt(Camera.main.WorldToScreenPoint(new Vector3(x, 1, 0)));
+		TapLane(x);
 		GameHost.Run("tap CashSpellZone");
 	}
 
@@ -47,7 +47,8 @@ public class TowerTests : HostTest
 			GameHost.Wait(0.5f);
 			Assert.Single(UnityEngine.Object.FindObjectsOfType<TowerFallPoint>());
 			var before = Units("Enemy").ToDictionary(u => u, u => u.curHP);
-			GameHost.Wait(5);
+			// Watched a frame at a time: an enemy that steals life heals its hurt back.
+			for (int i = 0; i < 300 && !Acted(before); i++) GameHost.Wait(GameHost.Frame);
 			if (tower == "TowerTree")
 			{
 				// The tree tower plants three mini trees at each shot (the enemies may have felled some since).

@@ -23,6 +23,7 @@ public class UnitSkillTests : HostTest
 			GameHost.Run("tap " + u + "Button(Clone)");
 			units[u] = Units("Player").Single(x => x.name == u);
 		}
+		GameHost.Run("wait 0");
 		return units;
 	}
 

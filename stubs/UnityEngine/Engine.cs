@@ -292,9 +292,10 @@ namespace UnityEngine
 					Advance(co);
 				}
 		}
+		// As in Unity, a pending Invoke runs on a hidden object or a disabled script too.
 		static void RunInvokes()
 		{
-			foreach (MonoBehaviour mb in ActiveBehaviours())
+			foreach (MonoBehaviour mb in AllSceneObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
 				foreach (Invocation inv in mb.invokes.ToList())
 				{
 					if (mb.destroyed || Time.time < inv.due || !mb.invokes.Contains(inv)) continue;
@@ -313,19 +314,15 @@ namespace UnityEngine
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			fixedAccumulator += Time.deltaTime;
+			// Scripts made during the last frame get their Start before physics sends them triggers.
+			StartNew();
 			while (fixedAccumulator >= Time.fixedDeltaTime)
 			{
 				fixedAccumulator -= Time.fixedDeltaTime;
 				foreach (MonoBehaviour mb in ActiveBehaviours()) if (mb.enabled && mb.started && !mb.destroyed) Call(mb, "FixedUpdate");
 				Physics2D.Step();
 			}
-			// Scripts made by another's Start are started too before any Update of the frame.
-			for (bool any = true; any; )
-			{
-				any = false;
-				foreach (MonoBehaviour mb in ActiveBehaviours())
-					if (!mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy && !DestroyedThisFrame(mb)) { mb.started = any = true; Call(mb, "Start"); }
-			}
+			StartNew();
 			foreach (MonoBehaviour mb in ActiveBehaviours()) if (mb.enabled && mb.started && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "Update");
 			RunInvokes();
 			RunRoutines();
@@ -344,6 +341,17 @@ namespace UnityEngine
 				if (Time.time >= d.due) { destroyQueue.Remove(d); DestroyNow(d.obj); }
 			Input.EndFrame();
 			if (pendingScene != null) { string s = pendingScene; pendingScene = null; LoadSceneNow(s); }
+		}
+
+		// Scripts made by another's Start are started too before any Update of the frame.
+		static void StartNew()
+		{
+			for (bool any = true; any; )
+			{
+				any = false;
+				foreach (MonoBehaviour mb in ActiveBehaviours())
+					if (!mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy && !DestroyedThisFrame(mb)) { mb.started = any = true; Call(mb, "Start"); }
+			}
 		}
 
 		public static void SendToAll(string message, object arg)

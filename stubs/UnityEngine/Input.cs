@@ -23,7 +23,7 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static Vector3 mouse;
+		static Vector3 mouse, lastMouse;
 		static bool down, held, up;
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static float horizontal;
@@ -32,6 +32,8 @@ namespace UnityEngine
 
 		/// <summary>Host: the pointer goes down at a screen point (y from the bottom) for the next frame.</summary>
 		public static void PointerDown(Vector2 screen) { mouse = screen; down = true; held = true; }
+		/// <summary>Host: the held pointer moves to a screen point for the next frame.</summary>
+		public static void PointerMove(Vector2 screen) { mouse = screen; }
 		/// <summary>Host: the pointer comes up for the next frame.</summary>
 		public static void PointerUp() { up = true; held = false; }
 		/// <summary>Host: a key is pressed for the next frame.</summary>
@@ -39,7 +41,7 @@ namespace UnityEngine
 		/// <summary>Host: characters typed on the keyboard for the next frame (one KeyDown event each).</summary>
 		public static void TypeText(string text) { typed = text; }
 		public static void SetHorizontal(float value) { horizontal = value; }
-		internal static void EndFrame() { down = false; up = false; keysDown.Clear(); typed = ""; }
+		internal static void EndFrame() { lastMouse = mouse; down = false; up = false; keysDown.Clear(); typed = ""; }
 
 		internal static IEnumerable<Event> GuiEvents()
 		{
@@ -71,7 +73,8 @@ namespace UnityEngine
 		public static int touchCount { get { return Application.isMobilePlatform && (down || held || up) ? 1 : 0; } }
 		public static Touch GetTouch(int i)
 		{
-			return new Touch { position = mouse, tapCount = 1, phase = down ? TouchPhase.Began : up ? TouchPhase.Ended : TouchPhase.Stationary };
+			Vector2 delta = down ? Vector2.zero : (Vector2)(mouse - lastMouse);
+			return new Touch { position = mouse, deltaPosition = delta, tapCount = 1, phase = down ? TouchPhase.Began : up ? TouchPhase.Ended : delta != Vector2.zero ? TouchPhase.Moved : TouchPhase.Stationary };
 		}
 		public static Touch[] touches { get { return touchCount == 0 ? new Touch[0] : new[] { GetTouch(0) }; } }
 	}

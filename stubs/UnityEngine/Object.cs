@@ -303,9 +303,10 @@ namespace UnityEngine
 			get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
 			set
 			{
-				// Like Unity, a transform keeps its rotation unit-length (scripts set raw quaternion components).
+				// Like Unity, a transform keeps its rotation unit-length (scripts set raw quaternion components);
+				// a zero quaternion becomes the identity.
 				float n = Mathf.Sqrt(value.x * value.x + value.y * value.y + value.z * value.z + value.w * value.w);
-				if (n > 0) value = new Quaternion(value.x / n, value.y / n, value.z / n, value.w / n);
+				value = n > 0 ? new Quaternion(value.x / n, value.y / n, value.z / n, value.w / n) : Quaternion.identity;
 				localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
 			}
 		}
