@@ -288,7 +288,8 @@ public static partial class Assets
 			ani.runtimeAnimatorController = Controller(Clip("victory", 2f, Kit.Event(0.4f, "SoundStarUp"), Star(0.6f, 1), Kit.Event(0.9f, "SoundStarUp"), Star(1.1f, 2), Kit.Event(1.4f, "SoundStarUp"), Star(1.6f, 3)));
 			Add<LogoVictory>(logo, l => { l.ani = ani; l._Medal = medal; l._Sound = Sound("starUp"); });
 
-			// Three chests: child 0 the closed chest, 4 the mark on the ones not chosen, 5 gold, 6 gems, 7 nothing.
+			// Three chests: child 0 the closed chest, 1 to 3 what the gem, gold and empty clips light, 4 the mark on the
+			// ones not chosen, 5 gold, 6 gems, 7 nothing.
 			GameObject chests = UI("Chests", a, 0, 0, false);
 			medal.ChestDislay = chests;
 			for (int i = 0; i < 3; i++)
@@ -297,11 +298,11 @@ public static partial class Assets
 				Picture("Closed", chest);
 				UI("Open", chest, 0, 0, false);
 				UI("Shine", chest, 0, 0, false);
-				UI("Spare", chest, 0, 0, false);
+				UI("EmptyDust", chest, 0, 0, false);
 				UI("NotChosen", chest, 0, 0, false);
 				ChestAnimation<AnimationChestGold>("Gold", chest, medal);
 				ChestAnimation<AnimationChestGem>("Gem", chest, medal);
-				ChestAnimation<AnimationChestGold>("Nothing", chest, medal);
+				ChestAnimation<AnimationEmpty>("Nothing", chest, medal);
 				if (i == 2) Label("ChestText", chests);
 			}
 			return a;
@@ -340,6 +341,7 @@ public static partial class Assets
 		T t = Add<T>(g);
 		if (t is AnimationChestGold gold) { gold._ButtonMainMenu = medal._ButtonMainMenu; gold._ButtonRestart = medal._ButtonRestart; }
 		if (t is AnimationChestGem gem) { gem._ButtonMainMenu = medal._ButtonMainMenu; gem._ButtonRestart = medal._ButtonRestart; }
+		if (t is AnimationEmpty empty) { empty._ButtonMainMenu = medal._ButtonMainMenu; empty._ButtonRestart = medal._ButtonRestart; }
 	}
 
 	/// <summary>Back to the level map (keeping the deck), or the same battle again.</summary>
@@ -381,8 +383,11 @@ public static partial class Assets
 			GameObject m = UI("PauseMenu", null);
 			GameObject panel = UI("Panel", m);
 			Label("Paused", panel, "PAUSED");
-			Button("ButtonResume", panel, null, null);
-			WireEndButtons(Button("ButtonMainMenu", panel, null, null).gameObject, Button("ButtonRestart", panel, null, null).gameObject);
+			Button[] buttons = { Button("ButtonResume", panel, null, null), Button("ButtonMainMenu", panel, null, null), Button("ButtonRestart", panel, null, null) };
+			foreach (Button b in buttons) Label("Label", b.gameObject, b.name.Substring(6).ToUpper());
+			WireEndButtons(buttons[1].gameObject, buttons[2].gameObject);
+			// The tutorial offers no restart.
+			Add<HideButton>(m, h => h._HideBT = new[] { buttons[2] });
 			return m;
 		});
 		NewEnemyAlert = Engine.BuildAsset(null, () =>

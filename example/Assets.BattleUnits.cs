@@ -15,14 +15,18 @@ public static partial class Assets
 			s.Mummy = units["mummy"];
 			s.Smoke = Pooled("Smoke", g => Add<BasicBullet>(g, b => b.lifeTime = 1));
 		}));
-		UnitPrefab("balistar", AIAttack.TypeAttack.Shoot, arrowBullet);
+		// The ballista's bolt flies on past its target and hits buildings five times as hard.
+		UnitPrefab("balistar", AIAttack.TypeAttack.Shoot, Bullet<BalistarBullet>("BalistarBolt", a => { a.firingAngle = 30; a.gravity = 9.8f; a.ex = effect; }));
 		UnitPrefab("Nozombie", AIAttack.TypeAttack.Melee, null);
 		UnitPrefab("NoFireBone", AIAttack.TypeAttack.Melee, null);
-		UnitPrefab("NoMiniTree", AIAttack.TypeAttack.Melee, null);
+		// The mini tree lives 10 s, then bursts (MiniTree).
+		UnitPrefab("NoMiniTree", AIAttack.TypeAttack.Melee, null, u => Add<MiniTree>(u, t => t.Boom = Engine.BuildAsset(null, () => { GameObject b = Obj("TreeBoom"); Area(b, 3, 3); Add<BoomSimple>(b); return b; })));
 		foreach (string hero in new[] { "BossLifeStealer", "BossFiresword", "NoBossFireswordRed" }) Hero(hero);
-		// The life stealer's blows heal it by their damage (Bloodsucking, a MeleeSkill spawned by each hit).
-		units["BossLifeStealer"].GetComponent<UnitAttack>()._TypeAttack = AIAttack.TypeAttack.SpecMelee;
-		units["BossLifeStealer"].GetComponent<UnitAttack>().attackItem = Pooled("LifeSteal", g => Add<Bloodsucking>(g));
+		// The fire sword's card brings a pair, itself and the red one; when one falls, the other turns into the
+		// hero (BossFiresword).
+		GameObject fireswordHero = units["BossFiresword"];
+		Hero("BossFiresword");
+		Add<BossFiresword>(units["BossFiresword"], b => { b._Hero = fireswordHero; b._Boss = units["NoBossFireswordRed"]; b._UnitSprite = Blank("BossFiresword"); });
 	}
 
 	/// <summary>A UnitSkill on the unit's root, wired to its parts; it fires every delay seconds.</summary>

@@ -11,6 +11,13 @@ public static partial class Assets
 	static partial void RegisterHeroCards()
 	{
 		foreach (string name in lateHeroes) Hero(name);
+		// The ice dragon shoots a slow shot that leaves ice on the ground behind it.
+		Attack("IceDragon", AIAttack.TypeAttack.Shoot, Bullet<BossIceDragonBullet>("IceDragonShot", b =>
+		{
+			b.bulletSpeed = 4; b.lifeTime = 2; b.Exp = effect; b._CreateIceFrequency = 0.3f;
+			b._Display = Add<Animator>(b.gameObject); b._Disapear = Clip("iceShotGone", 0.5f);
+			b._Ice = Pooled("DragonIce", g => Add<BasicBullet>(g, x => { x.lifeTime = 1; x.isPool = true; }));
+		}));
 		// The nine tails grows stronger with the other side's deaths.
 		Change("NineTails", u => Add<NineTails>(u, n => { n._SpriteMelee = u.GetComponentInChildren<SpriteMelee>(); n._Animator = u.GetComponentInChildren<Animator>(); n._UnitAttack = u.GetComponent<UnitAttack>(); n._InforUnitBar = u.GetComponent<InforUnitBar>(); }));
 		// The guardbreaker charges at its first foe: a child that speeds it up, then tosses, stuns and hits.

@@ -185,12 +185,15 @@ public static partial class Assets
 			Add<SpriteRenderer>(attack, r => r.sprite = Blank(name));
 			Add<SpriteRenderer>(Obj("Glow", attack), r => { r.sprite = Blank(name + "Glow"); r.enabled = false; });
 			Add<TowerFallPoint>(t, p => { p._Info = info; p._HPUp = 50; p._FallEffect = SpellEffect("TowerDust"); p._Sound = Sound("towerFall"); p.detect = Add<UnInvisibility>(t); });
-			Add<BaseAttack>(attack, a => { a.type = type; a.attackItem = shot; a.arrangeAttack = 8; a.coolDown = 1.5f; });
+			BaseAttack shooter = Add<BaseAttack>(attack, a => { a.type = type; a.attackItem = shot; a.arrangeAttack = 8; a.coolDown = 1.5f; });
+			// While a tower of the player's stands, its card cannot be cast again.
 			if (type == BaseAttack.BaseAtkType.Pyramid)
 			{
 				Animator ani = Add<Animator>(attack);
 				Add<SpriteBaseAttack>(attack, s => { s._TowerFallPoint = t.GetComponent<TowerFallPoint>(); s._Animator = ani; s._AttackClip = Clip(name + "Attack", 0.6f); s._Percent = 50; s._PoolBullet = poolShot; s._SoundEffect = Sound(name + "Shot"); });
+				Add<TowerAppearAnimination>(t, a => { a._SkillName = name; a._Animator = new[] { ani }; a._Clip = Clip(name + "Appear", 0.5f); });
 			}
+			else Add<TowerArrowPoint>(t, p => p._Attack = shooter);
 			return t;
 		});
 	}
@@ -222,19 +225,27 @@ public static partial class Assets
 		TowerCard("TowerIce", Tower("TowerIce", BaseAttack.BaseAtkType.Pyramid, ice, true));
 		// The goblin statue's totem hits the other side, then heals and strengthens its own.
 		GameObject totem = Zone<TotemBullet>("GoblinStatue", z => z.lifeTime = 2, false);
-		TowerCard("GoblinStatue", Tower("GoblinStatue", BaseAttack.BaseAtkType.Pyramid, totem, false));
+		// The statue also raises the gold income while it stands (CreateGoldPoint).
+		GameObject statue = Tower("GoblinStatue", BaseAttack.BaseAtkType.Pyramid, totem, false);
+		Add<CreateGoldPoint>(statue, g => g._TowerFallPoint = statue.GetComponent<TowerFallPoint>());
+		TowerCard("GoblinStatue", statue);
 	}
 
 	/// <summary>Gives a hero prefab (the battle part's "Units/<hero>") the zone its SpriteHuB spawns when the skill ends.</summary>
 	public static void HeroZone(string hero, GameObject zone, bool pool = true, bool endsWithHero = false)
 	{
 		GameObject unit = (GameObject)Engine.FindAsset("Units/" + hero);
-		SpriteHuB hub = unit != null ? unit.GetComponentInChildren<SpriteHuB>() : null;
-		if (hub == null) return;
-		hub._SkillZone = zone;
-		hub._Pool = pool;
-		hub._DestroyZoneOnDes = endsWithHero;
-		hub._SkillSound = Sound(hero + "Skill");
+		// The fire sword's pair hands the zone on to the hero it turns into.
+		BossFiresword pair = unit != null ? unit.GetComponent<BossFiresword>() : null;
+		foreach (GameObject u in pair != null ? new[] { unit, pair._Hero } : new[] { unit })
+		{
+			SpriteHuB hub = u != null ? u.GetComponentInChildren<SpriteHuB>() : null;
+			if (hub == null) return;
+			hub._SkillZone = zone;
+			hub._Pool = pool;
+			hub._DestroyZoneOnDes = endsWithHero;
+			hub._SkillSound = Sound(hero + "Skill");
+		}
 	}
 
 	/// <summary>A hero zone: a pooled object with the zone's script, set up by the hero through SetHeroSetting.</summary>

@@ -58,7 +58,9 @@ public static partial class Assets
 				// Thrown from half a unit up, the box lands on the ground trigger.
 				g.firePos = new Vector3(0, 0.5f, 0); g.ex = effect; g.GetComponent<CircleCollider2D>().radius = 0.4f;
 				g._Gift = Obj("Box", g.gameObject).transform;
-				g._Unknow = new[] { Opened<Meat>("Meat", m => { m._DesMeat = Clip("meatEaten", 0.3f); m._Animator = m._ClipAni; }), Opened<GiftExplore>("GiftBomb", x => x._Exp = Blast()) };
+				g._Unknow = new[] { Opened<Meat>("Meat", m => { m._DesMeat = Clip("meatEaten", 0.3f); m._Animator = m._ClipAni; }), Opened<GiftExplore>("GiftBomb", x => x._Exp = Blast()),
+					Opened<Cat>("Cat", c => { c._OpenGift = Clip("catOut", 0.3f); c._DesCat = Clip("catGone", 1f); c._Animator = c._ClipAni; }),
+					Opened<Shit>("Shit", x => { x._DesShit = Clip("shitGone", 0.5f); x._Animator = x._ClipAni; }) };
 			});
 			s._Wrench = Bullet<Wrench>("Wrench", w => { w.firePos = new Vector3(0, 0.5f, 0); w.ex = effect; w.GetComponent<CircleCollider2D>().radius = 0.4f; w._Wrench = Obj("Spanner", w.gameObject).transform; });
 		}));

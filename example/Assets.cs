@@ -16,13 +16,15 @@ public static partial class Assets
 		RegisterHeroCards();
 	}
 
-	/// <summary>The achievement pop-up PlayerData pools: its first child shows the achievement's name.</summary>
+	/// <summary>The achievement pop-up PlayerData pools: its first child shows the achievement's name; it goes
+	/// back to the pool after a second (Message).</summary>
 	public static GameObject AchievementPopup()
 	{
 		return Engine.BuildAsset(null, () =>
 		{
 			GameObject p = UI("AchievementPopup", null);
 			Label("Content", p);
+			Add<Message>(p);
 			return p;
 		});
 	}

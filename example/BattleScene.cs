@@ -61,7 +61,8 @@ public static partial class BattleScene
 			m._Effect = Assets.GoldIcon;
 			m._GoldEffect = Assets.GoldText;
 			m._Color = Color.yellow;
-			m.CurrentMoney = 50;
+			// Enough for the cheapest hero: the arena pays no income.
+			m.CurrentMoney = 150;
 			m.MoneyUp = 2;
 			m.increRate = 0.1f;
 			m.UpgraBaseBT = upgrade.gameObject;

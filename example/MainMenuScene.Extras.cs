@@ -21,6 +21,7 @@ public static partial class MainMenuScene
 		Button("AchievementButton", map, open, "Load");
 		LoadMenu close = Add<LoadMenu>(UI("AchievementClose", page), l => { l._CurentMenu = "Achievement"; l._TargetMenu = "ChooseLevel"; l._MenuControl = sound; });
 		Button("AchievementBack", page, close, "Load");
+		Add<AndroidBack>(page, a => a._LoadMenu = close);
 
 		// Music and sound: text buttons on the title, the zooming music button on the level map, and the
 		// looping soundtrack with its IMGUI switch.
@@ -62,8 +63,8 @@ public static partial class MainMenuScene
 		Add<Reporter>(reporter);
 		Add<ReporterGUI>(reporter);
 		Add<CheatInbox>(Obj("CheatInbox"), c => c.button = new Vector2(10, 10));
-		Add<SetData>(camera, s => { s.scaleX = 30; s.scaleY = 20; s.ratioX = 1; s.ratioY = 1; s.originImage = Texture("setData"); s.tic = sound; });
-		// The menu camera is the main camera only while the title is shown (each shop has its own).
+		// TestDefault reads the title camera's SetData.
+		Add<SetData>(title.transform.Find("TitleCamera").gameObject, s => { s.scaleX = 30; s.scaleY = 20; s.ratioX = 1; s.ratioY = 1; s.originImage = Texture("setData"); s.tic = sound; });
 		GameObject prefsGold = Obj("TestDefault", title);
 		Add<GUIText>(prefsGold);
 		Add<TestDefault>(prefsGold);

@@ -80,6 +80,12 @@ public static partial class MainMenuScene
 		play.onClick.AddPersistentListener(map._Play, "ChoseBT");
 		map._MoveControl = new[] { (RectTransform)slide.transform, (RectTransform)specialSlide.transform };
 
+		// Back: from another tab to the campaign tab, from the campaign tab to the title; on Android the back
+		// key goes to the title.
+		LoadMenuChooseLevel back = Add<LoadMenuChooseLevel>(UI("MapBack", levelMap), l => { l._CurentMenu = "ChooseLevel"; l._TargetMenu = "mainMenu"; l._MenuControl = sound; l._MustSave = true; l._CampainTag = campaign; l._TagControl = map; });
+		Button("BackButton", levelMap, back, "LoadMenu");
+		Add<AndroidBack>(levelMap, a => a._LoadMenu = back);
+
 		GameObject veryHard = UI("VeryHardNotice", levelMap, 0, 0, false);
 		UnlockVeryHardNotice unlock = Add<UnlockVeryHardNotice>(levelMap, u => { u._UnlockVeryHardNotice = veryHard; u._Notice = Label("Stage", veryHard); });
 		Button("CloseNotice", veryHard, unlock, "DisablePanel");
@@ -105,7 +111,7 @@ public static partial class MainMenuScene
 		GameObject bar = UI("GoldBar", panel);
 		Gold gold = Add<Gold>(bar, g =>
 		{
-			g._Canvas = (RectTransform)UI("Popups", panel).transform;
+			g._Canvas = (RectTransform)UI("Canvas", panel).transform;
 			g._CashPanel = Assets.CashPanel;
 			g._CashDiamonPanel = Assets.CashDiamonPanel;
 			g._Gold = Label("GoldText", bar);
@@ -186,9 +192,8 @@ public static partial class MainMenuScene
 		if (!skill) { info.maxHPBar = bar[5]; info.defenseBar = bar[6]; info.armorBar = bar[7]; info.magicResBar = bar[8]; info.speedAtk = bar[9]; }
 
 		Gold gold = GoldBar(panel);
-		// BuyButton's tutorial step takes the pointer back from its grandparent.
-		Picture("Point", panel, false);
-		GameObject buyBG = UI("buyBG", panel);
+		// The shop's tutorial moves buyBG's pointer under the Canvas and BuyButton takes it back from its grandparent.
+		GameObject buyBG = UI("buyBG", gold._Canvas.gameObject);
 		Picture("Point", buyBG, false);
 		Button buy = Button("BuyButton", buyBG, null, null);
 		info._BuyButton = Add<BuyButton>(buy.gameObject, b =>
@@ -247,6 +252,7 @@ public static partial class MainMenuScene
 		// Page buttons: the unit shop goes on to the spell shop; the spell shop starts the level.
 		LoadMenu back = Add<LoadMenu>(UI("Back", panel), l => { l._MenuControl = Tic; l._CurentMenu = name; l._TargetMenu = skill ? "ShopingUnit" : "ChooseLevel"; });
 		Button("BackButton", panel, back, "Load");
+		Add<AndroidBack>(panel, a => a._LoadMenu = back);
 		if (!skill)
 		{
 			GameObject page = UI("ChangePageButton", inventory);

@@ -39,6 +39,8 @@ public static partial class MainMenuScene
 		data.GameAssetSkill = Data("GameAssetSkill.xml");
 		data._BlackWhite = new Material((Shader)null) { name = "BlackWhite" };
 		data._Achievement = Assets.AchievementPopup();
+		// What each step of difficulty adds to an enemy's stats, in percent.
+		data._BuffDamagePercent = data._BuffHealthPercent = data._BuffArmorPercent = data._BuffDefentPercent = data._BuffMagicPercent = 20;
 		ReadCardLists(data);
 
 		camera = Obj("Main Camera");
@@ -48,7 +50,8 @@ public static partial class MainMenuScene
 		Source(camera);
 		sound = Sounds(camera, "menuMusic");
 
-		canvas = UI("Canvas", null);
+		// Each panel that the scripts find "Canvas" in has a Canvas of its own (the gold bar's pop-up holder).
+		canvas = UI("MenuCanvas", null);
 		Add<Canvas>(canvas);
 		menuControl = UI("MenuControl", canvas);
 		GameObject title = UI("mainMenu", menuControl);
@@ -74,7 +77,7 @@ public static partial class MainMenuScene
 		});
 
 		BuildProfiles(title);
-		BuildTitleButtons(title, levelMap, credit);
+		BuildTitleButtons(title, credit);
 		BuildAchievementPage();
 		BuildLevelMap(levelMap);
 		BuildShops();
@@ -151,7 +154,13 @@ public static partial class MainMenuScene
 			b._Rect = (RectTransform)bg.transform;
 		});
 		GameObject logo = UI("Logo", title);
-		Add<CreateSlotPro>(camera, c =>
+		// The title's own camera, the main camera while the title is shown: leaving the title disables its
+		// CreateSlotPro, and coming back lists the slots anew.
+		GameObject eye = Obj("TitleCamera", title);
+		eye.tag = "MainCamera";
+		eye.transform.position = camera.transform.position;
+		Add<Camera>(eye, c => c.depth = -1);
+		Add<CreateSlotPro>(eye, c =>
 		{
 			c._BlockPanel = UI("BlockPanel", title, 0, 0, false);
 			c._Canvas = (RectTransform)canvas.transform;
@@ -162,7 +171,7 @@ public static partial class MainMenuScene
 			c._ButtonDel = slotList.Select(s => s.transform.Find("Delete").GetComponent<Image>()).ToArray();
 			c._ButtonDelButton = slotList.Select(s => s.transform.Find("Delete").GetComponent<Button>()).ToArray();
 		});
-		foreach (SlotProfile slot in slotList) slot.GetComponent<DeleteProfile>().cr = camera.GetComponent<CreateSlotPro>();
+		foreach (SlotProfile slot in slotList) slot.GetComponent<DeleteProfile>().cr = eye.GetComponent<CreateSlotPro>();
 
 		GameObject keyboard = UI("Keyboard", title, 0, 0, false);
 		VirtualKeyboard keys = Add<VirtualKeyboard>(keyboard, k => k._Input = slotList[0]._InputField.GetComponent<InputField>().textComponent);
@@ -170,10 +179,11 @@ public static partial class MainMenuScene
 		Button("KeyDel", keyboard, keys, "Del");
 	}
 
-	static void BuildTitleButtons(GameObject title, GameObject levelMap, GameObject credit)
+	static void BuildTitleButtons(GameObject title, GameObject credit)
 	{
 		GameObject exitPanel = UI("ExitPanel", title, 0, 0, false);
-		ExitGame exit = Add<ExitGame>(Obj("ExitControl"), e => { e._ExitPanel = exitPanel; e._AskTut = title.transform.Find("AskTutorial").gameObject; });
+		// The back key opens the exit panel on the title alone.
+		ExitGame exit = Add<ExitGame>(UI("ExitControl", title), e => { e._ExitPanel = exitPanel; e._AskTut = title.transform.Find("AskTutorial").gameObject; });
 		Button("ExitYes", exitPanel, exit, "Exit");
 		Button("ExitNo", exitPanel, exit, "TurnOffPanel", exitPanel);
 
@@ -184,6 +194,7 @@ public static partial class MainMenuScene
 		Add<cre>(UI("CreditRoll", credit), c => { c.scaleX = 300; c.scaleY = 600; c.ratioX = 0.5f; c.ratioY = 0; c.originImage = Texture("credits"); });
 		LoadMenu creditBack = Add<LoadMenu>(UI("CreditBack", credit), l => { l._CurentMenu = "Credit"; l._TargetMenu = "mainMenu"; l._MenuControl = sound; });
 		Button("CreditBackButton", credit, creditBack, "Load");
+		Add<AndroidBack>(credit, a => a._LoadMenu = creditBack);
 
 		GameObject morePanel = UI("MoreGamePanel", title, 0, 0, false);
 		Button("MoreGameClose", morePanel, exit, "TurnOffPanel", morePanel);
@@ -196,11 +207,6 @@ public static partial class MainMenuScene
 			c.url = "file://" + System.IO.Path.Combine(System.AppContext.BaseDirectory, "data", "promotion.xml");
 			c.url2 = c.url;
 		});
-
-		// Back from the level map to the title; on Android the back key does the same.
-		LoadMenu back = Add<LoadMenu>(UI("MapBack", levelMap), l => { l._CurentMenu = "ChooseLevel"; l._TargetMenu = "mainMenu"; l._MenuControl = sound; l._MustSave = true; });
-		Button("BackButton", levelMap, back, "Load");
-		Add<AndroidBack>(levelMap, a => a._LoadMenu = back);
 	}
 
 	static void BuildAchievementPage()

@@ -77,12 +77,12 @@ public class TutorialCombat : MonoBehaviour {
     }
     public void StartTut()
     {
-        StartCoroutine("UpdateGold");
         // The upgrade button stays dead until UpdateGold enables it at 100 gold.
         _UpgraButton.enabled = false;
         // Gold starts from 0, so both the 12 and the 100 thresholds count from the start of the
         // tutorial.
         _Money.CurrentMoney = 0;
+        StartCoroutine("UpdateGold");
         _PauseBT.Pause(false);
         _Black.enabled = true;
         gameObject.SetActive(true);

@@ -72,7 +72,10 @@ public class BattleTests : HostTest
 		Assert.Empty(Units("Player"));
 		Card(0).maxUnitBuy = 1;
 		Gold.CurrentMoney = 100;
+		Gold.MoneyUp = 0;
 		GameHost.Run("tap skeleton_warriorButton(Clone)");
+		// The summon takes its cost of 12.
+		Assert.Equal(88, Gold.CurrentMoney, 0);
 		GameHost.Wait(4);
 		Assert.True(Card(0).GetCardButton().interactable);
 		GameHost.Run("tap skeleton_warriorButton(Clone)");
@@ -157,7 +160,8 @@ public class BattleTests : HostTest
 	{
 		Enter(1, 3, new[] { "skeleton_warrior" });
 		GameHost.Wait(7.5f);
-		Assert.Contains(Units("Enemy"), e => e.name == "skeleton_warrior");
+		// Very hard: each step of difficulty adds 20% to the warrior's 120 health.
+		Assert.Contains(Units("Enemy"), e => e.name == "skeleton_warrior" && e.maxHP == 168);
 		GameHost.Wait(1.5f);
 		Assert.Contains("button Canvas/NewEnemyAlert(Clone)", Screen());
 		GameHost.Run("tap NewEnemyAlert(Clone)");
@@ -208,10 +212,12 @@ public class BattleTests : HostTest
 		string screen = Screen();
 		Assert.Contains("image UnlockedCards/Unlocked1: mummyCard", screen);
 		Assert.Contains("button Chests/Chest2", screen);
+		// The chest's draw (seed 3) is the 520 gold tier of level 1.
 		UnityEngine.Random.seed = 3;
+		gold = d.gold;
 		GameHost.Run("tap Chest2");
-		Assert.Contains("YOU HAVE FOUND", Screen());
-		Assert.True(d.gold > gold || d._GoldBuy > 2000 || Screen().Contains("NOTHING"));
+		Assert.Contains("text Chests/ChestText: YOU HAVE FOUND <color=#E8E055>520</color> Gold", Screen());
+		Assert.Equal(gold + 520, d.gold);
 		GameHost.Wait(1.5f);
 		GameHost.Run("tap MainMenu");
 		GameHost.Wait(0.5f);
@@ -246,10 +252,12 @@ public class BattleTests : HostTest
 		Assert.Contains("button Award/Restart", Screen());
 		GameHost.Run("tap Restart");
 		GameHost.Wait(1);
-		PlayerData.Data.levelToPlay = 997;
-		Application.LoadLevel("1");
+		// The arena: no income, but the starting gold summons a hero.
+		Enter(997, 1, new[] { "BossLifeStealer" });
+		GameHost.Wait(0.5f);
+		GameHost.Run("tap BossLifeStealerButton(Clone)");
+		Assert.Contains(Units("Player"), u => u.name == "BossLifeStealer");
 		GameHost.Wait(10);
-		Battlelog log = Find<Battlelog>("Battlelog");
 		MathP.PhysicNearDamage(5000, Units("Enemy")[0]);
 		Assert.Contains("text Canvas/TimeRemain: 1", Screen());
 		MathP.PhysicNearDamage(5000, Find<InforUnitBar>("base"));
@@ -286,6 +294,11 @@ public class BattleTests : HostTest
 		GameHost.Wait(1.5f);
 		GameHost.Run("tap TutNext5");
 		Assert.Equal(1f, Time.timeScale);
+		// The tutorial's pause menu offers no restart.
+		GameHost.Run("tap PauseButton");
+		Assert.Contains("button Panel/ButtonMainMenu", Screen());
+		Assert.DoesNotContain("ButtonRestart", Screen());
+		GameHost.Run("tap ButtonResume");
 		int gold = PlayerData.Data.gold;
 		MathP.PhysicNearDamage(1000, Find<InforUnitBar>("baseE"));
 		GameHost.Wait(5);
@@ -304,7 +317,7 @@ public class BattleTests : HostTest
 	}
 
 	[Fact]
-	public void UnitSkillsFire_TheSandShamanRaisesMummiesAndTheLifeStealerHealsByItsBlows()
+	public void UnitSkillsFire_TheSandShamanRaisesMummiesAndTheLifeStealersSkillHealsByItsBlows()
 	{
 		Enter(1, 1, new[] { "sandshaman", "BossLifeStealer" });
 		GameHost.Wait(0.5f);
@@ -314,8 +327,10 @@ public class BattleTests : HostTest
 		Assert.Contains(Units("Player"), u => u.name == "mummy");
 		GameHost.Run("tap BossLifeStealerButton(Clone)");
 		InforUnitBar hero = Units("Player").Single(u => u.name == "BossLifeStealer");
+		GameHost.Wait(20);
 		hero.curHP = 100;
-		for (int i = 0; i < 40 && hero && hero.curHP <= 100; i++) GameHost.Wait(1);
+		GameHost.Run("tap BossLifeStealerSkillButton");
+		for (int i = 0; i < 6 && hero && hero.curHP <= 100; i++) GameHost.Wait(1);
 		Assert.True(hero.curHP > 100);
 	}
 }

@@ -37,8 +37,11 @@ public class ExtrasTests : HostTest
 		InforUnitBar enemy = UnityEngine.Object.FindObjectsOfType<InforUnitBar>().First(u => u.type == InforUnitBar.Type.Unit && u.CompareTag("Enemy"));
 		MathP.PhysicNearDamage(100000, enemy);
 		GameHost.Wait(0.2f);
-		Assert.Contains("text AchievementPopup(Clone)/Content: FIRST BLOOD", Screen());
+		Assert.Contains("text AchievementPopup/Content: FIRST BLOOD", Screen());
 		Assert.Contains("achievement", AudioSource.Played);
+		// The pop-up goes after a second.
+		GameHost.Wait(1);
+		Assert.DoesNotContain("AchievementPopup", Screen());
 		Assert.Equal(new[] { "FIRST BLOOD" }, PlayerPrefsX.GetStringArray("achivementWait0"));
 
 		// A new run: the profile brings the waiting achievement back; the level map leads to the page.
@@ -56,6 +59,17 @@ public class ExtrasTests : HostTest
 		Assert.Equal(gold + 100, D.gold);
 		Tap("NextPage");
 		Assert.Contains("text Achievement/PageText: 2/7", Screen());
+	}
+
+	[Fact]
+	public void ClaimableAchievementsAreListedByRewardAscending()
+	{
+		Start();
+		// Rows 4 and 5 of the list reward 500 and 100 gold.
+		D._AchievementIdWait.AddRange(new[] { "10000 KILL", "100000 KILL" });
+		Tap("AchievementButton");
+		Assert.Contains("text Row1/Title: 100000 KILL", Screen());
+		Assert.Contains("text Row2/Title: 10000 KILL", Screen());
 	}
 
 	[Fact]
@@ -200,7 +214,7 @@ public class ExtrasTests : HostTest
 		Tap("Credits");
 		Tap("CreditBackButton");
 		string screen = Screen();
-		Assert.Contains("text Canvas/FPSText: 16.7 ms (60 fps)", screen);
+		Assert.Contains("text MenuCanvas/FPSText: 16.7 ms (60 fps)", screen);
 		Assert.Contains("label Reporter: Log: GoogleAnalytics screen hit: Credit", screen);
 		Assert.Contains("guitext mainMenu/TestDefault: 0", screen);
 		Assert.Contains("guitext mainMenu/DebugP: 0 : unit", screen);
@@ -212,7 +226,7 @@ public class ExtrasTests : HostTest
 		GameHost.Run("type Slot1/NameInput Tester");
 		Tap("Slot1/Create");
 		Assert.NotEmpty(PlayerPrefsX.GetStringArray("profileNames"));
-		Tap("Main Camera");
+		Tap("TitleCamera");
 		Assert.Empty(PlayerPrefsX.GetStringArray("profileNames"));
 	}
 }

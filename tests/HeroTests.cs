@@ -88,4 +88,20 @@ public class HeroTests : HostTest
 			("Guardbreaker", h => Has<TossEnemyPoint>("Enemy") && Active("GuardBlow")));
 		Assert.Equal(names, seen);
 	}
+
+	[Fact]
+	public void APiggedFoeGetsItsDamageBackAndEachOfTheOctopussHosesIsCountedOnce()
+	{
+		var pigs = new List<InforUnitBar>();
+		OctopusZone hoses = null;
+		var seen = Cast(
+			("BossPig", h => { pigs = Units("Enemy").Where(e => e.GetComponent<PigPoint>()).ToList(); return pigs.Count > 0; }),
+			("Octopus", h => (hoses = UnityEngine.Object.FindObjectOfType<OctopusZone>()) != null));
+		Assert.Equal(new[] { "BossPig", "Octopus" }, seen);
+		Assert.All(pigs, p => Assert.Equal(0, p.GetComponent<UnitAttack>().damage));
+		Keep(10);
+		Assert.All(pigs.Where(p => p), p => Assert.Equal(MathP.Rounding(new CardInventory(p.name, 1, false).power), p.GetComponent<UnitAttack>().damage));
+		Assert.Equal(0, hoses._HoseNumber);
+		Assert.Equal(0, Units("Player").Single(u => u.name == "Octopus").GetComponent<AIMove>()._Stun);
+	}
 }

@@ -128,10 +128,14 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void TheMapsBackAndAchievementButtonsWorkAfterAShopVisit()
+	public void TheMapsBackAndAchievementButtonsWorkAfterAShopVisitAndTheSlotsAreListedAnew()
 	{
 		CreateProfile("Slot1", "Shopper");
 		GameHost.Run("tap SkipTutorial");
+		// From another tab Back returns to the campaign tab.
+		GameHost.Run("tap SpecialTab");
+		GameHost.Run("tap ChooseLevel/BackButton");
+		Assert.NotNull(Active("Campaign"));
 		GameHost.Run("tap Level1");
 		GameHost.Run("tap PlayButton");
 		GameHost.Run("tap ShopingUnit/BackButton");
@@ -141,17 +145,26 @@ public class MenuTests : HostTest
 		GameHost.Run("tap ChooseLevel/BackButton");
 		GameHost.Run("wait 0.5");
 		Assert.NotNull(Active("mainMenu"));
+		// The slots are listed anew, with the gold the skip paid.
+		Assert.Contains("text Slot1/Gold: 2200", GameHost.ScreenListing());
 	}
 
 	[Fact]
-	public void BackKeyLeavesTheMapAndOpensTheExitPanelWhichQuits()
+	public void BackKeyLeavesTheShopAndTheMapAndOpensTheExitPanelOnTheTitleWhichQuits()
 	{
 		GameHost.Boot(RuntimePlatform.Android);
-		Achievement.Tutorial = true;
-		GameObject.Find("MenuControl").GetComponent<ApLoadLevel>().LoadMenu("mainMenu", "ChooseLevel", true);
+		GameHost.Wait(2.1f);
+		CreateProfile("Slot1", "Back");
+		GameHost.Run("tap SkipTutorial");
+		GameHost.Run("tap Level1");
+		GameHost.Run("tap PlayButton");
+		GameHost.Run("key Escape");
+		Assert.NotNull(Active("ChooseLevel"));
+		GameHost.Run("wait 0.5");
 		GameHost.Run("key Escape");
 		Assert.NotNull(Active("mainMenu"));
-		GameHost.Wait(0.5f);
+		Assert.Null(Active("ExitPanel"));
+		GameHost.Run("wait 0.5");
 		GameHost.Run("key Escape");
 		Assert.NotNull(Active("ExitPanel"));
 		GameHost.Run("tap ExitYes");

@@ -63,7 +63,10 @@ public class ShopTests : HostTest
 		Tap("skeleton_warriorEvent(Clone)");
 		Assert.DoesNotContain("CardName: SKELETON WARRIOR", Screen());
 		Tap("BossLifeStealerEvent(Clone)");
+		Assert.Contains("image Canvas/Point", Screen());
 		Tap("BuyButton");
+		// The buy button takes its pointer back.
+		Assert.DoesNotContain("Canvas/Point", Screen());
 		Tap("skeleton_warriorEvent(Clone)");
 		Tap("UpgradeButton");
 		Assert.Equal(2, D.myUnitCard.Single(c => c.cardName == "skeleton_warrior").level);
@@ -179,6 +182,15 @@ public class ShopTests : HostTest
 		Tap("BuyButton");
 		Assert.NotNull(GameHost.FindActive("CashDiamon(Clone)"));
 		Assert.DoesNotContain(D.myUnitCard, c => c.cardName == "BossFiresword");
+		// With gems enough, the hero is bought and its price taken in gems.
+		Tap("CashDiamon(Clone)/Back");
+		D._GoldBuy = 3000;
+		Tap("balistarEvent(Clone)");
+		Tap("BossFireswordEvent(Clone)");
+		Tap("BuyButton");
+		Assert.Contains(D.myUnitCard, c => c.cardName == "BossFiresword");
+		Assert.Equal(500, D._GoldBuy);
+		Assert.Equal(1000, D.gold);
 	}
 
 	[Fact]

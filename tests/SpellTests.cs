@@ -27,7 +27,10 @@ public class SpellTests : HostTest
 	[Fact]
 	public void J12_ChosenSpellCastOnTheLaneSpendsManaActsOnTargetsAndCoolsDown()
 	{
-		Enter(new[] { "skeleton_warrior" }, new[] { "BuffArmor", "Arrow" });
+		Enter(1, 1, new[] { "skeleton_warrior" }, new[] { "BuffArmor", "BuffRes", "Arrow" });
+		// An upgraded warrior: armour 9, so a 20% buff is 1.8, counted as 2.
+		PlayerData.Data.myUnitCard[0].level = 8;
+		GameHost.Wait(0.5f);
 		GameHost.Run("tap skeleton_warriorButton(Clone)");
 		GameHost.Wait(4);
 		InforUnitBar unit = Units("Player").Single();
@@ -38,12 +41,19 @@ public class SpellTests : HostTest
 		// 30 mana spent (and under 2 s of regeneration at 5 a second); the armour buff is on the unit.
 		Assert.InRange(Mana.currentMana, 20, 31);
 		Assert.NotNull(unit.GetComponent<BuffArmorPoint>());
-		Assert.Equal(1, unit._BuffArmor);
+		Assert.Equal(2, unit._BuffArmor);
 		string screen = GameHost.ScreenListing();
 		Assert.Contains("sprite Animations/ArmorEffect(Clone)", screen);
 		Assert.Contains("image BuffArmorButton(Clone)/CoolDown", screen);
 		Assert.Contains("button Canvas/BuffArmorButton(Clone) (disabled)", screen);
-		// The buff lasts 8 s, the cooldown 15 s; then the card can be chosen again.
+		// The resistance buff is a point of its own beside the armour buff.
+		Mana.currentMana = 50;
+		GameHost.Run("tap BuffResButton(Clone)");
+		Cast(unit.transform.position.x);
+		Assert.NotNull(unit.GetComponent<BuffResPoint>());
+		Assert.Equal(4, unit._BuffArmor);
+		// The buffs last 8 s and are taken back as they were added; the cooldown is 15 s, then the card can be
+		// chosen again.
 		GameHost.Wait(15);
 		Assert.Equal(0, unit._BuffArmor);
 		screen = GameHost.ScreenListing();
@@ -85,7 +95,7 @@ public class SpellTests : HostTest
 		home.maxHP = home.curHP = 100000;
 		GameHost.Wait(84);
 		UnitAttack hero = Units("Enemy").Single(u => u.name == "BossLifeStealer").GetComponent<UnitAttack>();
-		Assert.Equal("LifeSteal", hero.attackItem.name);
+		Assert.Equal(AIAttack.TypeAttack.Melee, hero._TypeAttack);
 		GameHost.Wait(2);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal("Bite", hero.attackItem.name);

@@ -24,6 +24,51 @@ public class TowerTests : HostTest
 	}
 
 	[Fact]
+	public void ATowerLocksItsCardWhileItStandsAndTheStatueRaisesTheIncomeUntilItFalls()
+	{
+		Enter(1, 1, new[] { "skeleton_warrior" }, new[] { "GoblinStatue", "TowerFallArrow" });
+		// An upgraded statue: power 1.6, counted as 2.
+		PlayerData.Data.mySkillCard[0].level = 7;
+		GameHost.Wait(0.5f);
+		GameHost.Run("tap skeleton_warriorButton(Clone)");
+		GameHost.Wait(6);
+		float x = Units("Player").Single().transform.position.x;
+		MoneyControl gold = GameObject.Find("MoneyInGame").GetComponent<MoneyControl>();
+		string[] towers = { "GoblinStatue", "TowerFallArrow" };
+		foreach (string tower in towers)
+		{
+			for (int i = 0; i < 30 && GameHost.ScreenListing().Contains(tower + "Button(Clone)/CoolDown"); i++) GameHost.Wait(1);
+			Cast(tower, x -= 0.6f);
+			GameHost.Wait(1);
+			Assert.True(GameObject.Find(tower).GetComponent<SpellCard>().HadLimit, tower);
+		}
+		Assert.Equal(2 + 2, gold.MoneyUp);
+		foreach (TowerFallPoint t in UnityEngine.Object.FindObjectsOfType<TowerFallPoint>()) UnityEngine.Object.Destroy(t.gameObject);
+		GameHost.Wait(0.1f);
+		Assert.Equal(2, gold.MoneyUp);
+		Assert.DoesNotContain(towers, t => GameObject.Find(t).GetComponent<SpellCard>().HadLimit);
+	}
+
+	[Fact]
+	public void ABoneSoulLandingOnAnAllyRaisesItsDamage()
+	{
+		Enter(1, 1, new[] { "skeleton_warrior" }, new[] { "TowerBone" });
+		GameHost.Wait(0.5f);
+		GameHost.Run("tap skeleton_warriorButton(Clone)");
+		// The warrior, kept standing, meets the first enemies; the tower behind it has them in range.
+		GameHost.Wait(1);
+		InforUnitBar unit = Units("Player").Single();
+		unit.maxHP = unit.curHP = 100000;
+		GameHost.Wait(25);
+		Cast("TowerBone", unit.transform.position.x - 0.6f);
+		// Each soul picks a side and one of three gifts; the third, on an ally, is a damage buff.
+		UnitAttack attack = unit.GetComponent<UnitAttack>();
+		for (int i = 0; i < 600 && !unit.GetComponent<IncreaseDamage>(); i++) GameHost.Wait(0.05f);
+		GameHost.Wait(0.05f);
+		Assert.Equal(2, attack._BuffDamage);
+	}
+
+	[Fact]
 	public void J12_EachTowerCardDropsATowerWhoseShotActsOnTheEnemy()
 	{
 		string[] towers = { "TowerLighting", "TowerShip", "TowerBone", "TowerFire", "TowerFlash", "TowerCannon", "TowerTree" };

@@ -35,14 +35,14 @@ public class UnitSkillTests : HostTest
 		foreach (InforUnitBar u in units) { u.transform.position = new Vector3(x, 1, 0); x -= 0.4f; }
 	}
 
-	/// <summary>Runs the battle for up to seconds (the enemies kept standing) and names each check that held at some frame.</summary>
+	/// <summary>Runs the battle for up to seconds (the enemies and their base kept standing) and names each check that held at some frame.</summary>
 	static HashSet<string> Watch(float seconds, params (string name, Func<bool> holds)[] checks)
 	{
 		var seen = new HashSet<string>();
 		for (float t = 0; t < seconds && seen.Count < checks.Length; t += 0.1f)
 		{
 			GameHost.Wait(0.1f);
-			foreach (InforUnitBar e in Units("Enemy")) if (e.maxHP < 5000) e.maxHP = e.curHP = 5000;
+			foreach (InforUnitBar e in UnityEngine.Object.FindObjectsOfType<InforUnitBar>()) if (e.CompareTag("Enemy") && e.maxHP < 5000) e.maxHP = e.curHP = 5000;
 			foreach (var c in checks) if (!seen.Contains(c.name) && c.holds()) seen.Add(c.name);
 		}
 		return seen;
@@ -96,6 +96,22 @@ public class UnitSkillTests : HostTest
 			("Berseker", () => Units("Enemy").Any(e => e.GetComponent<AIMove>()._Stun > 0 && e.transform.FindChild("BersekerStun(Clone)"))),
 			("BossHorus", () => Has<BossHorusSubSkill>("Enemy")));
 		Assert.Equal(new[] { "Airfencer", "AntelopeGeneral", "Anubis", "Berseker", "BossHorus" }, seen.OrderBy(s => s, StringComparer.Ordinal));
+		Assert.Empty(Errors());
+	}
+
+	[Fact]
+	public void UnitsOwnScripts_BoltsTheDragonsIceShotTheTreesBurstAndTheFireswordPair()
+	{
+		var u = Summon("balistar", "IceDragon", "BossFiresword", "NoMiniTree");
+		ToTheFront(u.Values);
+		// The fire sword falls; the red one beside it turns into the hero.
+		MathP.PhysicNearDamage(100000, u["BossFiresword"]);
+		var seen = Watch(12,
+			("balistar", () => Active<BalistarBullet>()),
+			("IceDragon", () => Active<BossIceDragonBullet>()),
+			("NoMiniTree", () => !u["NoMiniTree"] && GameObject.Find("TreeBoom(Clone)")),
+			("BossFiresword", () => Units("Player").Any(x => x.GetComponent<SpecicalSkill>() && !x.GetComponent<BossFiresword>() && x.name.StartsWith("BossFiresword"))));
+		Assert.Equal(new[] { "BossFiresword", "IceDragon", "NoMiniTree", "balistar" }, seen.OrderBy(s => s, StringComparer.Ordinal));
 		Assert.Empty(Errors());
 	}
 
