@@ -67,6 +67,8 @@ public static partial class BattleScene
 			m.increRate = 0.1f;
 			m.UpgraBaseBT = upgrade.gameObject;
 		});
+		UpgraBase upgraBase = Add<UpgraBase>(upgrade.gameObject, u => u._Money = gold);
+		upgrade.onClick.AddPersistentListener(upgraBase, "Upgra");
 		ReceiveMoney receive = camera.GetComponent<ReceiveMoney>();
 		receive.money = gold;
 		receive.log = log;
@@ -95,7 +97,7 @@ public static partial class BattleScene
 
 		// Pause: the button, its drop-down menu with resume, restart and main menu.
 		Button pauseButton = Button("PauseButton", canvas, null, null);
-		PauseGameBT pause = Add<PauseGameBT>(pauseButton.gameObject, p => { p._InitializeIngame = initialize; p.dropDownMenuPause = Assets.PauseMenu; p._Button = pauseButton; });
+		PauseGameBT pause = Add<PauseGameBT>(pauseButton.gameObject, p => { p._InitializeIngame = initialize; p.dropDownMenuPause = Assets.PauseMenu; p._Button = pauseButton; p.bBase = upgraBase; });
 		pauseButton.onClick.AddPersistentListener(pause, "ChoseBT", true);
 
 		EnemyInstantiate enemy = enemyBase.GetComponent<EnemyInstantiate>();

@@ -508,7 +508,7 @@ public class EnemyInstantiate : MonoBehaviour
         // Level 25 is the ceiling; calls beyond it change nothing.
         if (enemy._Level < 25)
         {
-            CardInventory c = new CardInventory(enemy.unitName, enemy._Level+1, false);
+            CardInventory c = new CardInventory(enemy.unitName, ++enemy._Level, false);
             // Adds the player's percent buffs to the card stats at the new level: a power of 200
             // with a 10% buff gives 220.
             enemy._Damage = MathP.Rounding(c.power + (c.power / 100f * PlayerData.Data._BuffDamagePercent));

@@ -2,7 +2,7 @@
  * Registers itself, and the EnemyInstantiate on the base named "baseE", with PlayerData in Awake,
  * so InforUnitBar can later read the bar sprites. It also keeps the screen awake, records the
  * start time, unloads unused assets and resets timeScale to 1, undoing a freeze left by a fallen
- * base.
+ * base, and clears ApLoadLevel.ChangeScene once the battle scene is loaded.
  */
 using UnityEngine;
 
@@ -27,6 +27,7 @@ public class InitializeIngame : MonoBehaviour {
 		PlayerData data = PlayerData.FindObjectOfType<PlayerData>();
 		data.InitializeIngame = this;
 		Time.timeScale = 1;
+		ApLoadLevel.ChangeScene = false;
 		foreach (Transform _base in _Base) {
 			if(_base.name == "baseE"){
 				data.EnemyInstantiate = _base.GetComponent<EnemyInstantiate>();

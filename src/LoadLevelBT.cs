@@ -51,6 +51,7 @@ public class LoadLevelBT : MonoBehaviour {
 			// menuLoad is written before the scene changes so the next scene can read which menu
 			// to open.
 			PlayerData.Data.menuLoad = scenesName;
+			ApLoadLevel.ChangeScene = true;
 			
 			if(startGame)
 			{

@@ -4,7 +4,8 @@ using UnityEngine;
 /// Starts the chosen level: a level whose intro is still to be seen first opens the intro panel
 /// (NextIntro calls LoadGame again after its last picture); otherwise it saves and puts up the
 /// loading screen, which loads scene "1". Nothing starts while Lock is set or no unit card is in
-/// the deck.
+/// the deck. A player who has played the combat tutorial (and so come through the shop's) ends the
+/// tutorial here.
 /// </summary>
 public class StartLevel : MonoBehaviour {
 
@@ -20,6 +21,8 @@ public class StartLevel : MonoBehaviour {
 			GameObject.Find("MenuControl").GetComponent<ApLoadLevel>().LoadMenu(_CurentMenu, "Intro", false);
 			return;
 		}
+		if(Achievement.TutorialCombat)
+			Achievement.Tutorial = true;
 		SaveGame.Save();
 		Instantiate(_LoadingScreen);
 	}

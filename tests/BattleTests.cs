@@ -109,6 +109,25 @@ public class BattleTests : HostTest
 	}
 
 	[Fact]
+	public void TheBaseUpgradeSpendsItsPriceAndRaisesTheIncomeAndTheCap()
+	{
+		Enter(1, 1, new[] { "skeleton_warrior" });
+		GameHost.Wait(0.5f);
+		Gold.CurrentMoney = 150;
+		GameHost.Run("tap UpgraBase");
+		// The price of 100 is paid (a few ticks of income since).
+		Assert.InRange(Gold.CurrentMoney, 50, 62);
+		Assert.Contains("/600", GameHost.FindActive("MoneyInGame/MoneyText").GetComponent<Text>().text);
+		// The second upgrade waits for 200 gold; the income is 4 a tick now.
+		Assert.Null(GameHost.FindActive("UpgraBase"));
+		GameHost.Wait(4);
+		Assert.Equal(4, Gold.MoneyUp);
+		GameHost.Run("tap UpgraBase");
+		Assert.Equal(800, Gold.MaxMoney);
+		Assert.Equal(6, Gold.MoneyUp);
+	}
+
+	[Fact]
 	public void StarsFollowTheBaseHealthLeftAndTheTimeTaken()
 	{
 		Enter(2, 1, new string[0]);
@@ -235,6 +254,8 @@ public class BattleTests : HostTest
 		Assert.Contains("button DropDownDefeat(Clone)/MainMenu", Screen());
 		GameHost.Run("tap Restart");
 		GameHost.Wait(1);
+		// The units left on the lane go with the old scene without fault.
+		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Exception"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Null(GameHost.FindActive("DropDownDefeat(Clone)"));
 		Assert.Contains("text Canvas/skeleton_warrior(Clone)info: 12", Screen());
@@ -244,11 +265,15 @@ public class BattleTests : HostTest
 	public void SurvivalAndArenaKeepTheirScores()
 	{
 		Enter(999, 1, new[] { "skeleton_warrior" });
-		GameHost.Wait(30);
-		Assert.Contains(Units("Enemy"), e => e.name == "skeleton_warrior" || e.name == "Nozombie");
-		MathP.PhysicNearDamage(5000, Find<InforUnitBar>("base"));
+		GameHost.Wait(0.5f);
+		InforUnitBar home = Find<InforUnitBar>("base");
+		home.maxHP = home.curHP = 1000000;
+		// The first wave grows a level every 40 s: past 120 s its enemies come at level 4 (with the 20% buff).
+		GameHost.Wait(125);
+		Assert.Contains(Units("Enemy"), e => e.name == "skeleton_warrior" && e.maxHP == 187 || e.name == "Nozombie" && e.maxHP == 94);
+		MathP.PhysicNearDamage(2000000, home);
 		GameHost.Wait(5);
-		Assert.InRange(PlayerData.Data.SurvivalScore, 29, 30);
+		Assert.InRange(PlayerData.Data.SurvivalScore, 124, 125);
 		Assert.Contains("button Award/Restart", Screen());
 		GameHost.Run("tap Restart");
 		GameHost.Wait(1);
@@ -314,6 +339,7 @@ public class BattleTests : HostTest
 		GameHost.Wait(0.5f);
 		Assert.Equal("mainMenu", Application.loadedLevelName);
 		Assert.Equal("ChooseLevel", PlayerData.Data.menuLoad);
+		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Exception"));
 	}
 
 	[Fact]

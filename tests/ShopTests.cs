@@ -57,7 +57,9 @@ public class ShopTests : HostTest
 	public void TheShopTutorialLetsOnlyThePointedCardBeChosenAndUnlocksTheStart()
 	{
 		Skip("skeleton_warrior", "skeleton_archer", "chamMau");
+		// As the combat tutorial leaves a profile: played, the shop's still to come.
 		Achievement.Tutorial = false;
+		Achievement.TutorialCombat = true;
 		D.unitCardUnlocked.Add("BossLifeStealer");
 		OpenUnitShop();
 		Tap("skeleton_warriorEvent(Clone)");
@@ -77,6 +79,14 @@ public class ShopTests : HostTest
 		Assert.True(GameHost.FindActive("ShopCamera").GetComponent<StartLevel>().Lock);
 		DoubleTap("chamMauEvent(Clone)");
 		Assert.False(GameHost.FindActive("ShopCamera").GetComponent<StartLevel>().Lock);
+		// Starting the level ends the played tutorial: the level plays without it.
+		Tap("StartButton");
+		Tap("NextButton");
+		Tap("NextButton");
+		GameHost.Wait(1);
+		Assert.True(Achievement.Tutorial);
+		Assert.Equal("1", Application.loadedLevelName);
+		Assert.Null(GameHost.FindActive("TutorialCombat"));
 	}
 
 	[Fact]
