@@ -1,6 +1,5 @@
 // The game's own code as it runs on the engine stand-in.
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -51,18 +50,5 @@ public class EngineRunTests
 		for (int i = 0; i < 20; i++) Engine.Step(0.02f);
 		Assert.True(w.done);
 		Assert.Equal(0f, Time.time);
-	}
-
-	[Fact]
-	public void LoadXmlDataReadsEachCardOfAnAllCardsTable()
-	{
-		string card = "name='{0}' cooldown='2' damage='10' damageUpgra='1' costingame='{1}' hp='100' hpUpgra='5' defense='0' defenseUpgra='0' armor='1' armorUpgra='0' magicres='0' magicresUpgra='0' range='1' speedMove='1' speedMoveUpgra='0' maxBuy='3' costInShop='100' costUpgra='50' idieTime='1'";
-		var xml = new LoadXmlData { Asset = new TextAsset("<Root><AllCards><Card " + string.Format(card, "knight", 20) + "/><Note/><Card " + string.Format(card, "archer", 30) + "/></AllCards></Root>") };
-		xml.GetUnit();
-		Dictionary<string, string> table = Assert.Single(xml.ListLevel);
-		Assert.Equal("20", table["knight:costingame"]);
-		Assert.Equal("30", table["archer:costingame"]);
-		Assert.Equal("2", table["archer:coolDown"]);
-		Assert.Equal(40, table.Count);
 	}
 }

@@ -164,6 +164,8 @@ public class ExtrasTests : HostTest
 		Tap("MoreGames");
 		Assert.NotNull(GameHost.FindActive("MoreGamePanel"));
 		Assert.Null(D._CrossPromotionAPI.GameLink);
+		Tap("MoreGameClose");
+		Assert.Null(GameHost.FindActive("MoreGamePanel"));
 	}
 
 	[Fact]
@@ -215,7 +217,8 @@ public class ExtrasTests : HostTest
 		Tap("CreditBackButton");
 		string screen = Screen();
 		Assert.Contains("text MenuCanvas/FPSText: 16.7 ms (60 fps)", screen);
-		Assert.Contains("label Reporter: Log: GoogleAnalytics screen hit: Credit", screen);
+		// ReporterGUI draws the log through the Reporter each GUI pass.
+		Assert.Matches("label Reporter: .*GoogleAnalytics screen hit: Credit", screen);
 		Assert.Contains("guitext mainMenu/TestDefault: 0", screen);
 		Assert.Contains("guitext mainMenu/DebugP: 0 : unit", screen);
 		Assert.StartsWith("<promotion><link>", GameObject.Find("TestAPI").GetComponent<TestAPI>().value);

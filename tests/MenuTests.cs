@@ -25,6 +25,7 @@ public class MenuTests : HostTest
 		Assert.Equal(d.AllUnits.Select(u => u.UnitName), d._UnitCardData.Select(c => c.cardName));
 		Assert.Equal(d._AllSkill, d._SkillCardData.Select(c => c.cardName));
 		Assert.Equal(12, d._UnitCardData.Single(c => c.cardName == "skeleton_warrior").costIngame);
+		Assert.Equal(3, d._UnitCardData.Single(c => c.cardName == "skeleton_warrior").coolDown);
 		Assert.Equal(MainMenuScene.AchievementNames, Achievement.Achievements.Select(a => a._Content));
 		string screen = GameHost.ScreenListing();
 		Assert.Equal(3, screen.Split('\n').Count(l => l.Contains("Name: New Game")));
@@ -179,14 +180,5 @@ public class MenuTests : HostTest
 		Assert.False(Engine.QuitRequested);
 		GameHost.Run("tap Quit");
 		Assert.True(Engine.QuitRequested);
-	}
-
-	[Fact]
-	public void MoreGamesOpensItsPanel()
-	{
-		GameHost.Run("tap MoreGames");
-		Assert.NotNull(Active("MoreGamePanel"));
-		GameHost.Run("tap MoreGameClose");
-		Assert.Null(Active("MoreGamePanel"));
 	}
 }

@@ -49,11 +49,8 @@ public class UnitSkillTests : HostTest
 	}
 
 	static bool Active<T>() where T : Component { return UnityEngine.Object.FindObjectsOfType<T>().Length > 0; }
-	/// <summary>
-	/// Exceptions the scripts threw, but for one of the game's own: a berserker's heavy blow on a base (which has
-	/// no AIMove) fails in StunPoint.
-	/// </summary>
-	static string[] Errors() { return Engine.Log.Where(l => l.StartsWith("Exception") && !l.Contains("StunPoint.End")).ToArray(); }
+	/// <summary>Exceptions the scripts threw.</summary>
+	static string[] Errors() { return Engine.Log.Where(l => l.StartsWith("Exception")).ToArray(); }
 
 	/// <summary>One blow of a unit's attack at a target, as its attack clip fires it.</summary>
 	static int Blow(InforUnitBar by, InforUnitBar target)
