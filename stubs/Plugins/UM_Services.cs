@@ -2,10 +2,7 @@
 // billing always answers unpaid, ads only record what is shown, the game service reports connected and keeps submitted scores.
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-
-[assembly: InternalsVisibleTo("Tests")]
 
 public abstract class SA_Singleton<T> where T : SA_Singleton<T>, new()
 {
@@ -34,9 +31,6 @@ public class UM_PurchaseResult
 
 public class UM_InAppPurchaseManager : SA_Singleton<UM_InAppPurchaseManager>
 {
-	// Only tests can make a purchase succeed; the game itself always gets "unpaid".
-	internal static bool Paid;
-
 	public static event Action<UM_BillingConnectionResult> OnBillingConnectFinishedAction;
 	public static event Action<UM_PurchaseResult> OnPurchaseFlowFinishedAction;
 
@@ -52,10 +46,9 @@ public class UM_InAppPurchaseManager : SA_Singleton<UM_InAppPurchaseManager>
 
 	public void Purchase(string productId)
 	{
-		bool paid = Paid;
-		Debug.Log("UM_InAppPurchaseManager.Purchase(" + productId + "): " + (paid ? "paid" : "unpaid"));
+		Debug.Log("UM_InAppPurchaseManager.Purchase(" + productId + "): unpaid");
 		var handler = OnPurchaseFlowFinishedAction;
-		if (handler != null) handler(new UM_PurchaseResult(paid, new UM_InAppProduct(productId)));
+		if (handler != null) handler(new UM_PurchaseResult(false, new UM_InAppProduct(productId)));
 	}
 }
 

@@ -25,29 +25,21 @@ namespace UnityEngine
 			return Engine.StartRoutine(this, routine, methodName);
 		}
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in routines.Where(c => c.methodName == methodName).ToList()) c.Stop(); }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in routines.Where(c => c.Contains(routine)).ToList()) c.Stop(); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
-		public void StopAllCoroutines() { foreach (Coroutine c in routines.ToList()) c.Stop(); }
 
 		public void Invoke(string methodName, float time) { invokes.Add(new Engine.Invocation { method = methodName, due = Time.time + time, rate = -1 }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add(new Engine.Invocation { method = methodName, due = Time.time + time, rate = repeatRate }); }
 		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-		public bool IsInvoking(string methodName) { return invokes.Any(i => i.method == methodName); }
-		public bool IsInvoking() { return invokes.Count > 0; }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }
-	public class CustomYieldInstruction : YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
@@ -58,7 +50,6 @@ namespace UnityEngine
 		internal Coroutine waitFor;
 		internal WWW waitWWW;
 		internal bool done;
-		internal bool Contains(IEnumerator e) { return stack.Contains(e); }
 		internal void Stop() { done = true; owner.routines.Remove(this); }
 	}
 
@@ -81,10 +72,9 @@ namespace UnityEngine
 		public static bool QuitRequested;
 		public static int FrameCount;
 		public static readonly List<string> Log = new List<string>();
-		public static event Action<string> Logged;
 		public static string CurrentScene = "";
 
-		internal static void WriteLog(string line) { Log.Add(line); Logged?.Invoke(line); }
+		internal static void WriteLog(string line) { Log.Add(line); }
 
 		internal static void AddRoot(GameObject go) { if (!roots.Contains(go)) roots.Add(go); }
 		internal static void RemoveRoot(GameObject go) { roots.Remove(go); }
@@ -109,7 +99,6 @@ namespace UnityEngine
 		public static void RegisterScene(string name, Action builder) { sceneBuilders[name] = builder; }
 		public static void RegisterAsset(string path, Object asset) { assets[path] = asset; }
 		public static Object FindAsset(string path) { return assets.TryGetValue(path, out Object o) ? o : null; }
-		public static IEnumerable<string> AssetPaths() { return assets.Keys; }
 		/// <summary>Builds a prefab: objects made inside the call are assets, outside every scene.</summary>
 		public static GameObject BuildAsset(string path, Func<GameObject> build)
 		{
@@ -277,7 +266,7 @@ namespace UnityEngine
 				if (y is Coroutine c) { if (!c.done) { co.waitFor = c; return; } continue; }
 				if (y is WWW www) { co.waitWWW = www; return; }
 				if (y is IEnumerator inner) { co.stack.Push(inner); continue; }
-				return; // null, WaitForEndOfFrame, WaitForFixedUpdate: next frame
+				return; // null or anything else: next frame
 			}
 		}
 		static void RunRoutines()

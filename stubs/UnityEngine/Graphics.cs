@@ -10,22 +10,15 @@ namespace UnityEngine
 	public class Texture : Object
 	{
 		public int width = 64, height = 64;
-		public FilterMode filterMode;
-		public TextureWrapMode wrapMode;
 	}
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureWrapMode { Repeat, Clamp }
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 
 	public class Texture2D : Texture
 	{
 		Color[] pixels;
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 		Color[] Pixels { get { return pixels ?? (pixels = new Color[width * height]); } }
 		public Color GetPixel(int x, int y) { return Pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
 		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) Pixels[y * width + x] = c; }
-		public Color[] GetPixels() { return (Color[])Pixels.Clone(); }
 		public Color[] GetPixels(int x, int y, int w, int h)
 		{
 			var result = new Color[w * h];
@@ -33,11 +26,7 @@ namespace UnityEngine
 			return result;
 		}
 		public void SetPixels(Color[] c) { pixels = (Color[])c.Clone(); }
-		public void SetPixels(int x, int y, int w, int h, Color[] c) { for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) SetPixel(x + i, y + j, c[j * w + i]); }
 		public void Apply() { }
-		public void Apply(bool mip) { }
-		public bool LoadImage(byte[] data) { return data != null; }
-		public byte[] EncodeToPNG() { return new byte[0]; }
 	}
 
 	public class Sprite : Object
@@ -55,33 +44,26 @@ namespace UnityEngine
 		}
 	}
 
-	public class Shader : Object { public static Shader Find(string n) { return new Shader { name = n }; } }
+	public class Shader : Object { }
 	public class Material : Object
 	{
 		public Color color = Color.white;
 		public Shader shader;
-		public Texture mainTexture;
 		public Material(Shader s) { shader = s; }
-		public Material(Material m) { if (m != null) { shader = m.shader; color = m.color; } }
-		public void SetColor(string n, Color c) { color = c; }
-		public void SetFloat(string n, float v) { }
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
 		public Material material;
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public string sortingLayerName = "Default";
 		public int sortingOrder;
 		public virtual Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
 		public override Bounds bounds
 		{
 			get
@@ -91,14 +73,6 @@ namespace UnityEngine
 			}
 		}
 	}
-	public class MeshRenderer : Renderer { }
-	public class LineRenderer : Renderer
-	{
-		public void SetPosition(int i, Vector3 p) { }
-		public void SetVertexCount(int n) { }
-		public void SetWidth(float a, float b) { }
-	}
-	public class TrailRenderer : Renderer { public float time; }
 
 	public class Font : Object { }
 	public class GUIElement : Behaviour { }
@@ -110,13 +84,10 @@ namespace UnityEngine
 		public Font font;
 		public TextAnchor anchor;
 		public TextAlignment alignment;
-		public Vector2 pixelOffset;
-		public Material material;
 	}
-	public enum TextAlignment { Left, Center, Right }
-	public class GUITexture : GUIElement { public Texture texture; public Color color = Color.white; public Rect pixelInset; }
+	public enum TextAlignment { Left }
 
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+	public enum CameraClearFlags { SolidColor }
 	public class Camera : Behaviour
 	{
 		public bool orthographic = true;
@@ -129,17 +100,12 @@ namespace UnityEngine
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public float nearClipPlane = 0.3f, farClipPlane = 1000f;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
-		public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
 
 		public static Camera main
 		{
 			// Enabled cameras in render order (lowest depth first), the first tagged MainCamera.
 			get { return Engine.AllSceneObjects().Where(g => g.tag == "MainCamera" && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).Where(c => c != null && c.enabled).OrderBy(c => c.depth).FirstOrDefault(); }
 		}
-		public static Camera current { get { return main; } }
-		public static Camera[] allCameras { get { return FindObjectsOfType<Camera>(); } }
 
 		float HalfWidth { get { return orthographicSize * aspect; } }
 		public Vector3 WorldToViewportPoint(Vector3 p)
@@ -154,23 +120,9 @@ namespace UnityEngine
 		}
 		public Vector3 WorldToScreenPoint(Vector3 p) { Vector3 v = WorldToViewportPoint(p); return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z); }
 		public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z)); }
-		public Vector3 ScreenToViewportPoint(Vector3 s) { return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
-		public Vector3 ViewportToScreenPoint(Vector3 v) { return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z); }
-		public Ray ScreenPointToRay(Vector3 s) { return new Ray(ScreenToWorldPoint(s), Vector3.forward); }
-	}
-	public struct Ray
-	{
-		public Vector3 origin, direction;
-		public Ray(Vector3 o, Vector3 d) { origin = o; direction = d.normalized; }
-		public Vector3 GetPoint(float d) { return origin + direction * d; }
 	}
 
 	public class AudioClip : Object { public float length = 1f; }
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-		public static bool pause;
-	}
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -180,29 +132,17 @@ namespace UnityEngine
 		/// <summary>Every sound asked for, in order: what a player would hear.</summary>
 		public static readonly List<string> Played = new List<string>();
 		public void Play() { isPlaying = clip != null; Record(clip); }
-		public void Play(ulong delay) { Play(); }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
 		public void PlayOneShot(AudioClip c) { Record(c); }
-		public void PlayOneShot(AudioClip c, float v) { Record(c); }
-		public static void PlayClipAtPoint(AudioClip c, Vector3 p) { if (c != null) Played.Add(c.name); }
 		void Record(AudioClip c) { if (c != null && !mute && enabled) Played.Add(c.name); }
 	}
 
 	public class ParticleSystem : Component
 	{
 		public float emissionRate = 10;
-		public bool isPlaying { get; private set; }
 		public bool loop = true;
 		public float duration = 1, startLifetime = 1, startSpeed = 1, startSize = 1;
 		public Color startColor = Color.white;
-		public void Play() { isPlaying = true; }
-		public void Play(bool children) { Play(); }
-		public void Stop() { isPlaying = false; }
-		public void Stop(bool children) { Stop(); }
-		public void Clear() { }
-		public void Emit(int n) { }
-		public void Simulate(float t) { }
 	}
 
 	public class AnimationEvent
@@ -214,19 +154,16 @@ namespace UnityEngine
 		public int intParameter;
 		public Object objectReferenceParameter;
 	}
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public class AnimationClip : Object
 	{
 		public float length = 1f;
 		public float frameRate = 60;
-		public WrapMode wrapMode;
 		public bool isLooping;
 		public AnimationEvent[] events = new AnimationEvent[0];
-		public void AddEvent(AnimationEvent e) { events = events.Concat(new[] { e }).ToArray(); }
 	}
 
 	/// <summary>A state of the stand-in's controller: its clip plays while the condition holds (a bool or int
-	/// parameter, or a trigger), or when Play names it.</summary>
+	/// parameter).</summary>
 	public class AnimatorState
 	{
 		public string name;
@@ -237,28 +174,14 @@ namespace UnityEngine
 	public class RuntimeAnimatorController : Object
 	{
 		public List<AnimatorState> states = new List<AnimatorState>();
-		public AnimationClip[] animationClips { get { return states.Where(s => s.clip != null).Select(s => s.clip).ToArray(); } }
 	}
-	public class AnimatorOverrideController : RuntimeAnimatorController { public RuntimeAnimatorController runtimeAnimatorController; }
-	public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
-	public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
-	public struct AnimatorStateInfo
-	{
-		internal string stateName;
-		public float normalizedTime;
-		public float length;
-		public bool IsName(string n) { return stateName == n; }
-		public int shortNameHash { get { return stateName == null ? 0 : stateName.GetHashCode(); } }
-	}
-	public struct AnimatorClipInfo { public AnimationClip clip; public float weight; }
+	public enum AnimatorUpdateMode { Normal, UnscaledTime }
 
 	public class Animator : Behaviour
 	{
 		public RuntimeAnimatorController runtimeAnimatorController;
 		public float speed = 1f;
 		public AnimatorUpdateMode updateMode;
-		public AnimatorCullingMode cullingMode;
-		public bool applyRootMotion;
 		[NonSerialized] readonly Dictionary<string, float> values = new Dictionary<string, float>();
 		[NonSerialized] AnimatorState current;
 		[NonSerialized] float clipTime;
@@ -267,30 +190,7 @@ namespace UnityEngine
 		public bool GetBool(string n) { return values.TryGetValue(n, out float v) && v != 0; }
 		public void SetInteger(string n, int v) { values[n] = v; }
 		public int GetInteger(string n) { return values.TryGetValue(n, out float v) ? (int)v : 0; }
-		public void SetFloat(string n, float v) { values[n] = v; }
-		public float GetFloat(string n) { return values.TryGetValue(n, out float v) ? v : 0; }
-		public void SetTrigger(string n) { values[n] = 1; triggers.Add(n); }
-		public void ResetTrigger(string n) { triggers.Remove(n); values.Remove(n); }
 		[NonSerialized] readonly HashSet<string> triggers = new HashSet<string>();
-		public void Play(string state) { Play(state, 0, 0); }
-		public void Play(string state, int layer) { Play(state, layer, 0); }
-		public void Play(string state, int layer, float normalizedTime)
-		{
-			AnimatorState s = runtimeAnimatorController?.states.FirstOrDefault(x => x.name == state);
-			if (s != null) Enter(s, normalizedTime);
-		}
-		public void Rebind() { current = null; values.Clear(); }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
-		{
-			float len = current?.clip != null ? current.clip.length : 1;
-			return new AnimatorStateInfo { stateName = current?.name, length = len, normalizedTime = clipTime / len };
-		}
-		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer)
-		{
-			return current?.clip == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { clip = current.clip, weight = 1 } };
-		}
-		/// <summary>The state that plays now, for the host's listing.</summary>
-		public string CurrentState { get { return current?.name; } }
 
 		void Enter(AnimatorState s, float normalizedTime)
 		{
@@ -327,19 +227,5 @@ namespace UnityEngine
 				gameObject.SendMessage(e.functionName, arg, SendMessageOptions.DontRequireReceiver);
 			}
 		}
-	}
-
-	public class AnimationState { public float speed = 1, time, length = 1, normalizedTime; public string name; public WrapMode wrapMode; public AnimationClip clip; }
-	public class Animation : Behaviour
-	{
-		public AnimationClip clip;
-		public bool playAutomatically = true;
-		public bool isPlaying { get; private set; }
-		public bool Play() { isPlaying = true; return true; }
-		public bool Play(string n) { isPlaying = true; return true; }
-		public void Stop() { isPlaying = false; }
-		public void Stop(string n) { isPlaying = false; }
-		public bool IsPlaying(string n) { return isPlaying; }
-		public AnimationState this[string n] { get { return new AnimationState { name = n }; } }
 	}
 }

@@ -7,16 +7,14 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Menu = 319, Mouse0 = 323 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum EventType { MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, ScrollWheel = 6, Repaint = 7, Layout = 8, Used = 12, Ignore = 11 }
+	public enum KeyCode { Escape }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
+	public enum EventType { MouseDown, MouseUp, KeyDown, Repaint, Layout, Used }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
-		public float deltaTime;
 		public int tapCount;
 		public TouchPhase phase;
 	}
@@ -40,7 +38,6 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key) { keysDown.Add(key); }
 		/// <summary>Host: characters typed on the keyboard for the next frame (one KeyDown event each).</summary>
 		public static void TypeText(string text) { typed = text; }
-		public static void SetHorizontal(float value) { horizontal = value; }
 		internal static void EndFrame() { lastMouse = mouse; down = false; up = false; keysDown.Clear(); typed = ""; }
 
 		internal static IEnumerable<Event> GuiEvents()
@@ -55,19 +52,11 @@ namespace UnityEngine
 		}
 
 		public static Vector3 mousePosition { get { return mouse; } }
-		public static bool GetMouseButtonDown(int b) { return b == 0 && down; }
-		public static bool GetMouseButton(int b) { return b == 0 && held; }
-		public static bool GetMouseButtonUp(int b) { return b == 0 && up; }
 		public static bool GetButtonDown(string name) { return name == "Fire1" ? down : false; }
 		public static bool GetButton(string name) { return name == "Fire1" ? held : name == "Horizontal" && horizontal != 0; }
-		public static bool GetButtonUp(string name) { return name == "Fire1" && up; }
 		public static float GetAxis(string name) { return name == "Horizontal" ? horizontal : 0; }
 		public static float GetAxisRaw(string name) { return GetAxis(name); }
 		public static bool GetKey(KeyCode k) { return keysDown.Contains(k); }
-		public static bool GetKeyDown(KeyCode k) { return keysDown.Contains(k); }
-		public static bool GetKeyUp(KeyCode k) { return false; }
-		public static bool anyKeyDown { get { return down || keysDown.Count > 0; } }
-		public static bool anyKey { get { return held || keysDown.Count > 0; } }
 
 		/// <summary>Touches exist only on a mobile platform; a tap begins on its first frame and ends on the next.</summary>
 		public static int touchCount { get { return Application.isMobilePlatform && (down || held || up) ? 1 : 0; } }
@@ -76,7 +65,6 @@ namespace UnityEngine
 			Vector2 delta = down ? Vector2.zero : (Vector2)(mouse - lastMouse);
 			return new Touch { position = mouse, deltaPosition = delta, tapCount = 1, phase = down ? TouchPhase.Began : up ? TouchPhase.Ended : delta != Vector2.zero ? TouchPhase.Moved : TouchPhase.Stationary };
 		}
-		public static Touch[] touches { get { return touchCount == 0 ? new Touch[0] : new[] { GetTouch(0) }; } }
 	}
 
 	public class Event
@@ -88,34 +76,19 @@ namespace UnityEngine
 		public char character;
 		public static Event current = new Event { type = EventType.Repaint };
 		public void Use() { type = EventType.Used; }
-		public bool isMouse { get { return type == EventType.MouseDown || type == EventType.MouseUp; } }
 	}
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum TextClipping { Overflow, Clip }
+	public enum TextAnchor { UpperRight, MiddleCenter }
 
-	public class GUIContent
-	{
-		public string text = ""; public Texture image;
-		public GUIContent() { }
-		public GUIContent(string t) { text = t; }
-		public GUIContent(Texture i) { image = i; }
-	}
-	public class GUIStyleState { public Texture2D background; public Color textColor; }
+	public class GUIStyleState { }
 	public class GUIStyle
 	{
-		public Font font; public int fontSize; public FontStyle fontStyle; public TextAnchor alignment; public bool wordWrap, richText;
 		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
 		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { if (other != null) { font = other.font; fontSize = other.fontSize; alignment = other.alignment; } }
-		public static implicit operator GUIStyle(string name) { return new GUIStyle(); }
 	}
 	public class GUISkin : Object
 	{
 		public GUIStyle label = new GUIStyle(), button = new GUIStyle(), box = new GUIStyle(), textField = new GUIStyle();
-		public Font font;
 	}
 
 	/// <summary>A texture or text drawn in the last repaint, for the host's screen listing.</summary>
@@ -134,7 +107,6 @@ namespace UnityEngine
 		public static Color backgroundColor = Color.white;
 		public static Color contentColor = Color.white;
 		public static bool enabled = true;
-		public static bool changed;
 		public static GUISkin skin = new GUISkin();
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 
@@ -159,24 +131,7 @@ namespace UnityEngine
 		}
 
 		public static void DrawTexture(Rect r, Texture t) { if (t != null) Record("texture", r, t.name); }
-		public static void DrawTexture(Rect r, Texture t, ScaleMode m) { DrawTexture(r, t); }
-		public static void DrawTexture(Rect r, Texture t, ScaleMode m, bool alpha) { DrawTexture(r, t); }
-		public static void DrawTextureWithTexCoords(Rect r, Texture t, Rect coords) { DrawTexture(r, t); }
 		public static void Label(Rect r, string text) { Record("label", r, text); }
-		public static void Label(Rect r, string text, GUIStyle s) { Record("label", r, text); }
-		public static void Label(Rect r, Texture t) { DrawTexture(r, t); }
-		public static void Label(Rect r, GUIContent c) { Record("label", r, c.text); }
-		public static void Label(Rect r, GUIContent c, GUIStyle s) { Record("label", r, c.text); }
-		public static void Box(Rect r, string text) { Record("box", r, text); }
-		public static void Box(Rect r, string text, GUIStyle s) { Record("box", r, text); }
-		public static void Box(Rect r, Texture t) { DrawTexture(r, t); }
-		public static bool Button(Rect r, string text) { Record("button", r, text); return Clicked(r); }
-		public static bool Button(Rect r, string text, GUIStyle s) { Record("button", r, text); return Clicked(r); }
-		public static bool Button(Rect r, Texture t) { DrawTexture(r, t); return Clicked(r); }
-		public static bool Button(Rect r, Texture t, GUIStyle s) { DrawTexture(r, t); return Clicked(r); }
-		public static bool Button(Rect r, GUIContent c) { Record("button", r, c.text); return Clicked(r); }
-		public static bool Button(Rect r, GUIContent c, GUIStyle s) { Record("button", r, c.text); return Clicked(r); }
-		public static string TextField(Rect r, string text) { Record("textfield", r, text); return text; }
 		// A click in a text field gives it the keyboard; typed characters go to it, up to max.
 		static MonoBehaviour keyboard;
 		public static string TextField(Rect r, string text, int max)
@@ -191,16 +146,11 @@ namespace UnityEngine
 			Record("textfield", r, text);
 			return text;
 		}
-		public static string TextField(Rect r, string text, GUIStyle s) { Record("textfield", r, text); return text; }
-		public static string TextField(Rect r, string text, int max, GUIStyle s) { Record("textfield", r, text); return text; }
-		public static void BeginGroup(Rect r) { }
-		public static void EndGroup() { }
 	}
 
 	public struct Matrix4x4
 	{
 		public float m00, m11, m22, m33;
 		public static Matrix4x4 identity { get { return new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 }; } }
-		public static Matrix4x4 TRS(Vector3 p, Quaternion q, Vector3 s) { return new Matrix4x4 { m00 = s.x, m11 = s.y, m22 = s.z, m33 = 1 }; }
 	}
 }

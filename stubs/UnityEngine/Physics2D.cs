@@ -7,20 +7,11 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode2D { Force, Impulse }
-	public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float gravityScale = 1, mass = 1, drag, angularDrag, angularVelocity;
-		public bool isKinematic, fixedAngle, simulated = true;
-		public RigidbodyType2D bodyType;
-		public void AddForce(Vector2 f) { velocity += f / mass; }
-		public void AddForce(Vector2 f, ForceMode2D m) { AddForce(f); }
-		public void MovePosition(Vector2 p) { transform.position = new Vector3(p.x, p.y, transform.position.z); }
-		public void Sleep() { }
-		public void WakeUp() { }
+		public float gravityScale = 1, mass = 1;
+		public bool isKinematic, simulated = true;
 	}
 
 	public class Collider2D : Behaviour
@@ -30,7 +21,6 @@ namespace UnityEngine
 		public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
 		internal Vector2 Center { get { Vector3 s = transform.lossyScale; return (Vector2)transform.position + new Vector2(offset.x * s.x, offset.y * s.y); } }
 		internal virtual Rect Box { get { Vector2 c = Center; return new Rect(c.x, c.y, 0, 0); } }
-		public Bounds bounds { get { Rect b = Box; return new Bounds(new Vector3(b.center.x, b.center.y, transform.position.z), new Vector3(b.width, b.height, 0)); } }
 		public bool OverlapPoint(Vector2 p) { return Box.Contains(p) && Contains(p); }
 		internal virtual bool Contains(Vector2 p) { return Box.Contains(p); }
 		internal virtual float? Hit(Vector2 origin, Vector2 dir, float max)
@@ -76,8 +66,6 @@ namespace UnityEngine
 			return t <= max ? t : (float?)null;
 		}
 	}
-	public class PolygonCollider2D : BoxCollider2D { }
-	public class EdgeCollider2D : BoxCollider2D { }
 
 	public struct RaycastHit2D
 	{
@@ -85,11 +73,8 @@ namespace UnityEngine
 		public Vector2 point, normal;
 		public float distance, fraction;
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 		public static implicit operator bool(RaycastHit2D h) { return h.collider != null; }
 	}
-
-	public class Collision2D { public Collider2D collider; public GameObject gameObject; public Transform transform; }
 
 	public static class Physics2D
 	{
@@ -115,20 +100,10 @@ namespace UnityEngine
 			}
 			return hits.OrderBy(h => h.distance).ToArray();
 		}
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return Raycast(origin, direction, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) { return Raycast(origin, direction, distance, DefaultRaycastLayers); }
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
 		{
 			return RaycastAll(origin, direction, distance, layerMask).FirstOrDefault();
 		}
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask, float minDepth, float maxDepth) { return Raycast(origin, direction, distance, layerMask); }
-		public static RaycastHit2D Linecast(Vector2 a, Vector2 b, int layerMask = DefaultRaycastLayers) { return Raycast(a, b - a, (b - a).magnitude, layerMask); }
-		public static Collider2D OverlapPoint(Vector2 p, int layerMask = DefaultRaycastLayers) { return Colliders(layerMask).FirstOrDefault(c => c.OverlapPoint(p)); }
-		public static Collider2D[] OverlapCircleAll(Vector2 p, float r, int layerMask = DefaultRaycastLayers)
-		{
-			return Colliders(layerMask).Where(c => Distance(c, p) <= r).ToArray();
-		}
-		public static Collider2D OverlapCircle(Vector2 p, float r, int layerMask = DefaultRaycastLayers) { return OverlapCircleAll(p, r, layerMask).FirstOrDefault(); }
 		static float Distance(Collider2D c, Vector2 p)
 		{
 			if (c is CircleCollider2D cc) return Math.Max(0, (p - cc.Center).magnitude - cc.WorldRadius);
@@ -136,7 +111,6 @@ namespace UnityEngine
 			float dx = Math.Max(Math.Max(b.xMin - p.x, 0), p.x - b.xMax), dy = Math.Max(Math.Max(b.yMin - p.y, 0), p.y - b.yMax);
 			return (float)Math.Sqrt(dx * dx + dy * dy);
 		}
-		public static void IgnoreLayerCollision(int a, int b, bool ignore = true) { }
 
 		static bool Overlap(Collider2D a, Collider2D b)
 		{

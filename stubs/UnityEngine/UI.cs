@@ -14,30 +14,19 @@ namespace UnityEngine
 		public Vector2 anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f), pivot = new Vector2(0.5f, 0.5f);
 		// In the stand-in, the anchored position is the local position.
 		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-		public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
-		public Vector2 offsetMin { get { return anchoredPosition - sizeDelta / 2; } set { } }
-		public Vector2 offsetMax { get { return anchoredPosition + sizeDelta / 2; } set { } }
 		public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
-		public void SetSizeWithCurrentAnchors(int axis, float size) { if (axis == 0) sizeDelta.x = size; else sizeDelta.y = size; }
 	}
 
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 	public class Canvas : Behaviour
 	{
-		public RenderMode renderMode;
-		public Camera worldCamera;
 		public float scaleFactor = 1;
-		public int sortingOrder;
 		public string sortingLayerName = "Default";
-		public bool overrideSorting;
 	}
-	public class CanvasGroup : Component { public float alpha = 1; public bool interactable = true, blocksRaycasts = true; }
 }
 
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
-	public delegate void UnityAction<T0>(T0 arg0);
 
 	/// <summary>A call set in the inspector: a method by name on a target object, with an optional argument.</summary>
 	[Serializable]
@@ -59,7 +48,6 @@ namespace UnityEngine.Events
 		public void AddPersistentListener(Object target, string methodName, object argument) { persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument, hasArgument = true }); }
 		public void RemoveAllListeners() { Listeners.Clear(); }
 		internal List<Delegate> Listeners { get { return listeners ?? (listeners = new List<Delegate>()); } }
-		public int GetPersistentEventCount() { return persistentCalls.Count; }
 		protected void InvokeAll(object[] args)
 		{
 			foreach (PersistentCall c in persistentCalls.ToList())
@@ -79,14 +67,11 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction a) { Listeners.Add(a); }
-		public void RemoveListener(UnityAction a) { Listeners.Remove(a); }
 		public void Invoke() { InvokeAll(null); }
 	}
 	[Serializable]
 	public class UnityEvent<T0> : UnityEventBase
 	{
-		public void AddListener(UnityAction<T0> a) { Listeners.Add(a); }
-		public void RemoveListener(UnityAction<T0> a) { Listeners.Remove(a); }
 		public void Invoke(T0 arg) { InvokeAll(new object[] { arg }); }
 	}
 }
@@ -100,39 +85,26 @@ namespace UnityEngine.UI
 		public Material material;
 		public bool raycastTarget = true;
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
-		public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
 		public virtual void SetNativeSize() { }
-		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { color.a = alpha; }
-		public void SetAllDirty() { }
 	}
 	public class MaskableGraphic : Graphic { public bool maskable = true; }
 
 	public class Image : MaskableGraphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
-		public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 		public Sprite sprite;
-		public Sprite overrideSprite;
-		public Type type;
-		public FillMethod fillMethod;
 		public float fillAmount = 1;
-		public bool preserveAspect, fillClockwise = true;
-		public int fillOrigin;
+		public bool fillClockwise = true;
 		public override void SetNativeSize()
 		{
 			if (sprite != null && rectTransform != null) rectTransform.sizeDelta = new Vector2(sprite.rect.width, sprite.rect.height);
 		}
 	}
-	public class RawImage : MaskableGraphic { public Texture texture; public Rect uvRect = new Rect(0, 0, 1, 1); }
 
 	public class Text : MaskableGraphic
 	{
 		public string text = "";
-		public Font font;
 		public int fontSize = 14;
-		public FontStyle fontStyle;
-		public TextAnchor alignment;
-		public bool resizeTextForBestFit, supportRichText = true;
+		public bool supportRichText = true;
 		public float lineSpacing = 1;
 	}
 
@@ -142,7 +114,6 @@ namespace UnityEngine.UI
 		public Graphic targetGraphic;
 		public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
 		public bool IsInteractable() { return interactable && enabled; }
-		public virtual void Select() { }
 	}
 
 	public class Button : Selectable
@@ -158,32 +129,15 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class Toggle : Selectable
-	{
-		[Serializable] public class ToggleEvent : UnityEvent<bool> { }
-		public bool isOn;
-		public ToggleEvent onValueChanged = new ToggleEvent();
-	}
-
-	public class Slider : Selectable
-	{
-		[Serializable] public class SliderEvent : UnityEvent<float> { }
-		public float value, minValue, maxValue = 1;
-		public SliderEvent onValueChanged = new SliderEvent();
-	}
-
 	public class InputField : Selectable
 	{
 		[Serializable] public class SubmitEvent : UnityEvent<string> { }
 		[Serializable] public class OnChangeEvent : UnityEvent<string> { }
 		public string m_Text = "";
 		public Text textComponent;
-		public Graphic placeholder;
 		public int characterLimit;
 		public SubmitEvent onEndEdit = new SubmitEvent();
 		public OnChangeEvent onValueChange = new OnChangeEvent();
-		public OnChangeEvent onValueChanged { get { return onValueChange; } }
-		public bool isFocused;
 		public string text
 		{
 			get { return m_Text; }
@@ -195,16 +149,5 @@ namespace UnityEngine.UI
 				onValueChange.Invoke(m_Text);
 			}
 		}
-		public void ActivateInputField() { isFocused = true; }
-		public void DeactivateInputField() { isFocused = false; }
 	}
-
-	public class ScrollRect : UIBehaviour { public RectTransform content; public bool horizontal = true, vertical = true; public Vector2 normalizedPosition; }
-	public class Mask : UIBehaviour { }
-	public class Outline : UIBehaviour { public Color effectColor; }
-	public class Shadow : UIBehaviour { public Color effectColor; }
-	public class CanvasScaler : UIBehaviour { }
-	public class GraphicRaycaster : UIBehaviour { }
-	public class LayoutElement : UIBehaviour { }
-	public class GridLayoutGroup : UIBehaviour { public Vector2 cellSize, spacing; }
 }

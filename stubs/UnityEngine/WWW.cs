@@ -25,9 +25,7 @@ namespace UnityEngine
 			Wait();
 		}
 		public bool isDone { get { return task.IsCompleted; } }
-		public float progress { get { return isDone ? 1 : 0; } }
 		void Wait() { try { task.Wait(); } catch (AggregateException) { } }
-		public string error { get { Wait(); return task.IsFaulted ? task.Exception.InnerException.Message : null; } }
 		public byte[] bytes { get { Wait(); return task.IsFaulted ? new byte[0] : task.Result; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public Texture2D texture
