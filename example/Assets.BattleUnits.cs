@@ -20,13 +20,13 @@ public static partial class Assets
 		UnitPrefab("Nozombie", AIAttack.TypeAttack.Melee, null);
 		UnitPrefab("NoFireBone", AIAttack.TypeAttack.Melee, null);
 		// The mini tree lives 10 s, then bursts (MiniTree).
-		UnitPrefab("NoMiniTree", AIAttack.TypeAttack.Melee, null, u => Add<MiniTree>(u, t => t.Boom = Engine.BuildAsset(null, () => { GameObject b = Obj("TreeBoom"); Area(b, 3, 3); Add<BoomSimple>(b); return b; })));
+		UnitPrefab("NoMiniTree", AIAttack.TypeAttack.Melee, null, u => Add<MiniTree>(u, t => t.Boom = Blast("TreeBoom")));
 		foreach (string hero in new[] { "BossLifeStealer", "BossFiresword", "NoBossFireswordRed" }) Hero(hero);
 		// The fire sword's card brings a pair, itself and the red one; when one falls, the other turns into the
 		// hero (BossFiresword).
 		GameObject fireswordHero = units["BossFiresword"];
 		Hero("BossFiresword");
-		Add<BossFiresword>(units["BossFiresword"], b => { b._Hero = fireswordHero; b._Boss = units["NoBossFireswordRed"]; b._UnitSprite = Blank("BossFiresword"); });
+		Change("BossFiresword", u => Add<BossFiresword>(u, b => { b._Hero = fireswordHero; b._Boss = units["NoBossFireswordRed"]; b._UnitSprite = Blank("BossFiresword"); }));
 	}
 
 	/// <summary>A UnitSkill on the unit's root, wired to its parts; it fires every delay seconds.</summary>

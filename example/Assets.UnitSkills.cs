@@ -58,7 +58,7 @@ public static partial class Assets
 				// Thrown from half a unit up, the box lands on the ground trigger.
 				g.firePos = new Vector3(0, 0.5f, 0); g.ex = effect; g.GetComponent<CircleCollider2D>().radius = 0.4f;
 				g._Gift = Obj("Box", g.gameObject).transform;
-				g._Unknow = new[] { Opened<Meat>("Meat", m => { m._DesMeat = Clip("meatEaten", 0.3f); m._Animator = m._ClipAni; }), Opened<GiftExplore>("GiftBomb", x => x._Exp = Blast()),
+				g._Unknow = new[] { Opened<Meat>("Meat", m => { m._DesMeat = Clip("meatEaten", 0.3f); m._Animator = m._ClipAni; }), Opened<GiftExplore>("GiftBomb", x => x._Exp = Blast("GiftBlast")),
 					Opened<Cat>("Cat", c => { c._OpenGift = Clip("catOut", 0.3f); c._DesCat = Clip("catGone", 1f); c._Animator = c._ClipAni; }),
 					Opened<Shit>("Shit", x => { x._DesShit = Clip("shitGone", 0.5f); x._Animator = x._ClipAni; }) };
 			});
@@ -88,7 +88,7 @@ public static partial class Assets
 			{
 				s._Say = Sound("antelopeSay"); s._Shoot = Sound("antelopeShoot"); s._Arrow = arrowBullet;
 				s._Info = u.GetComponent<InforUnitBar>(); s._Transform = u.transform; s._PercentWailtForSkill = 30;
-				s._Cut = Engine.BuildAsset(null, () => { GameObject c = Obj("AntelopeCut"); Area(c, 3, 3); Add<BoomSimple>(c); return c; });
+				s._Cut = Blast("AntelopeCut");
 				SkillClip(s, Clip("AntelopeGeneralSkill", 1f, Kit.Event(0.5f, "LuotVe"), Kit.Event(0.8f, "Fire")));
 			}, body);
 		});
@@ -219,8 +219,9 @@ public static partial class Assets
 		});
 	}
 
-	static GameObject Blast()
+	/// <summary>A 3 by 3 burst (BoomSimple) that hurts what stands in it.</summary>
+	static GameObject Blast(string name)
 	{
-		return Engine.BuildAsset(null, () => { GameObject b = Obj("GiftBlast"); Area(b, 3, 3); Add<BoomSimple>(b); return b; });
+		return Engine.BuildAsset(null, () => { GameObject b = Obj(name); Area(b, 3, 3); Add<BoomSimple>(b); return b; });
 	}
 }

@@ -75,10 +75,10 @@ public static class GameHost
 		string arg = parts.Length > 1 ? line.Trim().Substring(parts[0].Length).Trim() : "";
 		if (tapped != null && !(parts[0] == "tap" && arg == tapped)) Wait(0.3f);
 		tapped = null;
-		float[] point = arg.Split(' ').Select(n => float.TryParse(n, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : float.NaN).ToArray();
 		switch (parts[0])
 		{
 			case "tap":
+				float[] point = Numbers(arg);
 				if (point.Length == 2 && !point.Any(float.IsNaN))
 				{ TapAt(new Vector2(point[0], point[1])); }
 				else if (Tap(arg) is string refused) return refused;
@@ -86,6 +86,7 @@ public static class GameHost
 				Wait(0.3f);
 				return "tapped " + arg;
 			case "drag":
+				point = Numbers(arg);
 				if (point.Length != 4 || point.Any(float.IsNaN)) return "drag takes X1 Y1 X2 Y2";
 				Drag(new Vector2(point[0], point[1]), new Vector2(point[2], point[3]));
 				return "dragged " + arg;
@@ -110,6 +111,12 @@ public static class GameHost
 			case "quit": Engine.QuitRequested = true; return "bye";
 			default: return "unknown command: " + parts[0];
 		}
+	}
+
+	/// <summary>The words of arg read as numbers (NaN where one is not).</summary>
+	static float[] Numbers(string arg)
+	{
+		return arg.Split(' ').Select(n => float.TryParse(n, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : float.NaN).ToArray();
 	}
 
 	/// <summary>The first active object of that name; "Slot1/Create" names a child by its parents.</summary>

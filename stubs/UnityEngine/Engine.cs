@@ -305,13 +305,16 @@ namespace UnityEngine
 			fixedAccumulator += Time.deltaTime;
 			// Scripts made during the last frame get their Start before physics sends them triggers.
 			StartNew();
+			bool stepped = false;
 			while (fixedAccumulator >= Time.fixedDeltaTime)
 			{
 				fixedAccumulator -= Time.fixedDeltaTime;
 				foreach (MonoBehaviour mb in ActiveBehaviours()) if (mb.enabled && mb.started && !mb.destroyed) Call(mb, "FixedUpdate");
 				Physics2D.Step();
+				stepped = true;
 			}
-			StartNew();
+			// And those made by FixedUpdate or a trigger, before any Update.
+			if (stepped) StartNew();
 			foreach (MonoBehaviour mb in ActiveBehaviours()) if (mb.enabled && mb.started && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "Update");
 			RunInvokes();
 			RunRoutines();
