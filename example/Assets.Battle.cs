@@ -19,7 +19,7 @@ public static partial class Assets
 		GameObject info = (GameObject)Engine.FindAsset("Other/CardInfo");
 		if (info != null && info.GetComponent<Text>() == null) info.AddComponent<Text>();
 
-		effect = Pooled("HitEffect", null);
+		effect = OneShot("HitEffect");
 		arrowBullet = Bullet<arrows>("ArrowBullet", a => { a.firingAngle = 30; a.gravity = 9.8f; a.ex = effect; });
 		RegisterUnits();
 		foreach (KeyValuePair<string, GameObject> u in units)
@@ -77,6 +77,18 @@ public static partial class Assets
 			extra?.Invoke(g);
 			return g;
 		});
+	}
+
+	/// <summary>A one-shot effect: its clip's last event calls Disable.Diable, so it leaves and its pool can hand it out again.</summary>
+	static GameObject OneShot(string name, float length = 1f)
+	{
+		return Pooled(name, g => Ends(g, length));
+	}
+	static void Ends(GameObject g, float length)
+	{
+		Animator a = g.GetComponent<Animator>() != null ? g.GetComponent<Animator>() : g.AddComponent<Animator>();
+		a.runtimeAnimatorController = Controller(Clip(g.name, length, Kit.Event(length, "Diable")));
+		g.AddComponent<Disable>();
 	}
 
 	/// <summary>A projectile: a small trigger circle with a body, so it meets the units' and the ground's colliders.</summary>
@@ -230,7 +242,7 @@ public static partial class Assets
 			new[] { EnemySpell("chamMau", 40, 1) },
 			new[] { "mummy" }, new[] { "IceFall" }, new[] { "BossLifeStealer", "BossFiresword" });
 		Level(2, 900,
-			new[] { Enemy("Nozombie", 5, 8, true), Enemy("mummy", 2, 20, true), Enemy("sandshaman", 1, 30), Enemy("BossFiresword", 1, 80, false, true) },
+			new[] { Enemy("Nozombie", 5, 8, true), Enemy("mummy", 2, 20, true), Enemy("sandshaman", 1, 30), Enemy("NoBossFireswordRed", 1, 80, false, true) },
 			new[] { NormalWave(0, 3, 2, 3), NormalWave(1, 15, 5, 2), NormalWave(2, 30, 8, 1) },
 			Array.ConvertAll(all, w => Counter(1, w, 2)),
 			new[] { new HeroWaveAttack { _EnemyApproachingID = 3, _UnitDelay = 150 } },

@@ -48,12 +48,12 @@ public static partial class Assets
 			z._Bullet = Swirl<BossHorusBullet>("HorusShot", b => b._Effect = Pooled("HorusCurse", null));
 		}), false);
 		// The blizzard bear sends a line of ice ahead: spikes and a slow on the ground units there.
-		HeroZone("BlizzardBear", HeroZoneAsset<BlizzardBearZone>("BlizzardZone", z => { z._Ice = Pooled("BlizzardIce", null); z.Range = 6; }), false);
+		HeroZone("BlizzardBear", HeroZoneAsset<BlizzardBearZone>("BlizzardZone", z => { z._Ice = OneShot("BlizzardIce"); z.Range = 6; }), false);
 		// The leaf tornado dashes three times out and back, hitting what it passes.
 		HeroZone("BossLeaftornado", HeroZoneAsset<BossLeaftornadoZone>("LeafTornado", z =>
 		{
 			Area<BoxCollider2D>(z.gameObject, 1.5f, 2, 1);
-			z._Hit = Pooled("LeafHit", null);
+			z._Hit = OneShot("LeafHit");
 			z._Phong = Clip("leafDash", 0.3f); z._Phanh = Clip("leafTurn", 0.1f); z._Cuoi = Clip("leafEnd", 0.2f);
 			z._FlyPos1 = 3; z._FlyPos2 = 4; z._FlyPos3 = 5; z._MoveSpeed = 20;
 		}));
@@ -64,7 +64,7 @@ public static partial class Assets
 			b.ex = Engine.BuildAsset(null, () => { GameObject e = Obj("ShellBlast"); Area<BoxCollider2D>(e, 3, 3); Add<TowerShipZone>(e, t => { t._Pool = true; t.soundEffect = Sound("shellBlast"); }); return e; });
 		})), false);
 		// The bunny general shields its side (the hero too) against a few hits.
-		HeroZone("BunnyGeneral", HeroZoneAsset<BunnyGeneralZone>("BunnyShield", z => { z._Effect = Pooled("BunnyShieldMark", null); z._BlockEffect = Pooled("BunnyBlock", null); }), false);
+		HeroZone("BunnyGeneral", HeroZoneAsset<BunnyGeneralZone>("BunnyShield", z => { z._Effect = Pooled("BunnyShieldMark", null); z._BlockEffect = OneShot("BunnyBlock"); }), false);
 		// The crocodile general's rock stuns and hurts the other side just ahead.
 		HeroZone("CrocodileGeneral", HeroZoneAsset<CrocodileGeneralZone>("CrocodileRock", z => { z.targetTag = "Enemy"; z.Rock = Obj("Rock", z.gameObject).transform; z.aniTime = Clip("rockFall", 0.5f); }), false);
 		// The firework: two missiles twist, then fly at the other side and blow up.
@@ -85,7 +85,7 @@ public static partial class Assets
 			f.missileSpeed = 5; f.acele = 1.02f;
 		}), false);
 		// The guardbreaker's blow knocks up, slows and hurts what stands at it.
-		HeroZone("Guardbreaker", HeroZoneAsset<GuardbreakerZone>("GuardBlow", z => { Area<BoxCollider2D>(z.gameObject, 3, 2, 1); z._Effect = Pooled("GuardHit", null); }));
+		HeroZone("Guardbreaker", HeroZoneAsset<GuardbreakerZone>("GuardBlow", z => { Area<BoxCollider2D>(z.gameObject, 3, 2, 1); z._Effect = OneShot("GuardHit"); }));
 		// The ice dragon's breath pushes the units it meets, then freezes them.
 		HeroZone("IceDragon", HeroZoneAsset<IceDragonZone>("IceBreath", z =>
 		{

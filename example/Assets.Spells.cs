@@ -86,7 +86,7 @@ public static partial class Assets
 
 	static void RegisterSpellZones()
 	{
-		GameObject exp = SpellEffect("SpellExplosion");
+		GameObject exp = OneShot("SpellExplosion");
 
 		// Arrow: two arrow rains fall from y 8.3; the tall trigger below them hits for the first second.
 		Zone<ArrowZone>("Arrow", a =>
@@ -110,11 +110,11 @@ public static partial class Assets
 		});
 		Zone<BuffArmorZone>("BuffArmor", z => { z.targetTag = "Player"; z._Effect = SpellEffect("ArmorEffect"); });
 		Zone<BuffResZone>("BuffRes", z => { z.targetTag = "Player"; z._Effect = SpellEffect("ResEffect"); });
-		Zone<BuffSpeedZone>("BuffSpeed", z => { z.targetTag = "Player"; z._BuffEffect = SpellEffect("SpeedEffect"); });
+		Zone<BuffSpeedZone>("BuffSpeed", z => { z.targetTag = "Player"; z._BuffEffect = OneShot("SpeedEffect"); });
 		Zone<IncreaseDamageZone>("IncreaseDamage", z => { z.targetTag = "Player"; z._Effect = SpellEffect("DamageEffect"); });
 		Zone<TrueSightZone>("TrueSight", z => z.targetTag = "Enemy");
-		Zone<DebuffZone>("Debuff", z => { z.targetTag = "Enemy"; z._Effect = SpellEffect("DebuffEffect"); });
-		Zone<DebuffArmorZone>("DebuffArmor", z => { z.targetTag = "Enemy"; z._Effect = SpellEffect("DebuffArmorEffect"); });
+		Zone<DebuffZone>("Debuff", z => { z.targetTag = "Enemy"; z._Effect = OneShot("DebuffEffect"); });
+		Zone<DebuffArmorZone>("DebuffArmor", z => { z.targetTag = "Enemy"; z._Effect = OneShot("DebuffArmorEffect"); });
 		Zone<AcidZone>("Acid", z =>
 		{
 			z.targetTag = "Enemy"; z._frequency = 1; z.posY = 1;
@@ -127,13 +127,13 @@ public static partial class Assets
 				return g;
 			}) };
 		});
-		Zone<EarthSpikeZone>("EarthSpike", z => { z.targetTag = "Enemy"; z.effects = SpellEffect("EarthSpikes"); });
+		Zone<EarthSpikeZone>("EarthSpike", z => { z.targetTag = "Enemy"; z.effects = OneShot("EarthSpikes"); });
 		Zone<FireFromAboveZone>("FireFromAbove", z =>
 		{
 			z.targetTag = "Enemy"; z.oneShoot = false; z._frequency = 4; z.lifeTime = 2; z.posY = 8.2f;
 			z._item = new[] { Bullet<FireMagic>("FireRain", b => { b.bulletSpeed = 12; b._desOnGround = true; b._Exp = exp; b._ExpPos = 1.3f; b._Sound = Sound("fireBlast"); }) };
 		});
-		Zone<NoMoreWeaponZone>("NoMoreWeapon", z => { z.targetTag = "Enemy"; z.Effect = SpellEffect("NoWeaponEffect"); });
+		Zone<NoMoreWeaponZone>("NoMoreWeapon", z => { z.targetTag = "Enemy"; z.Effect = OneShot("NoWeaponEffect"); });
 		Zone<SleepZone>("Sleep", z => { z.targetTag = "Enemy"; z.Effect = SpellEffect("SleepEffect"); });
 		Zone<FireBlastZone>("FireBlast", z =>
 		{
@@ -184,7 +184,7 @@ public static partial class Assets
 			GameObject attack = Obj("Attack", t);
 			Add<SpriteRenderer>(attack, r => r.sprite = Blank(name));
 			Add<SpriteRenderer>(Obj("Glow", attack), r => { r.sprite = Blank(name + "Glow"); r.enabled = false; });
-			Add<TowerFallPoint>(t, p => { p._Info = info; p._HPUp = 50; p._FallEffect = SpellEffect("TowerDust"); p._Sound = Sound("towerFall"); p.detect = Add<UnInvisibility>(t); });
+			Add<TowerFallPoint>(t, p => { p._Info = info; p._HPUp = 50; p._FallEffect = OneShot("TowerDust"); p._Sound = Sound("towerFall"); p.detect = Add<UnInvisibility>(t); });
 			BaseAttack shooter = Add<BaseAttack>(attack, a => { a.type = type; a.attackItem = shot; a.arrangeAttack = 8; a.coolDown = 1.5f; });
 			// While a tower of the player's stands, its card cannot be cast again.
 			if (type == BaseAttack.BaseAtkType.Pyramid)
@@ -271,13 +271,13 @@ public static partial class Assets
 			for (int i = 0; i < 3; i++)
 			{
 				z._FireEffect[i] = Obj("Fire" + (i + 1), z.gameObject, false);
-				z._FireEffect[i].transform.localPosition = new Vector3(i + 1, 0, 0);
+				z._FireEffect[i].transform.localPosition = new Vector3(-(i + 1), 0, 0);
 				Add<SpriteRenderer>(z._FireEffect[i], r => r.sprite = Blank("swordFire"));
 			}
 			z._AppearDelay = 0.2f; z._fireDelay = 0.5f; z._lifeTime = 3;
 		}));
 		// The red fire sword raises burning skeletons of the card table's "NoFireBone" row between the bases.
-		HeroZone("NoBossFireswordRed", HeroZoneAsset<bossfireundeadZone>("BoneRiseZone", z => { z._Bone = (GameObject)Engine.FindAsset("Units/NoFireBone"); z._BoneRise = SpellEffect("BoneRise"); }));
+		HeroZone("NoBossFireswordRed", HeroZoneAsset<bossfireundeadZone>("BoneRiseZone", z => { z._Bone = (GameObject)Engine.FindAsset("Units/NoFireBone"); z._BoneRise = OneShot("BoneRise"); }));
 		// The air fencer: four blades fall in a row ahead of it.
 		HeroZone("Airfencer", HeroZoneAsset<AirfencerZone>("AirfencerZone", z => z.Bullet = Engine.BuildAsset(null, () =>
 		{
@@ -293,20 +293,22 @@ public static partial class Assets
 			z.bulletSpeed = 8; z.lifeTime = 2; z.isPool = true; z.DamageMagic = false;
 			z._Animator = Add<Animator>(z.gameObject);
 			z._Bullet = Obj("Horns", z.gameObject).transform;
-			z._Effect = SpellEffect("ChargeDust");
+			z._Effect = OneShot("ChargeDust");
 		}));
 		// Anubis raises coffins behind the other side; each sends a coffin along the lane that mummifies the first unit.
 		HeroZone("Anubis", HeroZoneAsset<AnubisZone>("AnubisZone", z => z._Coffin = Engine.BuildAsset(null, () =>
 		{
 			GameObject c = Obj("Coffin");
 			Add<SpriteRenderer>(c, r => r.sprite = Blank("Coffin"));
-			AnubisCoffinSkill coffin = Add<AnubisCoffinSkill>(c, x => x._Animator = Add<Animator>(c));
+			// The coffin stays until its roll (2.667 s, then up to 4 s) no longer reads it.
+			Ends(c, 7);
+			AnubisCoffinSkill coffin = Add<AnubisCoffinSkill>(c, x => x._Animator = c.GetComponent<Animator>());
 			coffin._Bullet = Engine.BuildAsset(null, () =>
 			{
 				GameObject b = Obj("CoffinRoll");
 				Add<SpriteRenderer>(b, r => r.sprite = Blank("CoffinRoll"));
 				Area<BoxCollider2D>(b, 1, 2, 0.5f);
-				Add<AnubisCoffinBullet>(b, x => { x.bulletSpeed = 6; x.lifeTime = 4; x.isPool = true; x._Effect = SpellEffect("CoffinTrail"); x._Mummy = Engine.BuildAsset(null, () =>
+				Add<AnubisCoffinBullet>(b, x => { x.bulletSpeed = 6; x.lifeTime = 4; x.isPool = true; x._Effect = OneShot("CoffinTrail"); x._Mummy = Engine.BuildAsset(null, () =>
 				{
 					GameObject m = Obj("Mummified");
 					Add<AnublisMumy>(Obj("Wrap", m), w => { w._Animator = Add<Animator>(w.gameObject); w._Mummy = (GameObject)Engine.FindAsset("Units/mummy"); });
@@ -319,7 +321,7 @@ public static partial class Assets
 		// The berserker's rage: armour, defence, magic resistance and damage up, faster blows.
 		HeroZone("Berseker", HeroZoneAsset<BersekerZone>("BersekerRage", z => z._Effect = Add<SpriteRenderer>(z.gameObject, r => r.sprite = Blank("Rage"))), false);
 		// The venom boss stuns every unit of the other side for 10 s.
-		HeroZone("BossVenom", HeroZoneAsset<BossVenomZone>("VenomZone", z => { z._Effect = SpellEffect("VenomMark"); z._TargetEffect = new Material((Shader)null) { name = "venom" }; z._Normal = new Material((Shader)null) { name = "normal" }; }));
+		HeroZone("BossVenom", HeroZoneAsset<BossVenomZone>("VenomZone", z => { z._Effect = OneShot("VenomMark"); z._TargetEffect = new Material((Shader)null) { name = "venom" }; z._Normal = new Material((Shader)null) { name = "normal" }; }));
 		// The forest guardian's darts rain for 3 s ahead of it.
 		GameObject forest = (GameObject)Engine.FindAsset("Units/ForestGuardian");
 		ForestGuardianSkillTwo darts = forest != null ? forest.GetComponent<ForestGuardianSkillTwo>() : null;

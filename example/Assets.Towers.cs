@@ -27,12 +27,12 @@ public static partial class Assets
 			Add<TowerFireBullet>(g, b => b._Ani = new[] { Add<Animator>(g) });
 		});
 		GameObject fireTower = Tower("TowerFire", BaseAttack.BaseAtkType.Pyramid, fire, true);
-		Add<TowerFireSkill>(fireTower, s => { s._TowerFallPoint = fireTower.GetComponent<TowerFallPoint>(); s._NumberToCreate = 3; s._FireBone = (GameObject)Engine.FindAsset("Units/NoFireBone"); s._FireBoneRise = SpellEffect("FireBoneRise"); });
+		Add<TowerFireSkill>(fireTower, s => { s._TowerFallPoint = fireTower.GetComponent<TowerFallPoint>(); s._NumberToCreate = 3; s._FireBone = (GameObject)Engine.FindAsset("Units/NoFireBone"); s._FireBoneRise = OneShot("FireBoneRise"); });
 		TowerCard("TowerFire", fireTower);
 		// The flash ball leaves the tower's top (y 2.09) and flies along the lane, low enough to meet the units.
 		TowerCard("TowerFlash", Tower("TowerFlash", BaseAttack.BaseAtkType.Pyramid, Bullet<TowerFlashBallBullet>("FlashBall", b =>
 		{
-			b.bulletSpeed = 8; b.Exp = SpellEffect("FlashHit");
+			b.bulletSpeed = 8; b.Exp = OneShot("FlashHit");
 			CircleCollider2D c = b.GetComponent<CircleCollider2D>(); c.radius = 0.6f; c.offset = new Vector2(0, -0.6f);
 		}), true));
 		// The cannon lobs a ball that bursts into a shell; the shell's blast is a ship strike with its damage.

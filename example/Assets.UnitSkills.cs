@@ -23,7 +23,7 @@ public static partial class Assets
 				GameObject r = Obj("DruidRock");
 				Add<SpriteRenderer>(r, x => x.sprite = Blank("DruidRock"));
 				Obj("Animations", r);
-				Add<DruidRock>(r, x => { x._Collider = Area(r, 1, 2); x._Exp = Pooled("RockDust", null); });
+				Add<DruidRock>(r, x => { x._Collider = Area(r, 1, 2); x._Exp = OneShot("RockDust"); });
 				return r;
 			});
 		}));
@@ -33,7 +33,7 @@ public static partial class Assets
 			s._Info = u.GetComponent<InforUnitBar>();
 			s._BuffZone = Area(u, 4, 2);
 			s._BuffZone.enabled = false;
-			s._BuffEffect = Pooled("SpeedUp", null);
+			s._BuffEffect = OneShot("SpeedUp");
 			s._BuffEffectAni = Clip("speedUp", 0.5f);
 		}));
 		UnitPrefab("orangefrog", AIAttack.TypeAttack.Magic, null, u => Skill<OrangeFrog>(u, 5, s => s._BuffEffect = Pooled("FrogHeal", null)));
@@ -110,7 +110,7 @@ public static partial class Assets
 		Hero("BossHorus");
 		Change("BossHorus", u => Skill<BossHorusSkillPhu>(u, 6, s =>
 		{
-			s._DeadEffect = Pooled("HorusDead", null);
+			s._DeadEffect = OneShot("HorusDead");
 			s._Effect = Pooled("HorusMark", null);
 			s._aniClip = Clip("horusFall", 1.5f);
 			s._Ani = Controller(s._aniClip);
@@ -142,7 +142,7 @@ public static partial class Assets
 		}));
 		// The demon raises earth spikes under the other side ahead of it.
 		Hero("Demon");
-		Change("Demon", u => Skill<DemonSkill>(u, 5, s => { s._Earth = Pooled("EarthSpike", null); s._DisX = 1.5f; s._TimeDis = 0.2f; s._MaxEarth = 4; }));
+		Change("Demon", u => Skill<DemonSkill>(u, 5, s => { s._Earth = OneShot("EarthSpike"); s._DisX = 1.5f; s._TimeDis = 0.2f; s._MaxEarth = 4; }));
 
 		// Summon paths and cards, as the battle part gives the units it knew.
 		foreach (string name in skillUnits)

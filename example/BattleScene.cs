@@ -106,7 +106,7 @@ public static partial class BattleScene
 		enemy._PlayerBase = playerBase.GetComponent<InforUnitBar>();
 		enemy._SurviveTopScoreDisplay = UI("SurviveTopScore", canvas, 0, 0, false);
 		enemy._NewEnemyHUB = Assets.NewEnemyAlert;
-		enemy._HeroRandom = new[] { "BossLifeStealer", "BossFiresword" };
+		enemy._HeroRandom = new[] { "BossLifeStealer", "NoBossFireswordRed" };
 		enemy._WaveSurvival = new[] { Endless(0, 9999, 40, "skeleton_warrior", "Nozombie"), Endless(20, 9999, 60, "skeleton_archer", "mummy") };
 		enemy._WaveArena = new[] { Endless(0, 9999, 30, "Nozombie", "skeleton_warrior", "NoMiniTree") };
 		GameObject flash = Obj("CashSkillFlash");

@@ -8,7 +8,7 @@ using static Kit;
 
 public static partial class MainMenuScene
 {
-	const int CampaignLevels = 5;
+	const int CampaignLevels = 3;
 	/// <summary>The level map's enablelv (other parts hang their pieces on it).</summary>
 	static enablelv levelBoard;
 	static SoundControl Tic { get { return sound; } }

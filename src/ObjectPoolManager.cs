@@ -36,6 +36,13 @@ public class ObjectPoolManager : MonoBehaviour {
 			pool.Prefab = prefab;
 			pools.Add(prefab, pool);
 		}
+		// An effect whose clip has switched it off through Disable is free again.
+		foreach(KeyValuePair<GameObject, ObjectPool> m in made){
+			if(m.Value == pool && m.Key && !m.Key.activeSelf && m.Key.transform.parent != pool.transform && m.Key.GetComponent<Disable>()){
+				pool.Recycle(m.Key);
+				break;
+			}
+		}
 		GameObject obj = pool.Instanciate(pos, rot);
 		made[obj] = pool;
 		return obj;

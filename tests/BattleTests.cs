@@ -52,6 +52,8 @@ public class BattleTests : HostTest
 		GameHost.Wait(30);
 		Assert.Contains(Units("Enemy"), e => e.curHP < e.maxHP);
 		Assert.Contains("DamageText(Clone)", string.Join(" ", Engine.AllSceneObjects().Select(g => g.name)));
+		// Each hit's effect ends with its 1 s clip and its pool hands it out again, so a few serve the whole fight.
+		Assert.InRange(Engine.AllSceneObjects().Count(g => g.name == "HitEffect(Clone)"), 1, 3);
 		Battlelog battle = Find<Battlelog>("Battlelog");
 		InforUnitBar enemy = Units("Enemy").First();
 		float gold = Gold.CurrentMoney = 100;
@@ -197,6 +199,26 @@ public class BattleTests : HostTest
 		GameHost.Wait(10.6f);
 		Assert.Contains("CashSkillAlert: chamMauCard", Screen());
 		Assert.Contains(Engine.AllSceneObjects(), g => g.tag == "EnemyZone");
+	}
+
+	[Fact]
+	public void EveryLevelTheMapOffersStartsFromItsLevelDataAndLevelTwosHeroesStayEnemies()
+	{
+		enablelv map = Engine.AllSceneObjects().Select(g => g.GetComponent<enablelv>()).First(m => m != null);
+		foreach (int level in map.lv.Select(l => l.GetComponent<ShowPopup>().level).ToArray())
+		{
+			// Leaving a battle marks the scene change, as the battle's buttons do.
+			ApLoadLevel.ChangeScene = true;
+			Enter(level, 3, new string[0]);
+			GameHost.Wait(1);
+			Assert.NotNull(Camera.main.GetComponent<TaskBar>()._EnemyInstantiate.LevelAI);
+			Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Exception"));
+			if (level != 2) continue;
+			// Level 2's hero (at 60 s) and the very hard random heroes fight for the enemy, hunting the player's side.
+			GameHost.Wait(61);
+			Assert.Contains(Units("Enemy"), e => e.Properties.Boss);
+			Assert.All(Units("Enemy"), e => Assert.Equal("Player", e.GetComponent<AIMove>().targetTag));
+		}
 	}
 
 	[Fact]

@@ -182,6 +182,7 @@ namespace UnityEngine
 				if (!ActiveBelow(t, go)) continue;
 				foreach (Component c in t.gameObject.components.ToList())
 				{
+					if (c is Animator animator && !active) animator.Rebind();
 					if (!(c is MonoBehaviour mb)) continue;
 					if (active) Awaken(mb);
 					else

@@ -192,6 +192,8 @@ namespace UnityEngine
 		public int GetInteger(string n) { return values.TryGetValue(n, out float v) ? (int)v : 0; }
 		[NonSerialized] readonly HashSet<string> triggers = new HashSet<string>();
 
+		/// <summary>An object switched off plays its first state from the start when it comes back.</summary>
+		internal void Rebind() { current = null; }
 		void Enter(AnimatorState s, float normalizedTime)
 		{
 			current = s;
