@@ -263,7 +263,7 @@ public static partial class Assets
 	{
 		// The life stealer's bite: for 6 s its hits go through Bloodsucking and heal it.
 		HeroZone("BossLifeStealer", HeroZoneAsset<BossLifeStealerZone>("BossLifeStealerZone", z => z._Bloodsucking = Add<Bloodsucking>(Obj("Bite", z.gameObject))), true, true);
-		// The fire sword's fire: pieces appear along the lane and burn what stands in them.
+		// The fire sword's fire: pieces appear ahead of the hero (local -x, as a player's zone is turned) and burn what stands in them.
 		HeroZone("BossFiresword", HeroZoneAsset<BossFireswordZone>("BossFireswordZone", z =>
 		{
 			Area<BoxCollider2D>(z.gameObject, 6, 3, 1);
