@@ -86,8 +86,7 @@ public static partial class Assets
 	}
 	static void Ends(GameObject g, float length)
 	{
-		Animator a = g.GetComponent<Animator>() != null ? g.GetComponent<Animator>() : g.AddComponent<Animator>();
-		a.runtimeAnimatorController = Controller(Clip(g.name, length, Kit.Event(length, "Diable")));
+		g.AddComponent<Animator>().runtimeAnimatorController = Controller(Clip(g.name, length, Kit.Event(length, "Diable")));
 		g.AddComponent<Disable>();
 	}
 

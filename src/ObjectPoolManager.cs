@@ -37,10 +37,12 @@ public class ObjectPoolManager : MonoBehaviour {
 			pools.Add(prefab, pool);
 		}
 		// An effect whose clip has switched it off through Disable is free again.
-		foreach(KeyValuePair<GameObject, ObjectPool> m in made){
-			if(m.Value == pool && m.Key && !m.Key.activeSelf && m.Key.transform.parent != pool.transform && m.Key.GetComponent<Disable>()){
-				pool.Recycle(m.Key);
-				break;
+		if(prefab.GetComponent<Disable>()){
+			foreach(KeyValuePair<GameObject, ObjectPool> m in made){
+				if(m.Value == pool && m.Key && !m.Key.activeSelf && m.Key.transform.parent != pool.transform){
+					pool.Recycle(m.Key);
+					break;
+				}
 			}
 		}
 		GameObject obj = pool.Instanciate(pos, rot);

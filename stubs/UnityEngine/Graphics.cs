@@ -190,16 +190,14 @@ namespace UnityEngine
 		public bool GetBool(string n) { return values.TryGetValue(n, out float v) && v != 0; }
 		public void SetInteger(string n, int v) { values[n] = v; }
 		public int GetInteger(string n) { return values.TryGetValue(n, out float v) ? (int)v : 0; }
-		[NonSerialized] readonly HashSet<string> triggers = new HashSet<string>();
 
 		/// <summary>An object switched off plays its first state from the start when it comes back.</summary>
 		internal void Rebind() { current = null; }
-		void Enter(AnimatorState s, float normalizedTime)
+		void Enter(AnimatorState s)
 		{
 			current = s;
-			clipTime = s.clip != null ? normalizedTime * s.clip.length : 0;
-			if (s.parameter != null && triggers.Remove(s.parameter)) values.Remove(s.parameter);
-			if (clipTime == 0) Fire(-1, 0);
+			clipTime = 0;
+			Fire(-1, 0);
 		}
 		internal void Tick(float dt)
 		{
@@ -207,7 +205,7 @@ namespace UnityEngine
 			// A state whose condition holds takes over; the first state plays when none does.
 			AnimatorState want = runtimeAnimatorController.states.FirstOrDefault(s => s.parameter != null && values.TryGetValue(s.parameter, out float v) && (int)v == s.value);
 			if (want == null && (current == null || current.parameter != null)) want = runtimeAnimatorController.states.FirstOrDefault(s => s.parameter == null);
-			if (want != null && want != current) Enter(want, 0);
+			if (want != null && want != current) Enter(want);
 			if (current?.clip == null) return;
 			float before = clipTime;
 			clipTime += dt * speed;
