@@ -68,6 +68,7 @@ public class LikeButton : MonoBehaviour {
 
 	IEnumerator OpenFacebookPage(){
 		// Tries the Facebook app first, then waits a second to see whether the game was paused.
+		_leftApp = false;
 		Application.OpenURL("fb://page/FACEBOOK_PAGE_ID");
 		yield return new WaitForSeconds(1f);
 		//if opening ka pages on the phone was successful. When the App switchs to pause the eslseStatement wont execute

@@ -67,6 +67,7 @@ public class LikeTwiButton : MonoBehaviour {
 
 	IEnumerator OpenTwitter(){
 		// Tries the Twitter app first, then waits a second to see whether the game was paused.
+		_leftApp = false;
 		Application.OpenURL("twitter:///user?screen_name=Example_Game");
 		yield return new WaitForSeconds(1f);
 		//if opening ka pages on the phone was successful. When the App switchs to pause the eslseStatement wont execute

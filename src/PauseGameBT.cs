@@ -115,8 +115,8 @@ public class PauseGameBT : MonoBehaviour
 	{
 
 		// Backgrounding the app pauses it unless a pause menu, the award screen (named "Award" in
-		// Medal.Start) or the defeat menu is already up.
-		if (!_havePauseMenu && !GameObject.Find ("Award") && !GameObject.Find ("DropDownDefeat(Clone)")) {
+		// Medal.Start) or the defeat menu is already up; coming back changes nothing.
+		if (pause && !_havePauseMenu && !GameObject.Find ("Award") && !GameObject.Find ("DropDownDefeat(Clone)")) {
 			PlayerData.Data._UltimateMobileScripts.ShowFullScreenAds (30);
 			Pause (true);
 		}

@@ -82,10 +82,10 @@ public class TutorialCombat : MonoBehaviour {
         // Gold starts from 0, so both the 12 and the 100 thresholds count from the start of the
         // tutorial.
         _Money.CurrentMoney = 0;
-        StartCoroutine("UpdateGold");
         _PauseBT.Pause(false);
         _Black.enabled = true;
         gameObject.SetActive(true);
+        StartCoroutine("UpdateGold");
         _OtherTut[0].SetActive(true);
         transform.SetAsLastSibling();
         // The spell card stays locked until ChechUnitHP reaches the spell step.

@@ -163,8 +163,11 @@ namespace UnityEngine
 		internal static void Awaken(Component c)
 		{
 			if (!(c is MonoBehaviour mb) || mb.destroyed) return;
-			if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake"); }
+			bool starting = !mb.awoken;
+			if (starting) { mb.awoken = true; Call(mb, "Awake"); }
 			if (mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed) Call(mb, "OnEnable");
+			// As in Unity, OnApplicationPause(false) is sent as an object starts, after Awake.
+			if (starting && !mb.destroyed) Call(mb, "OnApplicationPause", false);
 		}
 		internal static void AwakenTree(GameObject go)
 		{
@@ -244,6 +247,12 @@ namespace UnityEngine
 		// ---- coroutines ----
 		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string name)
 		{
+			// As in Unity, a coroutine is not started on an inactive object.
+			if (!owner.gameObject.activeInHierarchy && !owner.gameObject.isAsset)
+			{
+				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
+				return null;
+			}
 			var co = new Coroutine { owner = owner, methodName = name };
 			co.stack.Push(routine);
 			owner.routines.Add(co);
