@@ -37,7 +37,7 @@ public class TowerAppearAnimination : MonoBehaviour {
 	}
 
 	void OnDestroy(){
-		if (CompareTag ("Player")) {
+		if (CompareTag ("Player") && _Limit) {
 			card.LimitSkill (false);
 		}
 

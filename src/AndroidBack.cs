@@ -7,9 +7,8 @@ public class AndroidBack : MonoBehaviour {
 	void Update () {
 		if(Application.platform == RuntimePlatform.Android){
 			if(Achievement.Tutorial){
-				// GetKey is true on every frame the key is held, so Load can run on several
-				// frames.
-				if(Input.GetKey(KeyCode.Escape)){
+				// GetKeyDown is true on the frame the key goes down only, so Load runs once a press.
+				if(Input.GetKeyDown(KeyCode.Escape)){
 					// The back key is ignored while either cash popup clone exists.
 					if(!GameObject.Find("Cash(Clone)") && !GameObject.Find("CashDiamon(Clone)")){
 						_LoadMenu.Load();

@@ -132,6 +132,7 @@ public class AnublisMumy : MonoBehaviour {
             _spriteMelee.ChangeAnimination(-1);
 
             _aimove._Stun--;
+            _targetInfo.Properties.Immu = false;
         }
 
         _Animator.SetInteger("mummy", 2);

@@ -17,8 +17,9 @@ public class BGSlotSave : MonoBehaviour {
 	}
 	
 	void OnDisable(){
-		// Disabling snaps the panel back to its rest position, even mid-move.
+		// Disabling snaps the panel back to its rest position, even mid-move, and ends the move.
 		_Rect.anchoredPosition = Vector2.zero;
+		_moving = false;
 	}
 
 	/// <summary>

@@ -13,7 +13,7 @@ public class BalistarBullet : arrows
     {
         Vector3 position = new Vector3(this.tran.position.x, this.tran.position.y - 0.5f, this.tran.position.z);
         Quaternion rotation = (_t) .transform.rotation;
-        rotation.y += 180f;
+        rotation *= Quaternion.Euler(0, 180f, 0);
         ObjectPoolManager.CreatePooled(this.ex, position, rotation);
         float amount = this.damage;
         if (_t.Properties.AntiRanger)

@@ -61,6 +61,6 @@ public class BossVenomZone : MonoBehaviour {
                 _spriteMelee.ChangeAnimination(-1);
             }
         }
-
+        _targets.Clear();
     }
 }

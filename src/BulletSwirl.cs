@@ -114,7 +114,7 @@ public class BulletSwirl : MonoBehaviour
 
                 GameObject[] caster = GameObject.FindGameObjectsWithTag(targetTag);
                 // Tìm mã nhân vát
-                if (caster.Length > 1)
+                if (caster.Length > 0)
                 {
                     Transform caster_s = (Transform)caster[Random.Range(0, caster.Length)].transform;
                     _target = (Vector3)caster_s.position;

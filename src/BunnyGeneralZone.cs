@@ -25,6 +25,7 @@ public class BunnyGeneralZone : ZoneSkill {
         // The hero receives its own point here because ActionOnTargets skips it.
         var dam = hero.gameObject.AddComponent<BunnyGeneralPoint>();
         dam._Effect = _Effect;
+        dam._BlockEffect = _BlockEffect;
         dam.hitNumer = MathP.Rounding(power);
         dam.lifeTime = 10;
 

@@ -49,6 +49,7 @@ public class CamControl : MonoBehaviour {
 			// since the last frame.
 			dentaTime = Time.realtimeSinceStartup - oldTime;
 			if(!allowMove){
+				oldTime = Time.realtimeSinceStartup;
 				return;
 			}
 			if(Application.isMobilePlatform){

@@ -156,9 +156,9 @@ public class Card : HUBControl {
 			
 			if(originImage){	
 			_CardImage.sprite= UnityEngine.Sprite.Create(originImage,new Rect(0,0,originImage.width, originImage.height), new Vector2(0.5f, 0.5f)); 
-				// At 1920 px width and above the button scale is 4, otherwise 2, matching the
+				// On screens larger than 1110x720 the button scale is 4, otherwise 2, matching the
 				// doubled _OriginScale.
-				if(Screen.width>=1920){
+				if(Screen.width>1110 && Screen.height > 720){
 					_CardPositon.localScale= new Vector3(4f,4f,1);
 				}else{
 					_CardPositon.localScale= new Vector3(2f,2f,1);

@@ -27,7 +27,7 @@ public class Cat : GiftOpen
         
         if(_Left)
         {
-            ok.y = 180;
+            ok.eulerAngles = new Vector3(0, 180, 0);
             tag = "PlayerBullet";
         }
         else

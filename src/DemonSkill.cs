@@ -49,7 +49,7 @@ public class DemonSkill : UnitSkill {
 
         GameObject[] _GameObject = GameObject.FindGameObjectsWithTag(_tartgetTag);
         // Reach covers 1 plus one spacing per spike; spacing 1.5 and 4 spikes give 7.
-        float maxRange = 1 + _DisX * _MaxEarth;
+        float maxRange = 1 + Mathf.Abs(_DisX) * _MaxEarth;
         float _nearTarget = _transform.position.x;
 
         // Only units with AIMove that are ahead of the caster within reach are kept.
@@ -84,7 +84,7 @@ public class DemonSkill : UnitSkill {
         {
             // Each spacing step a target is beyond adds one more _TimeDis delay, so spikes hit in
             // order with the visuals.
-            if(_count * _DisX < Mathf.Abs(_targets[i].transform.position.x - _nearTarget))
+            if(_count * Mathf.Abs(_DisX) < Mathf.Abs(_targets[i].transform.position.x - _nearTarget))
             {
                 _count++;
                 _addTime += _TimeDis;

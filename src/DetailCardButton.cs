@@ -115,7 +115,7 @@ public class DetailCardButton : MonoBehaviour
             IsTurnOn = true;
             _Hiden.SetActive(true);
 
-            if (unit)
+            if (unit && unit.spriteCam)
             {
                 unit.spriteCam.SetActive(false);
             }

@@ -71,6 +71,7 @@ public class EarthSpikeHornPoint : MonoBehaviour {
 		_moveControl._Stun-=1;
 		_spriteMelee.ChangeAnimination(-1);
 		_action=false;
+		_targetSprite.localPosition = new Vector3(_targetSprite.localPosition.x,_oldTargetPos,_targetSprite.localPosition.z);
 		Destroy(this);
 	}
 	

@@ -67,8 +67,7 @@ public class ForestGuadianBullet : SmartBullet
                 // A normal dart waits until its owner has an enemy.
                 if(!_isSpecicalSkill && _unit._Enemy)//nếu không phải skill đặc biệt
                 {
-                    // Runs every FixedUpdate until _active is set 0.4 s later, so the coroutine
-                    // can be started several times.
+                    // ActiveBullet clears _appear, so the dart is launched once.
                     StartCoroutine("ActiveBullet");
                 }
                 else if(_isSpecicalSkill)
@@ -114,6 +113,7 @@ public class ForestGuadianBullet : SmartBullet
 
     IEnumerator ActiveBullet()
     {
+        _appear = false;
         if (!_isSpecicalSkill)//nếu không phải skill đặc biệt
         {
             transform.parent = null;

@@ -44,6 +44,7 @@ public class GoogleAnalyticsLog : MonoBehaviour
     {
         _EventLabel = "BTN_BUY_CARD";
         _Action = "BUY";
+        _EventValue = 0;
         SendEvent();
     }
 

@@ -63,6 +63,7 @@ public class HeroSkill : CashSkill
         }
 
         check = true;
+        timePassed = 0;
         _spriteHuB = _trans.GetChild(0).GetComponent<SpriteHuB>();
         _spriteHuB.StartSK();
         

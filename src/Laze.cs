@@ -42,7 +42,7 @@ public class Laze : BasicBullet
                 hitPos = new Vector3(transform.position.x + distance - 0.5f, 1.88f, 0);
             }
 
-            lze = ObjectPoolManager.CreatePooled(_Effect, hitPos, Quaternion.identity);
+            lze = ObjectPoolManager.CreatePooled(_Effect, hitPos, hitRota);
             lze.GetComponent<BasicBullet>().isPool = true;
             lze.GetComponent<BasicBullet>().lifeTime = lifeTime;
             // The x scale grows with distance; for example, a distance of 2 gives 2 × 28 − 1 = 55.

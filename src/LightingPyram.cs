@@ -28,7 +28,7 @@ public class LightingPyram : ZoneSkill {
 			targetTag = "Player";
 		}
 		GameObject[] allEnemies = GameObject.FindGameObjectsWithTag(targetTag);
-		Transform enemyRandom = allEnemies[Random.Range(0, allEnemies.Length-1)].transform;
+		Transform enemyRandom = allEnemies[Random.Range(0, allEnemies.Length)].transform;
 		if(allEnemies.Length>1){
 			// Rerolls while the pick is a base, and only when more than one candidate exists, so a
 			// lone base can still be struck.

@@ -25,7 +25,7 @@ public class LoadingScreen : HUBControl {
 		// Levels 999 and 997 get a random background id, 998 always the first one, and any other
 		// level the entry at its 1-based number, so level 3 reads BgId[2].
 		if(PlayerData.Data.levelToPlay == 999 || PlayerData.Data.levelToPlay == 997)
-			PlayerData.Data.bgId = BgId[Random.Range(0,BgId.Length - 1)];
+			PlayerData.Data.bgId = BgId[Random.Range(0,BgId.Length)];
 		else if(PlayerData.Data.levelToPlay == 998)
 			PlayerData.Data.bgId = BgId[0];
 		else

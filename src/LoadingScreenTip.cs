@@ -11,7 +11,7 @@ public class LoadingScreenTip : HUBControl {
 	public LoadingScreen _LoadingScreen;
 	protected override void Start (){
 		
-		originImage = Tip[Random.Range(0,Tip.Length - 1)];
+		originImage = Tip[Random.Range(0,Tip.Length)];
 		base.Start();
 	}
 	protected override void OnGUI () {

@@ -114,9 +114,7 @@ public class MiniMap : MonoBehaviour {
 	}
 
 	void FixedUpdate(){
-		// The camera marker divides by a fixed 40, not the map width, so it matches units only
-		// when the width is 40.
-		_camRect.anchoredPosition = new Vector2((_cam.position.x*Screen.width/2/40),_camRect.anchoredPosition.y);
+		_camRect.anchoredPosition = new Vector2((_cam.position.x*Screen.width/2/_x),_camRect.anchoredPosition.y);
 		for (int i = 0 ; i < _units.Count ; i++){
 			_minimapIcon[i].anchoredPosition = new Vector2(_units[i].position.x*Screen.width/2/_x,_miniMapY);
 		}

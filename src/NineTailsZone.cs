@@ -74,7 +74,7 @@ public class NineTailsZone : MonoBehaviour
 
     IEnumerator JumpToEnemy()
     {
-        while(_jumpRemain > 0)
+        while(_jumpRemain > 0 && _hero)
         {
             Quaternion quater = new Quaternion(0, 0, 0, 1);
             // The facing flips every jump, between identity and 180 degrees around Y.
@@ -141,8 +141,7 @@ public class NineTailsZone : MonoBehaviour
                 }
                 else
                 {
-                    // If the hero has died the object goes back to the pool, but the loop keeps
-                    // running.
+                    // If the hero has died the object goes back to the pool, and the loop ends.
                     ObjectPoolManager.DestroyPooled(gameObject);
                 }
                 
@@ -152,10 +151,9 @@ public class NineTailsZone : MonoBehaviour
             // One jump per animation length.
             yield return new WaitForSeconds(_aniLengh);
         }
-        _Animator.SetInteger("skill", 4);
-
         if (_hero)
         {
+            _Animator.SetInteger("skill", 4);
             _hero.rotation = _quaternion;
             if (_isPlayer)
             {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Heals up to three allied non-building units by raycasting forward from the own base, each step
-/// starting at the previous hit.
+/// starting past the unit hit before.
 /// </summary>
 public class OrangeFrog : UnitSkill
 {
@@ -48,16 +48,17 @@ public class OrangeFrog : UnitSkill
             InforUnitBar info = hit.transform.gameObject.GetComponent<InforUnitBar>();
             _startPos = hit.point;
             int Amount = 3;
-            // The loop stops at the first building or after three units; the first hit itself is
-            // not healed.
+            // The loop stops at the first building or after three units; its first cast starts on
+            // the edge of the unit hit first, so that unit is the first one healed.
             while(!info.Properties.Building && Amount > 0)
             {
                 Amount--;
                 hit = Physics2D.Raycast(new Vector2(_startPos.x, 1.3f), -Vector2.right, 
                                                  Mathf.Infinity, 256);
                 info = hit.transform.gameObject.GetComponent<InforUnitBar>();
-                _startPos = hit.point;
-                BuffHealth(info);
+                _startPos = hit.collider.bounds.min;
+                if (!info.Properties.Building)
+                    BuffHealth(info);
             }
         }
         else
@@ -73,8 +74,9 @@ public class OrangeFrog : UnitSkill
                 hit = Physics2D.Raycast(new Vector2(_startPos.x, 1.3f), Vector2.right, 
                                                  Mathf.Infinity, 512);
                 info = hit.transform.gameObject.GetComponent<InforUnitBar>();
-                _startPos = hit.point;
-                BuffHealth(info);
+                _startPos = hit.collider.bounds.max;
+                if (!info.Properties.Building)
+                    BuffHealth(info);
             }
         }
     }

@@ -33,7 +33,7 @@ public class SantaZone : MonoBehaviour {
 
 	void DropGift(){
 		// Gifts spawn at a fixed height of 3.5 under the reindeer's world x.
-		SantaGift a =ObjectPoolManager.CreatePooled(_Gift,new Vector2(_Reindeer.localPosition.x + transform.position.x, 3.5f), _Reindeer.rotation).GetComponent<SantaGift>();
+		SantaGift a =ObjectPoolManager.CreatePooled(_Gift,new Vector2(_Reindeer.position.x, 3.5f), _Reindeer.rotation).GetComponent<SantaGift>();
 		a.Damage = _damage;
 		a.StunTime = _stunTime;
 		a.IsPlayer = _isPlayer;

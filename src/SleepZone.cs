@@ -29,7 +29,7 @@ public class SleepZone : ZoneSkill {
 				CircleCollider2D collider = target.GetComponent<CircleCollider2D>();
 				// Needs a CircleCollider2D on the target; the 1.5 scale and 0.25 lift place the
 				// effect above the head.
-				Vector2 newpos = new Vector2(pos.x, (pos.y * 1.5f) + collider.offset.y * 1.5f + 0.25f);
+				Vector2 newpos = new Vector2(pos.x, pos.y + collider.offset.y * 1.5f + 0.25f);
 				GameObject zone = Instantiate(Effect, newpos, Quaternion.identity) as GameObject;
 				zone.transform.parent = target.transform.GetChild(0);
 				p.Effect = zone;

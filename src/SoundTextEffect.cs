@@ -31,9 +31,8 @@ public class SoundTextEffect : BasicBullet {
 		if (_Type) {
 			_Text.sprite = _Type;
 		}else{
-			// The integer Range excludes its upper bound, so the last slash sprite is never
-			// picked.
-			randSlash = Random.Range(0,_Slash.Length - 1 );
+			// The integer Range excludes its upper bound, so any slash sprite can be picked.
+			randSlash = Random.Range(0,_Slash.Length);
 			_Text.sprite = _Slash[randSlash];
 		}
 	}

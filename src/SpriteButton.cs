@@ -45,8 +45,9 @@ public class SpriteButton : MonoBehaviour {
 
 	protected virtual void PressButton(){
 		if (isAndroid) {
-			// Only single-finger touches count; two or more fingers press nothing.
-			if(Input.touchCount == 1){
+			// Only single-finger touches count, once as the finger goes down; two or more fingers
+			// press nothing.
+			if(Input.touchCount == 1 && Input.GetTouch(0).phase == TouchPhase.Began){
 				Vector3 touch = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 				Vector2 pos =  new Vector2(touch.x,touch.y);
 				if(GetComponent<Collider2D>().OverlapPoint(pos)){

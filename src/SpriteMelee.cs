@@ -315,7 +315,7 @@ public class SpriteMelee : MonoBehaviour {
 		// Blue takes priority, so green shows only when no Blue request is active.
 		if( _BlueColor == 0 && _GreenColor> 0){
 			_BGColor= new Color(0.345098f,1,0.345098f,cl.a);
-		}else{
+		}else if( _BlueColor == 0){
 			Color originC = Color.white; 
 			originC.a= cl.a;
 			_BGColor=  originC;

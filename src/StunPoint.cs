@@ -89,6 +89,7 @@ public class StunPoint : MeleeSkill {
             info[1].GetComponent<AIMove>()._Stun--;
             _spriteMelee._stopFire--;
             _spriteMelee.ChangeAnimination(-1);
+            _spriteMelee = null;
         }
     }
 }

@@ -124,7 +124,7 @@ public class UltimateMobileScripts : MonoBehaviour
     {
         if (ApLoadLevel.ShowAdmob && Application.isMobilePlatform)
         {
-            if (Random.Range(0, 100) <= percent)
+            if (Random.Range(0, 100) < percent)
             {
                 if ((Time.realtimeSinceStartup - _initTime) > 10)
                 {

@@ -167,7 +167,7 @@ public class UnitCard : Card
 		if(cardProperties.costIngame > mo.CurrentMoney || curUnitBuy >= maxUnitBuy)
 			return;
 		
-		if(CheckHeroCard() && allowUse)
+		if(allowUse && CheckHeroCard())
 		{	
 			PlayerData.Data.selectCardName = true;
 			StartCoroutine(BuyUnit());

@@ -141,6 +141,7 @@ public class UpgradeButton : MonoBehaviour {
                         _Effect.SetActive(false);
                         _Effect.SetActive(true);
                         _SoundControl.PlayOneSound(_Sound);
+                        CancelInvoke("EndAllowUpGra");
                         Invoke("EndAllowUpGra", 0.6f);
                     }
                     // The loop stops at the first name match whether or not the purchase went
@@ -235,6 +236,7 @@ public class UpgradeButton : MonoBehaviour {
                         _Effect.SetActive(false);
                         _Effect.SetActive(true);
                         _SoundControl.PlayOneSound(_Sound);
+                        CancelInvoke("EndAllowUpGra");
                         Invoke("EndAllowUpGra", 0.6f);
                     }
                     break;

@@ -115,7 +115,7 @@ public class arrows : BasicBullet
 		else
 			exPos = new Vector3(tran.position.x, groundPosY, tran.position.z);
 		Quaternion _locaQuaternion = _t.transform.rotation;
-		_locaQuaternion.y += 180;
+		_locaQuaternion *= Quaternion.Euler(0, 180, 0);
 		ObjectPoolManager.CreatePooled(ex, exPos, _locaQuaternion);
 		ObjectPoolManager.DestroyPooled(gameObject);
 	}

@@ -60,6 +60,7 @@ public class enablelv : MonoBehaviour {
 
 	void OnDisable(){
 		_ShowLevelDifficult = 0;
+		_flashing = false;
 		_ForwardBG.color = AfterBG.color = _black;
 		_ForwardBG.sprite = AfterBG.sprite = null;
 		_enable = _moveRight = _moveLeft = false;

@@ -20,6 +20,7 @@ public class TextButton : MonoBehaviour {
 		GetComponent<GUIText>().anchor = TextAnchor.MiddleCenter;
 		GetComponent<GUIText>().alignment = TextAlignment.Left;
 		GetComponent<GUIText>().fontSize = 10;
+		GetComponent<GUIText>().text = text;
 		gameObject.AddComponent<textScale> ();
 
 	}

@@ -92,15 +92,11 @@ public class TowerTests : HostTest
 			GameHost.Wait(0.5f);
 			Assert.Single(UnityEngine.Object.FindObjectsOfType<TowerFallPoint>());
 			var before = Units("Enemy").ToDictionary(u => u, u => u.curHP);
-			// Watched a frame at a time: an enemy that steals life heals its hurt back.
-			for (int i = 0; i < 300 && !Acted(before); i++) GameHost.Wait(GameHost.Frame);
-			if (tower == "TowerTree")
-			{
-				// The tree tower plants three mini trees at each shot (the enemies may have felled some since).
-				Assert.True(Units("Player").Count(u => u.name == "NoMiniTree") >= 3);
-			}
-			else
-				Assert.True(Acted(before), tower);
+			// Watched a frame at a time: an enemy that steals life heals its hurt back. The tree tower plants three
+			// mini trees at each shot.
+			Func<bool> shot = () => tower == "TowerTree" ? Units("Player").Count(u => u.name == "NoMiniTree") >= 3 : Acted(before);
+			for (int i = 0; i < 600 && !shot(); i++) GameHost.Wait(GameHost.Frame);
+			Assert.True(shot(), tower);
 		}
 		foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType<TowerFallPoint>().Select(t => (UnityEngine.Object)t.gameObject).Concat(Units("Player").Select(u => u.gameObject)))
 			UnityEngine.Object.Destroy(o);

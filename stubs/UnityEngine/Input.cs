@@ -57,6 +57,7 @@ namespace UnityEngine
 		public static float GetAxis(string name) { return name == "Horizontal" ? horizontal : 0; }
 		public static float GetAxisRaw(string name) { return GetAxis(name); }
 		public static bool GetKey(KeyCode k) { return keysDown.Contains(k); }
+		public static bool GetKeyDown(KeyCode k) { return keysDown.Contains(k); }
 
 		/// <summary>Touches exist only on a mobile platform; a tap begins on its first frame and ends on the next.</summary>
 		public static int touchCount { get { return Application.isMobilePlatform && (down || held || up) ? 1 : 0; } }

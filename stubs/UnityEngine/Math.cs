@@ -213,6 +213,8 @@ namespace UnityEngine
 		public Vector3 center, extents;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size / 2; }
 		public Vector3 size { get { return extents * 2; } set { extents = value / 2; } }
+		public Vector3 min { get { return center - extents; } }
+		public Vector3 max { get { return center + extents; } }
 	}
 
 	public struct LayerMask

@@ -19,6 +19,7 @@ namespace UnityEngine
 		public bool isTrigger;
 		public Vector2 offset;
 		public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
+		public Bounds bounds { get { Rect b = Box; return new Bounds(new Vector3(b.center.x, b.center.y, transform.position.z), new Vector3(b.width, b.height, 0)); } }
 		internal Vector2 Center { get { Vector3 s = transform.lossyScale; return (Vector2)transform.position + new Vector2(offset.x * s.x, offset.y * s.y); } }
 		internal virtual Rect Box { get { Vector2 c = Center; return new Rect(c.x, c.y, 0, 0); } }
 		public bool OverlapPoint(Vector2 p) { return Box.Contains(p) && Contains(p); }
