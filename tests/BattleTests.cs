@@ -313,6 +313,20 @@ public class BattleTests : HostTest
 	}
 
 	[Fact]
+	public void InTheArenaAHerosCardIsNotUsedAgainAndFillsNoHeroSlot()
+	{
+		Enter(997, 1, new[] { "BossLifeStealer" });
+		GameHost.Wait(0.5f);
+		GameHost.Run("tap BossLifeStealerButton(Clone)");
+		MathP.PhysicNearDamage(100000, Units("Player").Single());
+		GameHost.Wait(26);
+		Gold.CurrentMoney = 500;
+		GameHost.Run("tap BossLifeStealerButton(Clone)");
+		Assert.Empty(Units("Player"));
+		Assert.Contains("text Canvas/HeroNumber: 0/1", Screen());
+	}
+
+	[Fact]
 	public void J5_TheTutorialLevelGuidesUnitsUpgradeAndSpellThenPays200AndOpensTheLevelMap()
 	{
 		Enter(998, 0, new[] { "skeleton_warrior", "skeleton_archer" }, new[] { "Arrow" }, false);

@@ -104,4 +104,35 @@ public class HeroTests : HostTest
 		Assert.Equal(0, hoses._HoseNumber);
 		Assert.Equal(0, Units("Player").Single(u => u.name == "Octopus").GetComponent<AIMove>()._Stun);
 	}
+
+	[Fact]
+	public void AWrappedFoeThatLivesLosesItsImmunityAndASecondVenomCastLeavesNoStunBehind()
+	{
+		var wrapped = new List<InforUnitBar>();
+		var seen = Cast(
+			("Anubis", h => (wrapped = Units("Enemy").Where(e => e.Properties.Immu).ToList()).Count > 0),
+			("BossVenom", h => Units("Enemy").Any(e => e.GetComponent<AIMove>()._Stun > 0)));
+		Assert.Equal(new[] { "Anubis", "BossVenom" }, seen);
+		Keep(10);
+		Assert.All(wrapped.Where(e => e), e => Assert.False(e.Properties.Immu));
+		// The venom zone comes back from its pool for the second cast.
+		for (int i = 0; i < 60 && Screen().Contains("BossVenomSkillButton (disabled)"); i++) Keep(1);
+		GameHost.Run("tap BossVenomSkillButton");
+		Keep(12);
+		Assert.All(Units("Enemy"), e => Assert.True(e.GetComponent<AIMove>()._Stun >= 0));
+	}
+
+	[Fact]
+	public void WithOnlyTheEnemyBaseLeftTheHorusStormFliesAtIt()
+	{
+		float x = 0;
+		var seen = Cast(("BossHorus", h => { x = h.transform.position.x; foreach (InforUnitBar e in Units("Enemy")) MathP.PhysicNearDamage(100000, e); return true; }));
+		for (float t = 0; t < 2; t += 0.1f)
+		{
+			GameHost.Wait(0.1f);
+			foreach (InforUnitBar e in Units("Enemy")) MathP.PhysicNearDamage(100000, e);
+		}
+		Assert.NotEmpty(GameObject.FindObjectsOfType<BossHorusBullet>());
+		Assert.All(GameObject.FindObjectsOfType<BossHorusBullet>(), b => Assert.True(b.transform.position.x > x - 1));
+	}
 }

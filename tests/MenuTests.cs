@@ -60,6 +60,17 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
+	public void AProfileCanStillBeCreatedAfterTheCreditsWereOpenedMidCreate()
+	{
+		GameHost.Run("tap Slot1/Choose");
+		GameHost.Run("tap mainMenu/Credits");
+		GameHost.Run("tap Credit/CreditBackButton");
+		GameHost.Run("tap Slot1/Cancel");
+		CreateProfile("Slot2", "Late");
+		Assert.Equal(new[] { "", "Late", "" }, PlayerPrefsX.GetStringArray("profileNames"));
+	}
+
+	[Fact]
 	public void ASavedProfileComesBackWholeInANewRun()
 	{
 		CreateProfile("Slot1", "Keeper");

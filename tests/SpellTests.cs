@@ -130,9 +130,9 @@ public class SpellTests : HostTest
 	}
 
 	[Fact]
-	public void IceFallFreezesAUnitAndAcidPoisonsWithoutFault()
+	public void IceFallFreezesAUnitAcidPoisonsWithoutFaultAndSleepMarksTheUnitsHead()
 	{
-		Enter(new string[0], new[] { "IceFall", "Acid" });
+		Enter(new string[0], new[] { "IceFall", "Acid", "Sleep" });
 		GameHost.Wait(31);
 		InforUnitBar enemy = Units("Enemy").OrderBy(u => u.transform.position.x).First();
 		Mana.currentMana = 100;
@@ -146,6 +146,12 @@ public class SpellTests : HostTest
 		GameHost.Wait(1);
 		Assert.Contains(Units("Enemy"), u => u.GetComponent<Poisoned>());
 		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Exception"));
+		Mana.currentMana = 100;
+		GameHost.Run("tap SleepButton(Clone)");
+		Cast(enemy.transform.position.x);
+		GameHost.Wait(0.5f);
+		// The mark floats a quarter unit over the sleeper's collider (which has no offset).
+		Assert.Equal(enemy.transform.position.y + 0.25f, GameObject.Find("SleepEffect(Clone)").transform.position.y, 3);
 	}
 
 	/// <summary>Arrow hits are ranged physical damage: armour takes its percent off each of the three hits, and

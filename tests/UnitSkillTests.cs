@@ -73,7 +73,8 @@ public class UnitSkillTests : HostTest
 			("trean", () => Has<TreanPoint>("Enemy")),
 			("windfan", () => Has<TossEnemyPoint>("Enemy")),
 			("monkey", () => u["monkey"].GetComponent<DoubleSpeed>() && Units("Player").Count(x => x.GetComponent<DoubleSpeed>()) > 1),
-			("orangefrog", () => Has<BuffHealthPoint>("Player")));
+			// The frog heals three allies, each one once.
+			("orangefrog", () => Units("Player").Count(x => x.GetComponents<BuffHealthPoint>().Length == 1) == 3));
 		Assert.Equal(new[] { "druid", "monkey", "orangefrog", "trean", "windfan" }, seen.OrderBy(s => s, StringComparer.Ordinal));
 		Assert.Empty(Errors());
 	}
@@ -123,6 +124,8 @@ public class UnitSkillTests : HostTest
 			("Demon", () => Has<EarthSpikeHornPoint>("Enemy")),
 			("SuperMechaGoblin", () => Active<Meat>() || Active<GiftExplore>()));
 		Assert.Equal(new[] { "BossVenom", "Demon", "ForestGuardian", "SuperMechaGoblin" }, seen.OrderBy(s => s, StringComparer.Ordinal));
+		// Each dart that leaves frees its slot once.
+		Assert.InRange(u["ForestGuardian"].GetComponent<ForestGuardianSkillTwo>()._curDarts, 0, 3);
 		Assert.Empty(Errors());
 	}
 
@@ -163,5 +166,11 @@ public class UnitSkillTests : HostTest
 		Assert.Equal(0, move._Stun);
 		Assert.Equal(0, target.GetComponentInChildren<SpriteMelee>()._stopFire);
 		Assert.True(target.transform.position.x > x);
+		// A light blow after it takes the stun effect back from its pool and leaves the counters alone.
+		ani.SetInteger("type", 50);
+		Blow(u["Berseker"], target);
+		GameHost.Wait(0.1f);
+		Assert.Equal(0, move._Stun);
+		Assert.Equal(0, target.GetComponentInChildren<SpriteMelee>()._stopFire);
 	}
 }
