@@ -126,11 +126,12 @@ public class HeroTests : HostTest
 	public void WithOnlyTheEnemyBaseLeftTheHorusStormFliesAtIt()
 	{
 		float x = 0;
-		var seen = Cast(("BossHorus", h => { x = h.transform.position.x; foreach (InforUnitBar e in Units("Enemy")) MathP.PhysicNearDamage(100000, e); return true; }));
+		Action killEnemies = () => { foreach (InforUnitBar e in Units("Enemy")) MathP.PhysicNearDamage(100000, e); };
+		Cast(("BossHorus", h => { x = h.transform.position.x; killEnemies(); return true; }));
 		for (float t = 0; t < 2; t += 0.1f)
 		{
 			GameHost.Wait(0.1f);
-			foreach (InforUnitBar e in Units("Enemy")) MathP.PhysicNearDamage(100000, e);
+			killEnemies();
 		}
 		Assert.NotEmpty(GameObject.FindObjectsOfType<BossHorusBullet>());
 		Assert.All(GameObject.FindObjectsOfType<BossHorusBullet>(), b => Assert.True(b.transform.position.x > x - 1));
