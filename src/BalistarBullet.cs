@@ -9,24 +9,24 @@ using UnityEngine;
 
 public class BalistarBullet : arrows
 {
-    protected override void DestroyArrow(InforUnitBar _t)
+    protected override void DestroyArrow(InforUnitBar info)
     {
         Vector3 position = new Vector3(this.tran.position.x, this.tran.position.y - 0.5f, this.tran.position.z);
-        Quaternion rotation = (_t) .transform.rotation;
+        Quaternion rotation = info.transform.rotation;
         rotation *= Quaternion.Euler(0, 180f, 0);
         ObjectPoolManager.CreatePooled(this.ex, position, rotation);
         float amount = this.damage;
-        if (_t.Properties.AntiRanger)
+        if (info.Properties.AntiRanger)
         {
             amount /= 2f;
         }
-        if (!_t.Properties.Building)
+        if (!info.Properties.Building)
         {
-            MathP.PhysicRangeDamage(amount, _t, true, false);
+            MathP.PhysicRangeDamage(amount, info, true, false);
         }
         else
         {
-            MathP.PhysicRangeDamage((float) (amount * 5f), _t, true, false);
+            MathP.PhysicRangeDamage(amount * 5f, info, true, false);
         }
     }
 

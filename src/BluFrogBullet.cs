@@ -12,21 +12,20 @@ public class BluFrogBullet : StraightAhead
     public GameObject Effect;
     private Texture2D Colors;
 
-    protected override void Des(InforUnitBar InforUnitBar)
+    protected override void Des(InforUnitBar info)
     {
-        InforUnitBar bar = InforUnitBar;
-        if (!bar.Properties.Immu && (bar.name != "balistar"))
+        if (!info.Properties.Immu && (info.name != "balistar"))
         {
-            GameObject obj2 = ObjectPoolManager.CreatePooled(this.Effect, (InforUnitBar).transform.position, Quaternion.identity);
-            if ((InforUnitBar).gameObject.GetComponent<Poisoned>())
+            GameObject effect = ObjectPoolManager.CreatePooled(this.Effect, info.transform.position, Quaternion.identity);
+            if (info.gameObject.GetComponent<Poisoned>())
             {
-                UnityEngine.Object.Destroy((InforUnitBar).gameObject.GetComponent(typeof(Poisoned)));
+                UnityEngine.Object.Destroy(info.gameObject.GetComponent(typeof(Poisoned)));
             }
-            Poisoned component = (InforUnitBar).gameObject.AddComponent<Poisoned>();
-            component.CoolDown(this.lifeTime);
-            component.Effect = obj2;
-            component.damage = this.damage;
-            component.healthT = this.Colors;
+            Poisoned poisoned = info.gameObject.AddComponent<Poisoned>();
+            poisoned.CoolDown(this.lifeTime);
+            poisoned.Effect = effect;
+            poisoned.damage = this.damage;
+            poisoned.healthT = this.Colors;
         }
     }
 

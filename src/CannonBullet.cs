@@ -4,7 +4,7 @@ public class CannonBullet : arrows
 {
     public bool _HitGroundOnly { get; set; }
 
-    protected override void DestroyArrow(InforUnitBar _t)
+    protected override void DestroyArrow(InforUnitBar info)
     {
         // In ground-only mode a unit hit does not detonate; only landing does.
         if (!_HitGroundOnly)

@@ -20,9 +20,9 @@ public class Wrench : arrows
 		ObjectPoolManager.DestroyPooled(gameObject);
 	}
 
-	override protected void OnDesBullet(InforUnitBar _t)
+	override protected void OnDesBullet(InforUnitBar info)
 	{
-		base.OnDesBullet(_t);
+		base.OnDesBullet(info);
 
 	}
 }

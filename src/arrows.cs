@@ -95,18 +95,18 @@ public class arrows : BasicBullet
 
 	}
 
-	virtual protected void OnDesBullet(InforUnitBar _t)
+	virtual protected void OnDesBullet(InforUnitBar info)
 	{
-		DestroyArrow(_t);
+		DestroyArrow(info);
 	}
 
-	virtual protected void DestroyArrow(InforUnitBar _t)
+	virtual protected void DestroyArrow(InforUnitBar info)
 	{
 		// Ranger shots deal half to AntiRanger targets.
-		if (_t.Properties.AntiRanger && ShootByRanger)
-			MathP.PhysicRangeDamage(damage / 2, _t);
+		if (info.Properties.AntiRanger && ShootByRanger)
+			MathP.PhysicRangeDamage(damage / 2, info);
 		else
-			MathP.PhysicRangeDamage(damage, _t);
+			MathP.PhysicRangeDamage(damage, info);
 		// The explosion sits half a unit below the arrow, or at groundPosY when exPosOnGround is
 		// set.
 		Vector3 exPos = Vector3.zero;
@@ -114,7 +114,7 @@ public class arrows : BasicBullet
 			exPos = new Vector3(tran.position.x, tran.position.y - 0.5f, tran.position.z);
 		else
 			exPos = new Vector3(tran.position.x, groundPosY, tran.position.z);
-		Quaternion _locaQuaternion = _t.transform.rotation;
+		Quaternion _locaQuaternion = info.transform.rotation;
 		_locaQuaternion *= Quaternion.Euler(0, 180, 0);
 		ObjectPoolManager.CreatePooled(ex, exPos, _locaQuaternion);
 		ObjectPoolManager.DestroyPooled(gameObject);
