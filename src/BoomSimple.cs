@@ -54,9 +54,9 @@ public class BoomSimple : MonoBehaviour
 
     protected virtual void OnTriggerEnter2D(Collider2D other)
     {
-        if ((other).GetComponent<InforUnitBar>() && other.tag == this._TargetTag)
+        if (other.GetComponent<InforUnitBar>() && other.tag == this._TargetTag)
         {
-            this.infos.Add((other).GetComponent<InforUnitBar>());
+            this.infos.Add(other.GetComponent<InforUnitBar>());
         }
     }
 

@@ -116,8 +116,8 @@ public class BulletSwirl : MonoBehaviour
                 // Tìm mã nhân vát
                 if (caster.Length > 0)
                 {
-                    Transform caster_s = (Transform)caster[Random.Range(0, caster.Length)].transform;
-                    _target = (Vector3)caster_s.position;
+                    Transform caster_s = caster[Random.Range(0, caster.Length)].transform;
+                    _target = caster_s.position;
                 }
                 _target.z = _transform.position.z;
                 // Aims at a fixed height of 0.5 rather than at the body of the target.

@@ -74,7 +74,7 @@ public class SpriteBaseAttack : MonoBehaviour {
 		
 
 		if(_PoolBullet){
-		AttackBulletColon = ObjectPoolManager.CreatePooled(_BaseAttack.attackItem,Vector2.zero, Quaternion.identity) as GameObject;
+		AttackBulletColon = ObjectPoolManager.CreatePooled(_BaseAttack.attackItem,Vector2.zero, Quaternion.identity);
 
 		}
 		else{
