@@ -94,10 +94,10 @@ public class AIMove : MonoBehaviour
 
         if (enemy)
         {
-            float TranX = Mathf.Abs(_Tran.position.x - enemy.position.x);
+            float distance = Mathf.Abs(_Tran.position.x - enemy.position.x);
             // Half the target's x scale is added, so wide targets are reached sooner.
             float attackRange = _realArrange + enemy.localScale.x / 2;
-            if (TranX <= attackRange)
+            if (distance <= attackRange)
             {
                 Attack();
             }

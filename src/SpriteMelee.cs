@@ -32,8 +32,8 @@ public class SpriteMelee : MonoBehaviour {
 
 	bool reload;
 	Animator ani;
-	AIMove m;
-	UnitSkill UnitSkill;
+	AIMove move;
+	UnitSkill unitSkill;
 	public bool affterSkill{get;set;}
 
 	UnitAttack _unitAttack;
@@ -67,7 +67,7 @@ public class SpriteMelee : MonoBehaviour {
 
 
 		if(GetComponentInParent<UnitSkill>()){
-			UnitSkill=GetComponentInParent<UnitSkill>();
+			unitSkill=GetComponentInParent<UnitSkill>();
 		}
 
 		// Units not tagged Player are turned 180 degrees around Y so they face the other way.
@@ -98,7 +98,7 @@ public class SpriteMelee : MonoBehaviour {
 		//UnitAttack
 		_unitAttack= parent.GetComponent<UnitAttack>();
 
-		m= parent.GetComponent<AIMove>();
+		move= parent.GetComponent<AIMove>();
 
 		//BG
 		show= GetComponent<SpriteRenderer>();
@@ -115,7 +115,7 @@ public class SpriteMelee : MonoBehaviour {
 
 		// reload keeps a second Fires from starting while one is running, since Update calls this
 		// every frame.
-		if(  m.attacking == true && reload == false  &&  affterSkill == false)
+		if(  move.attacking == true && reload == false  &&  affterSkill == false)
 		{
 		StartCoroutine(Fires());
 		}
@@ -148,14 +148,14 @@ public class SpriteMelee : MonoBehaviour {
 
 
 	//create by touch ball monster skill
-	public void Slow(bool Slow){
+	public void Slow(bool slow){
 
 		// Slow(true) and Slow(false) must come in pairs: each doubles or halves the timings and
 		// animator speed, so an unmatched call leaves the unit permanently faster or slower.
-		if(Slow == true){
+		if(slow == true){
 
-			if(UnitSkill){
-			UnitSkill.Slow(2);
+			if(unitSkill){
+			unitSkill.Slow(2);
 			}
 
 			attackLenghA= attackLenghA * 2;
@@ -167,8 +167,8 @@ public class SpriteMelee : MonoBehaviour {
 			
 		}else{
 
-			if(UnitSkill){
-			UnitSkill.Slow(0.5f);
+			if(unitSkill){
+			unitSkill.Slow(0.5f);
 			}
 
 			attackLenghA= attackLenghA/2;
@@ -197,7 +197,7 @@ public class SpriteMelee : MonoBehaviour {
 		// call.
 		_boggedDown++;
 
-		if(m.attacking && !reload && !affterSkill){}
+		if(move.attacking && !reload && !affterSkill){}
 		else{
 		ani.SetBool("relax",true);
 		ani.SetBool("attackNow",true);
@@ -206,7 +206,7 @@ public class SpriteMelee : MonoBehaviour {
 	public void EndBoggedDown(){
 		_boggedDown--;
 
-		if(m.attacking && !reload && !affterSkill){
+		if(move.attacking && !reload && !affterSkill){
 			ani.SetBool("relax",false);
 			ani.SetBool("attackNow",true);
 			if(!_simpleAttack){
@@ -225,7 +225,7 @@ public class SpriteMelee : MonoBehaviour {
 		// Movement stops for the whole attack and resumes only at the end of the coroutine.
 		reload= true;
 
-		m.moveNow= false;
+		move.moveNow= false;
 		//finish change attack anim 
 
 		if(_boggedDown > 0){
@@ -252,7 +252,7 @@ public class SpriteMelee : MonoBehaviour {
 		yield return new WaitForSeconds(attackLenghB);
 
 		//let idie happend, if unit still in air battle. Not happend if unit is on the way or in windmill battle
-		if(m.attacking){		
+		if(move.attacking){		
 		if(!_simpleAttack){
 		ani.SetInteger("type",-1);
 		}
@@ -271,7 +271,7 @@ public class SpriteMelee : MonoBehaviour {
 
 		//Execute move now
 		ani.SetBool("relax",false);
-		m.moveNow= true;
+		move.moveNow= true;
 		
 		// A unit still bogged down stays in the relax pose instead of leaving the attack state.
 		if(_boggedDown > 0){

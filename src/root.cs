@@ -92,9 +92,9 @@ public class Root : MonoBehaviour
 				// Skips units destroyed while rooted.
 				if (t)
 				{
-					AIMove a = t.GetComponent<AIMove>();
+					AIMove move = t.GetComponent<AIMove>();
 					Destroy(t.GetComponent<TreanPoint>());
-					a.BuffSpeed((a.OriginSpeed / 100) * 60);	
+					move.BuffSpeed((move.OriginSpeed / 100) * 60);	
 				}
 			}
 	
@@ -117,14 +117,14 @@ public class Root : MonoBehaviour
 			{
 				if (other.GetComponent<AIMove>())
 				{
-					AIMove a = other.GetComponent<AIMove>();
+					AIMove move = other.GetComponent<AIMove>();
 					// Immune units and units already carrying TreanPoint are skipped.
 					if (!other.GetComponent<InforUnitBar>().Properties.Immu && !other.GetComponent<TreanPoint>())
 					{
 						// Example: OriginSpeed 5 gives SpeedPlus 3, so BuffSpeed gets -3, the same
 						// 3 that exit or teardown adds back.
-						float SpeedPlus = (a.OriginSpeed / 100) * 60;
-						a.BuffSpeed(-SpeedPlus);
+						float SpeedPlus = (move.OriginSpeed / 100) * 60;
+						move.BuffSpeed(-SpeedPlus);
 						_targets.Add(other.transform);
 						other.gameObject.AddComponent<TreanPoint>();
 					}
@@ -142,8 +142,8 @@ public class Root : MonoBehaviour
 			{
 				if (t == other.transform)
 				{
-					AIMove a = other.GetComponent<AIMove>();
-					a.BuffSpeed((a.OriginSpeed / 100) * 60);					
+					AIMove move = other.GetComponent<AIMove>();
+					move.BuffSpeed((move.OriginSpeed / 100) * 60);					
 					Destroy(t.GetComponent<TreanPoint>());
 					_targets.Remove(t);
 					break;
