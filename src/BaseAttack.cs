@@ -19,13 +19,13 @@ public class BaseAttack : AIAttack
     private RaycastHit2D hit;
     protected bool paused;
     private SpriteBaseAttack _spritebaseattack;
-    private TowerFallPoint t;
+    private TowerFallPoint _towerFallPoint;
     public BaseAtkType type;
 
     protected override void Start()
     {
-        this.t = base.transform.parent.GetComponent <TowerFallPoint>();
-        this.damage = this.t.TowerPower;
+        this._towerFallPoint = base.transform.parent.GetComponent <TowerFallPoint>();
+        this.damage = this._towerFallPoint.TowerPower;
         // A range of 999 is treated as unlimited, so the raycast covers the whole lane.
         if (this.arrangeAttack == 999f)
         {
@@ -56,7 +56,7 @@ public class BaseAttack : AIAttack
         // The ray starts at the shooter's x and a fixed height of 1.3; player towers cast to the
         // right and others cast to the left, each against its own layer mask.
         Vector3 vector = new Vector3(this.shootPos.x, 1.3f, 0f);
-        if (this.t.CompareTag("Player"))
+        if (this._towerFallPoint.CompareTag("Player"))
         {
             this.hit = Physics2D.Raycast(vector, Vector3.right, this.arrangeAttack, 0x200);
         }
@@ -85,7 +85,7 @@ public class BaseAttack : AIAttack
             SmartBullet setting = bullet.GetComponent<SmartBullet>();
             setting.Target = ePos;
             setting.isPool = true;
-            setting.tag = this.t.tag + "Bullet";
+            setting.tag = this._towerFallPoint.tag + "Bullet";
             setting.lifeTime = 1f;
             setting.damage = MathP.Rounding(this.damage);
             setting.Enable();

@@ -81,10 +81,10 @@ public class UnitAttack : AIAttack
                     }
                     if (this.attackItem)
                     {
-                        GameObject obj2 = ObjectPoolManager.CreatePooled(this.attackItem, t.position, this.tran.rotation);
+                        GameObject effect = ObjectPoolManager.CreatePooled(this.attackItem, t.position, this.tran.rotation);
                         // The spawned skill receives the attacker's and the target's InforUnitBar
                         // plus this component; no damage is dealt in this branch itself.
-                        obj2.GetComponent<MeleeSkill>().Setup(base.GetComponent<InforUnitBar>(), t.GetComponent<InforUnitBar>(), this);
+                        effect.GetComponent<MeleeSkill>().Setup(base.GetComponent<InforUnitBar>(), t.GetComponent<InforUnitBar>(), this);
                     }
                     else
                     {
@@ -138,37 +138,37 @@ public class UnitAttack : AIAttack
                             vector = position;
                         }
                     }
-                    GameObject obj3 = ObjectPoolManager.CreatePooled(this.attackItem, vector, Quaternion.identity);
+                    GameObject bullet = ObjectPoolManager.CreatePooled(this.attackItem, vector, Quaternion.identity);
                     // The bullet tag decides which side it belongs to; a unit with neither tag
                     // leaves the prefab's own tag in place.
                     if (this.CompareTag("Player"))
                     {
-                        obj3.tag = "PlayerBullet";
+                        bullet.tag = "PlayerBullet";
                     }
                     else if (this.CompareTag("Enemy"))
                     {
-                        obj3.tag = "EnemyBullet";
+                        bullet.tag = "EnemyBullet";
                     }
                     // The first matching projectile type is used: arrows also gets the enemy's
                     // position as a target, while the straight types just fly. If none matches,
                     // the object is spawned but gets no damage.
-                    if (obj3.GetComponent<arrows>())
+                    if (bullet.GetComponent<arrows>())
                     {
-                        arrows component = obj3.GetComponent<arrows>();
-                        component.damage = this.damage + this._BuffDamage;
-                        component.targetPos = this.move.enemy.position;
-                        component.isPool = true;
-                        component.FlightNow();
+                        arrows arrow = bullet.GetComponent<arrows>();
+                        arrow.damage = this.damage + this._BuffDamage;
+                        arrow.targetPos = this.move.enemy.position;
+                        arrow.isPool = true;
+                        arrow.FlightNow();
                     }
-                    else if (obj3.GetComponent<StraightAhead>())
+                    else if (bullet.GetComponent<StraightAhead>())
                     {
-                        StraightAhead ahead = obj3.GetComponent<StraightAhead>();
+                        StraightAhead ahead = bullet.GetComponent<StraightAhead>();
                         ahead.damage = this.damage + this._BuffDamage;
                         ahead.Flight();
                     }
-                    else if (obj3.GetComponent<forwardBu>())
+                    else if (bullet.GetComponent<forwardBu>())
                     {
-                        forwardBu bu = obj3.GetComponent<forwardBu>();
+                        forwardBu bu = bullet.GetComponent<forwardBu>();
                         bu.damage = this.damage + this._BuffDamage;
                         bu.Flight();
                     }
