@@ -71,8 +71,8 @@ public class AnublisMumy : MonoBehaviour {
         yield return new WaitForSeconds(1.167f);
         _Animator.SetInteger("mummy", 1);
         float startTime = Time.time;
-        _targetInfo.b.SetActive(true);
-        _targetInfo.h.SetActive(true);
+        _targetInfo.healthBarObjBG.SetActive(true);
+        _targetInfo.healthBarObj.SetActive(true);
 
         Transform healthTran = _targetInfo.healthBarTran;
         // Moves the health bar and its background to local (0,1) so they show above the wrapping.

@@ -33,8 +33,8 @@ public class InforUnitBar : MonoBehaviour {
 	private Transform _transform;
 	private TextDisplay _damageDisplay;
 	private InteractionControl _intertac;
-	public GameObject h{get;set;}
-	public GameObject b{get;set;}
+	public GameObject healthBarObj{get;set;}
+	public GameObject healthBarObjBG{get;set;}
 	public Transform healthBarTran{get;set;}
 	public Transform healthBarTranBG{get;set;}
 	public GameObject BlockEffect{get;set;}
@@ -94,21 +94,21 @@ public class InforUnitBar : MonoBehaviour {
 		else{
 			healthTex = initializeInfo.RightUnitHealthBar;
 		}
-		h = ObjectPoolManager.CreatePooled(initializeInfo.EmptySprite ,Vector2.zero,Quaternion.identity);
-		h.name = name + "healthBar";
-		b = ObjectPoolManager.CreatePooled(initializeInfo.EmptySprite ,Vector2.zero,Quaternion.identity);
-		b.name = name + "healthBG";
-		healthBarTran = h.transform;
-		b.transform.parent = _transform;
-		_healthBarBG = b.GetComponent<SpriteRenderer>();
+		healthBarObj = ObjectPoolManager.CreatePooled(initializeInfo.EmptySprite ,Vector2.zero,Quaternion.identity);
+		healthBarObj.name = name + "healthBar";
+		healthBarObjBG = ObjectPoolManager.CreatePooled(initializeInfo.EmptySprite ,Vector2.zero,Quaternion.identity);
+		healthBarObjBG.name = name + "healthBG";
+		healthBarTran = healthBarObj.transform;
+		healthBarObjBG.transform.parent = _transform;
+		_healthBarBG = healthBarObjBG.GetComponent<SpriteRenderer>();
 		// Sorting order 1 for the background and 2 for the fill keeps the fill drawn above its
 		// frame.
 		_healthBarBG.sortingOrder = 1;
 		_healthBarBG.sprite = initializeInfo.LayoutUnitHealthBar;
 		
 		healthBarTran.parent = _transform;
-		healthBarTranBG = b.transform;
-		_healthBar = h.GetComponent<SpriteRenderer>();
+		healthBarTranBG = healthBarObjBG.transform;
+		_healthBar = healthBarObj.GetComponent<SpriteRenderer>();
 		_healthBar.sortingOrder = 2;
 		
 		Vector2 vr2 = Vector2.zero;
@@ -129,8 +129,8 @@ public class InforUnitBar : MonoBehaviour {
 			SpriteMelee men = child.GetComponent<SpriteMelee>();
 			men.HealthBar = _healthBar;
 			men.HealthBarBG = _healthBarBG;
-			h.SetActive(false);
-			b.SetActive(false);
+			healthBarObj.SetActive(false);
+			healthBarObjBG.SetActive(false);
 		}   
 	}
 	[HideInInspector] public bool _Visible = true;
@@ -225,10 +225,10 @@ public class InforUnitBar : MonoBehaviour {
 					}
 				}
 				
-				// Only non-Base objects reach this branch, so h and b were created in
+				// Only non-Base objects reach this branch, so healthBarObj and healthBarObjBG were created in
 				// CreateHealthBar.
-				ObjectPoolManager.DestroyPooled(h);
-				ObjectPoolManager.DestroyPooled(b);
+				ObjectPoolManager.DestroyPooled(healthBarObj);
+				ObjectPoolManager.DestroyPooled(healthBarObjBG);
 				if(_DeadEffect){
 					GameObject obj;
 					// The effect named "FlashBallTW Dead" spawns at the root position and every
@@ -280,9 +280,9 @@ public class InforUnitBar : MonoBehaviour {
 					}
 					else if(type != Type.Base && type != Type.Tower){
 						child.GetComponent<SpriteMelee>().firstHit = true;
-						b.SetActive(true);
-						h.SetActive(true);
-						b.GetComponent<SpriteRenderer>().color =  new Vector4(1f, 1f, 1, 0.7f);
+						healthBarObjBG.SetActive(true);
+						healthBarObj.SetActive(true);
+						healthBarObjBG.GetComponent<SpriteRenderer>().color =  new Vector4(1f, 1f, 1, 0.7f);
 						_healthBar.color =  new Vector4(1f, 1f, 1, 0.7f);
 					}
 				firstHit = true;
