@@ -10,7 +10,7 @@ public class AcidBorder : BasicBullet
 {
     public string _TargetTag;
     public GameObject Effect;
-    List<Poisoned> p = new List<Poisoned>();
+    List<Poisoned> poisons = new List<Poisoned>();
 
     private Texture2D Health;
 
@@ -23,9 +23,9 @@ public class AcidBorder : BasicBullet
     {
         if (other.GetComponentInChildren<AIMove>())
         {
-            InforUnitBar au = other.GetComponent<InforUnitBar>();
+            InforUnitBar info = other.GetComponent<InforUnitBar>();
             // Akaran units, towers, immune units and flying units are never poisoned.
-            if (other.CompareTag(_TargetTag) && au.type != InforUnitBar.Type.Akaran && au.type != InforUnitBar.Type.Tower && !au.Properties.Immu && !au.Properties.Fly)
+            if (other.CompareTag(_TargetTag) && info.type != InforUnitBar.Type.Akaran && info.type != InforUnitBar.Type.Tower && !info.Properties.Immu && !info.Properties.Fly)
             {
                 GameObject p_Effect = ObjectPoolManager.CreatePooled(Effect, other.transform.position, Quaternion.identity);
                 p_Effect.GetComponent<Animator>().enabled = true;
@@ -33,19 +33,19 @@ public class AcidBorder : BasicBullet
                 po.Effect = p_Effect;
                 po.damage = damage;
                 po.healthT = Health;
-                p.Add(po);
+                poisons.Add(po);
             }
         }
     }
 
     void OnTriggerExit2D(Collider2D other)
     {
-        foreach (Poisoned po in p)
+        foreach (Poisoned po in poisons)
         {
             if (po && other.gameObject == po.gameObject)
             {
                 po.CoolDown(lifeTime);
-                p.Remove(po);
+                poisons.Remove(po);
                 // The loop must stop right after Remove, because changing the list breaks the
                 // running foreach.
                 break;
@@ -55,7 +55,7 @@ public class AcidBorder : BasicBullet
 
     void OnDestroy()
     {
-        foreach (Poisoned po in p)
+        foreach (Poisoned po in poisons)
         {
             if (po)
             {

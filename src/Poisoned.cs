@@ -19,10 +19,10 @@ public class Poisoned : MonoBehaviour {
 	
 	void Start () {
 		
-		Poisoned[] pcos = GetComponents<Poisoned>();
-		for(int i=0;i<pcos.Length;i++){
-			if(pcos[i]!=this){
-				DestroyImmediate(pcos[i]);
+		Poisoned[] poisons = GetComponents<Poisoned>();
+		for(int i=0;i<poisons.Length;i++){
+			if(poisons[i]!=this){
+				DestroyImmediate(poisons[i]);
 			}
 		}
 		Effect.transform.parent=transform.GetChild(0);
