@@ -34,11 +34,11 @@ public class Boom : forwardBu
 
     private void Start()
     {
-        Quaternion identity = Quaternion.identity;
-        identity.x = 180f;
-        identity.y = -180f;
-        identity.z = 0f;
-        base.transform.rotation =identity;
+        Quaternion rotation = Quaternion.identity;
+        rotation.x = 180f;
+        rotation.y = -180f;
+        rotation.z = 0f;
+        base.transform.rotation =rotation;
     }
 
     public string _TargetTag { get; set; }

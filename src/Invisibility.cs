@@ -13,8 +13,8 @@ public class Invisibility : MonoBehaviour
     public InforUnitBar _InforUnitBar;
     public bool _StartInvi;
 
-    private LayerMask _oldMask;
-    private float originColor;
+    private LayerMask _oldLayer;
+    private float originAlpha;
     private float _originRange;
     private GameObject _unit;
     private bool _invisible;
@@ -23,7 +23,7 @@ public class Invisibility : MonoBehaviour
 
     void Start()
     {
-        originColor = _Sprite.color.a;
+        originAlpha = _Sprite.color.a;
         _unit = transform.parent.gameObject;
 
         // An enemy true-sight zone in the scene cancels invisibility for this side.
@@ -39,7 +39,7 @@ public class Invisibility : MonoBehaviour
         }
 
         // The parent's layer is saved so it can be restored when invisibility ends.
-        _oldMask = _unit.layer; 
+        _oldLayer = _unit.layer; 
 
         //if start
         if(Application.loadedLevelName == "1" && _StartInvi)
@@ -129,13 +129,13 @@ public class Invisibility : MonoBehaviour
     void ReTurnOriginStatus()
     {
         _invisible = false;
-        _unit.layer = _oldMask;
+        _unit.layer = _oldLayer;
         if(!_StartInvi)
         {
             _Move._rangeSkill.Remove(0f);
             _Move._rangeSkill.Sort();
         }
         _InforUnitBar.InviHealhBar(false);
-        _Sprite.color = new Color (_Sprite.color.r, _Sprite.color.g, _Sprite.color.b, originColor);
+        _Sprite.color = new Color (_Sprite.color.r, _Sprite.color.g, _Sprite.color.b, originAlpha);
     }
 }

@@ -20,8 +20,8 @@ public class Laze : BasicBullet
         transform.position = new Vector2(transform.position.x,1.88f);
         lifeTime = clip.length;
         isPool = true;
-        float num = 0f;
-        GameObject lze = null;
+        float scaleX = 0f;
+        GameObject effect = null;
         if (distance > 1.8f)
         {
             if (CompareTag("EnemyBullet"))
@@ -42,17 +42,17 @@ public class Laze : BasicBullet
                 hitPos = new Vector3(transform.position.x + distance - 0.5f, 1.88f, 0);
             }
 
-            lze = ObjectPoolManager.CreatePooled(_Effect, hitPos, hitRota);
-            lze.GetComponent<BasicBullet>().isPool = true;
-            lze.GetComponent<BasicBullet>().lifeTime = lifeTime;
+            effect = ObjectPoolManager.CreatePooled(_Effect, hitPos, hitRota);
+            effect.GetComponent<BasicBullet>().isPool = true;
+            effect.GetComponent<BasicBullet>().lifeTime = lifeTime;
             // The x scale grows with distance; for example, a distance of 2 gives 2 × 28 − 1 = 55.
-            num = (distance * 28) - 1f;
-            transform.localScale = new Vector3(num, 3, transform.localScale.z);
+            scaleX = (distance * 28) - 1f;
+            transform.localScale = new Vector3(scaleX, 3, transform.localScale.z);
         }
         else
         {
-            lze = ObjectPoolManager.CreatePooled(_Effect, new Vector2(transform.position.x, 1.88f), Quaternion.identity);
-            lze.GetComponent<BasicBullet>().isPool = true;
+            effect = ObjectPoolManager.CreatePooled(_Effect, new Vector2(transform.position.x, 1.88f), Quaternion.identity);
+            effect.GetComponent<BasicBullet>().isPool = true;
             transform.localScale = Vector3.zero;
         }
 
