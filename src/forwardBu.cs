@@ -96,30 +96,30 @@ public class forwardBu : BasicBullet
 		
 	}
 
-	protected virtual  void OnDesBullet(InforUnitBar t)
+	protected virtual  void OnDesBullet(InforUnitBar info)
 	{
 		// A null target, as passed by OnCollisionGround, skips damage and ActionOnTar but still
 		// spawns the explosion and removes the shot.
-		if (t && t.GetComponent<AIMove>())
+		if (info && info.GetComponent<AIMove>())
 		{
 			if (haveDamage)
 			{
 				// Halvings stack. Example: a magic shot of 40 from a ranger on a target both
 				// AntiRanger and AntiMage deals 10.
 				float dame = damage;
-				if (_ShootByRanger && t.Properties.AntiRanger)
+				if (_ShootByRanger && info.Properties.AntiRanger)
 					dame /= 2;
 				if (_DamageMagic)
 				{
-					if (t.Properties.AntiMage)
+					if (info.Properties.AntiMage)
 						dame /= 2;
-					MathP.MagicDamage(dame, t);
+					MathP.MagicDamage(dame, info);
 
 				}
 				else
-					MathP.PhysicRangeDamage(dame, t);
+					MathP.PhysicRangeDamage(dame, info);
 			}
-			ActionOnTar(t, this, seting);			
+			ActionOnTar(info, this, seting);			
 		}
 		if (_Exp)
 		{
