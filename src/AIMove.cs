@@ -146,14 +146,14 @@ public class AIMove : MonoBehaviour
             return;
         }
         // Rays are cast at a fixed height of 1.3 whatever the unit's own y.
-        Vector3 tran = new Vector3(_Tran.position.x, 1.3f, _Tran.position.z);
+        Vector3 rayOrigin = new Vector3(_Tran.position.x, 1.3f, _Tran.position.z);
         if (CompareTag("Player"))
         {
-            hit = Physics2D.Raycast(tran, Vector2.right, _realArrange, mask);
+            hit = Physics2D.Raycast(rayOrigin, Vector2.right, _realArrange, mask);
         }
         else
         {
-            hit = Physics2D.Raycast(tran, -Vector2.right, _realArrange, mask);
+            hit = Physics2D.Raycast(rayOrigin, -Vector2.right, _realArrange, mask);
         }
 
         enemy = hit.transform;

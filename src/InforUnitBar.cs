@@ -126,9 +126,9 @@ public class InforUnitBar : MonoBehaviour {
 		// Units other than towers keep both bars hidden until their first hit; towers show them at
 		// once.
 		if(type != Type.Tower){
-			SpriteMelee men = child.GetComponent<SpriteMelee>();
-			men.HealthBar = _healthBar;
-			men.HealthBarBG = _healthBarBG;
+			SpriteMelee melee = child.GetComponent<SpriteMelee>();
+			melee.HealthBar = _healthBar;
+			melee.HealthBarBG = _healthBarBG;
 			healthBarObj.SetActive(false);
 			healthBarObjBG.SetActive(false);
 		}   
