@@ -84,19 +84,19 @@ public class TowerFireSkill : MonoBehaviour {
 
         CardInventory Info = new CardInventory("NoFireBone", _TowerFallPoint.TowerLevel, false);
       
-        GameObject Unit = null;
-        Unit = Instantiate(_FireBone, _spawnPos , _boneRolation) as GameObject;
+        GameObject unit = null;
+        unit = Instantiate(_FireBone, _spawnPos , _boneRolation) as GameObject;
 
-        AIMove move = Unit.GetComponent<AIMove>();
+        AIMove move = unit.GetComponent<AIMove>();
         move.OriginArange = Info.range;
         move.speed = Info.durationSpeed;
 
-        Unit.tag = tag;
+        unit.tag = tag;
 
         if (_player == false)
         {
             // The enemy unit uses layer 9 and targets layer 8 (mask 256), the player's units.
-            Unit.layer = 9;
+            unit.layer = 9;
             move.mask.value = 256;
             move.targetTag = "Player";
         }
@@ -105,16 +105,16 @@ public class TowerFireSkill : MonoBehaviour {
             move.targetTag = "Enemy";
         }
 
-        UnitAttack at = Unit.GetComponent<UnitAttack>();
+        UnitAttack at = unit.GetComponent<UnitAttack>();
         at.damage = MathP.Rounding(Info.power);
 
-        InforUnitBar infoH = Unit.GetComponent<InforUnitBar>();
+        InforUnitBar infoH = unit.GetComponent<InforUnitBar>();
         infoH.maxHP = Info.maxHP;
         infoH.defense = MathP.Rounding(Info.defense);
         infoH.armor = MathP.Rounding(Info.armor);
         infoH.magicRes = MathP.Rounding(Info.magicRes);
 
-        Unit.transform.GetChild(0).GetComponent<SpriteMelee>().idieTime = Info.idieTime;
+        unit.transform.GetChild(0).GetComponent<SpriteMelee>().idieTime = Info.idieTime;
        
     }
 }

@@ -22,30 +22,30 @@ public class TowerTree : MonoBehaviour {
 	/// </summary>
 	IEnumerator CreateMiniTree(){
 		Info = new CardInventory ("NoMiniTree", level, false);
-		GameObject Unit = null;
+		GameObject unit = null;
 		for (int i = 1 ; i <= 3 ; i ++) {
 			yield return new WaitForSeconds (0.2f);
-			Unit = Instantiate (MiniTree, new Vector2(Random.Range( spawmPos.x - 5f , spawmPos.x + 5f) , spawmPos.y), Quaternion.identity)
+			unit = Instantiate (MiniTree, new Vector2(Random.Range( spawmPos.x - 5f , spawmPos.x + 5f) , spawmPos.y), Quaternion.identity)
 				as GameObject;
-			AIMove move = Unit.GetComponent<AIMove>();
+			AIMove move = unit.GetComponent<AIMove>();
 			move.OriginArange = Info.range;
 			move.speed = Info.durationSpeed;
 			
-			UnitAttack at = Unit.GetComponent<UnitAttack>();
+			UnitAttack at = unit.GetComponent<UnitAttack>();
 			at.damage = MathP.Rounding(Info.power);
 			
-			InforUnitBar infoH = Unit.GetComponent<InforUnitBar>();
+			InforUnitBar infoH = unit.GetComponent<InforUnitBar>();
 			infoH.maxHP = Info.maxHP;
 			infoH.defense = MathP.Rounding(Info.defense);
 			infoH.armor = MathP.Rounding(Info.armor);
 			infoH.magicRes = MathP.Rounding(Info.magicRes);
 			if (left) {
-				Unit.tag = "Player";
+				unit.tag = "Player";
 				move.targetTag = "Enemy";
 			} else {
 				// Enemy-side trees use layer 9 and their own movement mask.
-				Unit.tag = "Enemy";
-				Unit.layer = 9;
+				unit.tag = "Enemy";
+				unit.layer = 9;
 				move.mask.value = 256;
 				move.targetTag = "Player";
 			}
