@@ -10,7 +10,7 @@ public class ExitGame : MonoBehaviour {
 			if(Input.GetKey(KeyCode.Escape)){
 				// The exit panel stays closed while a profile delete or the tutorial prompt is
 				// showing.
-				if(!_ExitPanel.activeSelf && !FindObjectOfType((typeof(DeleteProfileNow))as System.Type) && !_AskTut.activeInHierarchy){
+				if(!_ExitPanel.activeSelf && !FindObjectOfType(typeof(DeleteProfileNow)) && !_AskTut.activeInHierarchy){
 					_ExitPanel.SetActive(true);
 				}
 			}

@@ -9,7 +9,7 @@ public class ReporterGUI : MonoBehaviour
 
     private void Awake()
     {
-        this.reporter = base.gameObject.GetComponent<Reporter>();
+        this.reporter = gameObject.GetComponent<Reporter>();
     }
 
     private void OnGUI()

@@ -8,9 +8,9 @@ public class ScaleCredit : MonoBehaviour
 {
     private void Start()
     {
-        if (Screen.width >= 0x780)
+        if (Screen.width >= 1920)
         {
-            base.gameObject.GetComponent<RectTransform>().sizeDelta = (Vector2) (base.gameObject.GetComponent<RectTransform>().sizeDelta * 2f);
+            gameObject.GetComponent<RectTransform>().sizeDelta = gameObject.GetComponent<RectTransform>().sizeDelta * 2f;
         }
     }
 

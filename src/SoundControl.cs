@@ -123,7 +123,7 @@ public class SoundControl : MonoBehaviour {
 			if(Application.isMobilePlatform){
 				// On mobile one source is reused, so a new effect cuts off the one playing; other
 				// platforms layer them with PlayOneShot.
-				_AttackEffect.clip= (sound);
+				_AttackEffect.clip= sound;
 				_AttackEffect.Play();
 				_allowEffect= false;
 				Invoke("EnableEffect",sound.length/3);
