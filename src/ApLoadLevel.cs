@@ -71,11 +71,11 @@ public class ApLoadLevel : MonoBehaviour
 	/// Manual calls are debounced for 0.5 s so that double taps cannot switch panels twice; auto
 	/// calls bypass the debounce and never set it.
 	/// </summary>
-	public void LoadMenu (string thisLevel, string LevelName, bool auto) {
+	public void LoadMenu (string currentMenu, string targetMenu, bool auto) {
 		if (!auto&&Delay) {
 			return;
 		}
-		GameObject m = GameObject.Find(thisLevel);
+		GameObject m = GameObject.Find(currentMenu);
 		Component[] allChild = m.GetComponentsInChildren (typeof(Transform), true);
 		// Objects marked with DestroyOnLoad under the panel being left get AtDestroy first and are
 		// then destroyed, so pop-ups do not survive a panel switch.
@@ -87,18 +87,18 @@ public class ApLoadLevel : MonoBehaviour
 		}
 
 		foreach (Transform t in menus) {
-			if (t.name == LevelName) {
+			if (t.name == targetMenu) {
 				t.gameObject.SetActive (true);
 			}
-			if (t.name == thisLevel) {
+			if (t.name == currentMenu) {
 				// Intro is never recorded as previousMenu, so a back action cannot return to it.
-				if(thisLevel!="Intro"){
-					data.previousMenu=thisLevel;
+				if(currentMenu!="Intro"){
+					data.previousMenu=currentMenu;
 				}
 				t.gameObject.SetActive (false);
 			}
 		}
-		if (LevelName == "ChooseLevel" || LevelName == "ShopingSkill" || (LevelName == "ShopingUnit" && ShowAdmob)) {
+		if (targetMenu == "ChooseLevel" || targetMenu == "ShopingSkill" || (targetMenu == "ShopingUnit" && ShowAdmob)) {
 			// Ads are initialised lazily, only once per PlayerData, the first time a panel that
 			// shows a banner opens.
 			if (!PlayerData.Data.Ad) {
@@ -109,7 +109,7 @@ public class ApLoadLevel : MonoBehaviour
 		}else{
 			PlayerData.Data._UltimateMobileScripts.HideBanner();
 		}
-		GoogleAnalytics.Client.SendScreenHit(LevelName);
+		GoogleAnalytics.Client.SendScreenHit(targetMenu);
         if (!auto)
         {
             Delay = true;

@@ -19,7 +19,7 @@ public class ShopPage : MonoBehaviour {
 
     Sprite old;
     Sprite press;
-    Image i;
+    Image buttonImage;
 
     int index;
 
@@ -35,7 +35,7 @@ public class ShopPage : MonoBehaviour {
     {
         if (!changeding)
         {
-            i = image;
+            buttonImage = image;
             old = image.sprite;
         }
     }
@@ -81,9 +81,9 @@ public class ShopPage : MonoBehaviour {
 
     IEnumerator AllowChange()
     {
-        i.sprite = press;
+        buttonImage.sprite = press;
         yield return new WaitForSeconds(0.15f);
-        i.sprite = old;
+        buttonImage.sprite = old;
         changeding = false;
     }
 
@@ -95,7 +95,7 @@ public class ShopPage : MonoBehaviour {
     {
         if (old)
         {
-            i.sprite = old;
+            buttonImage.sprite = old;
         }
         changeding = false;
     }

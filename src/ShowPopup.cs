@@ -53,11 +53,11 @@ public class ShowPopup : MonoBehaviour {
 				}else{
 					_bg.MoveCardLevelUndo(this);
 				}
-				foreach( LevelDifficulBT lv in _difficulBT){
-					lv.LevelManager = _levelManager;
+				foreach( LevelDifficulBT bt in _difficulBT){
+					bt.LevelManager = _levelManager;
 					// Difficulty card 1 is preselected for each newly chosen level.
-					if(lv.difficulIndex == 1){
-						lv.ChoseBT();
+					if(bt.difficulIndex == 1){
+						bt.ChoseBT();
 					}
 				}
 			}else{
@@ -84,8 +84,8 @@ public class ShowPopup : MonoBehaviour {
 	/// for the difficulty cards while lower ones stay put.
 	/// </summary>
 	public void MoveFirstBG(){
-		ShowPopup[] showPopup = _Parent.GetComponentsInChildren<ShowPopup> ();
-		foreach (ShowPopup popup in showPopup) {
+		ShowPopup[] popups = _Parent.GetComponentsInChildren<ShowPopup> ();
+		foreach (ShowPopup popup in popups) {
 			if(popup.level > level){
 				popup.transform.SetParent(_bg.MoveControl); 
 			}else{
@@ -94,8 +94,8 @@ public class ShowPopup : MonoBehaviour {
 		}
 		_bg.ShowLevelDifficult(GetComponent<RectTransform> ());
 		d.levelToPlay = level;
-		foreach( LevelDifficulBT lv in _difficulBT){
-			lv.Active();
+		foreach( LevelDifficulBT bt in _difficulBT){
+			bt.Active();
 		}
 		_bg.MoveCardLevel ();
 	}

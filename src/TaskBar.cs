@@ -125,13 +125,13 @@ public class TaskBar: MonoBehaviour {
 	void AwakeFlash()
 	{
 		
-		foreach (Sprite spri in _FlastUnit)
+		foreach (Sprite sprite in _FlastUnit)
 		{
-			_flastUnit.Add(SpriteConver.SpriteToTex2d(spri));
+			_flastUnit.Add(SpriteConver.SpriteToTex2d(sprite));
 		}
-		foreach (Sprite spri2 in _FlastSkill)
+		foreach (Sprite sprite in _FlastSkill)
 		{
-			_flastSkill.Add(SpriteConver.SpriteToTex2d(spri2));
+			_flastSkill.Add(SpriteConver.SpriteToTex2d(sprite));
 		}
 		
 	}
@@ -182,11 +182,11 @@ public class TaskBar: MonoBehaviour {
 	/// Each column starts 0.6 left of posX and restarts depth at 1, so both columns reuse the same
 	/// depth values.
 	/// </summary>
-	void DisplayUnitCard(List<MyCard> unitCards, Transform column)
+	void DisplayUnitCard(List<MyCard> cards, Transform column)
 	{
 		float someX = posX - 0.6f;
 		Depth = 1;
-		foreach(var somecard in unitCards)
+		foreach(var somecard in cards)
 		{    
 			var cardName = somecard.cardName;
 			

@@ -107,16 +107,16 @@ public class enablelv : MonoBehaviour {
 		_moveRight = true;
 	}
 
-	public void MoveCardLevelUndo(ShowPopup _this){
+	public void MoveCardLevelUndo(ShowPopup popup){
 		_LevelCardSetting.anchoredPosition = new Vector2 (200f,1000f);
 		_moveRight = false;
 		_moveLeft = true;
-		StartCoroutine ("MoveRight",_this);
+		StartCoroutine ("MoveRight",popup);
 	}
 
-	private IEnumerator  MoveRight(ShowPopup _this){
+	private IEnumerator  MoveRight(ShowPopup popup){
 		yield return new WaitForSeconds (.5f);
-		_this.MoveFirstBG ();
+		popup.MoveFirstBG ();
 	}
 
 	void Update(){
