@@ -20,12 +20,12 @@ public class DeleteProfile : MonoBehaviour {
 	public void ChoseBT(){
 		// Blocked while the name input is open or while a profile is being created.
 		if(!_InputField.activeSelf && !_CrPro.Creating){
-			GameObject temp = (GameObject)Instantiate(delPro);
-			temp.transform.SetParent(_Canvas);
-			temp.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
-			temp.GetComponent<DeleteProfileNow>().namee = proName;
-			temp.GetComponent<DeleteProfileNow>().Slot = GetComponent<SlotProfile>();
-			temp.AddComponent<DestroyOnLoad>();
+			GameObject panel = (GameObject)Instantiate(delPro);
+			panel.transform.SetParent(_Canvas);
+			panel.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+			panel.GetComponent<DeleteProfileNow>().namee = proName;
+			panel.GetComponent<DeleteProfileNow>().Slot = GetComponent<SlotProfile>();
+			panel.AddComponent<DestroyOnLoad>();
 		}
 	}
 }

@@ -7,13 +7,13 @@ public class DeleteProfileNow : MonoBehaviour
 	public void ChoseBT()
 	{
 		// Profiles live in three slots; the array is assumed to hold at least three entries.
-		string[] xName = PlayerPrefsX.GetStringArray("profileNames");
+		string[] names = PlayerPrefsX.GetStringArray("profileNames");
 		for (int i=0; i<3; i++) {
-			if(xName[i]==namee ){
+			if(names[i]==namee ){
 			
 				// Clears the slot name and resets that slot's saved card data, social flags and
 				// click count to 5.
-				xName[i]= string.Empty;
+				names[i]= string.Empty;
 				
 
 				string[] pn = new string[0];
@@ -24,7 +24,7 @@ public class DeleteProfileNow : MonoBehaviour
 				
 			}
 		}
-		PlayerPrefsX.SetStringArray ("profileNames",xName);
+		PlayerPrefsX.SetStringArray ("profileNames",names);
 		// Rebuilds the slot list so the deleted profile disappears.
 		Camera.main.GetComponent<CreateSlotPro> ().CreateProfileSlot ();
 		Destroy (this.gameObject);

@@ -27,9 +27,9 @@ public class InventorySlot : MonoBehaviour {
 			_anchoredPosition.x += _disX * 5/2;
 		}
 		while(_slotNumber>0){
-			RectTransform temp = (RectTransform)Instantiate(Slot);
-			temp.SetParent(Canvas);
-			temp.anchoredPosition = _anchoredPosition;
+			RectTransform slot = (RectTransform)Instantiate(Slot);
+			slot.SetParent(Canvas);
+			slot.anchoredPosition = _anchoredPosition;
 			_anchoredPosition = new Vector2(_anchoredPosition.x + _disX,_anchoredPosition.y);
 			_slotNumber --;
 		}

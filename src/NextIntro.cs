@@ -35,11 +35,11 @@ public class NextIntro : MonoBehaviour {
 	}
 	void CreateIntro(){
 		UnityEngine.Object target = Resources.Load("Intro/" + PlayerData.Data.levelToPlay) as GameObject;
-		var temp = Instantiate(target) as GameObject;
-		temp.AddComponent<DestroyOnLoad>();
-		temp.transform.SetParent(_Canvas);
-		temp.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
-		item = temp.GetComponent<IntroItem>();
+		var intro = Instantiate(target) as GameObject;
+		intro.AddComponent<DestroyOnLoad>();
+		intro.transform.SetParent(_Canvas);
+		intro.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+		item = intro.GetComponent<IntroItem>();
 		item.introIndex = 0;
 	}
 }

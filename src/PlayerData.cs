@@ -444,10 +444,10 @@ public class PlayerData : MonoBehaviour {
 						{
 							// The pop-up is taken from the pool and placed at the centre of the
 							// Canvas.
-							RectTransform platforms=ObjectPoolManager.CreatePooled(_Achievement,new Vector2(Screen.width/2f,Screen.height/2f),Quaternion.identity).GetComponent<RectTransform>();
-							platforms.SetParent(GameObject.Find("Canvas").transform);
-							platforms.anchoredPosition=Vector2.zero;
-							platforms.GetChild(0).GetComponent<Text>().text=content;
+							RectTransform popup=ObjectPoolManager.CreatePooled(_Achievement,new Vector2(Screen.width/2f,Screen.height/2f),Quaternion.identity).GetComponent<RectTransform>();
+							popup.SetParent(GameObject.Find("Canvas").transform);
+							popup.anchoredPosition=Vector2.zero;
+							popup.GetChild(0).GetComponent<Text>().text=content;
 							Camera.main.GetComponent<SoundControl>().PlayOneSound(FindObjectOfType<InitializeIngame>()._AchivementPing);
 						}
 						// Queued ids make the menu hide its banner until the queue is emptied.

@@ -150,8 +150,8 @@ public class Shop : MonoBehaviour {
 		_CardChosse.SetParent(_canvas);
 		_CardChosse.anchoredPosition = new Vector2(-1000,-1000);
 		_glow.AddComponent<Image>();
-		var temp = _glow.AddComponent<Animator>();
-		temp.runtimeAnimatorController = _ChooseClip;
+		var animator = _glow.AddComponent<Animator>();
+		animator.runtimeAnimatorController = _ChooseClip;
 		if(Screen.width < 1920)
 			_CardChosse.localScale = Vector3.one;
 		else

@@ -28,12 +28,12 @@ public class UnlockLevelEffect : MonoBehaviour {
 		if(_Parent.transform.FindChild("f")){
 			return null;
 		}
-		UnlockLevelEffect ne =_Parent.AddComponent<UnlockLevelEffect>();
-		ne._FooterPosition = _FooterPosition; 
-		ne._DelayTime= _DelayTime;
-		ne._EffectSprite = _EffectSprite;
-		ne._Parent = _Parent.transform;
-		return ne;
+		UnlockLevelEffect effect =_Parent.AddComponent<UnlockLevelEffect>();
+		effect._FooterPosition = _FooterPosition; 
+		effect._DelayTime= _DelayTime;
+		effect._EffectSprite = _EffectSprite;
+		effect._Parent = _Parent.transform;
+		return effect;
 	}
 
 	public void RunEffect(){
@@ -49,15 +49,15 @@ public class UnlockLevelEffect : MonoBehaviour {
 		if(_FooterCount < _FooterPosition.Count){
 		
 			_CurEffectPos = _FooterPosition[_FooterCount];
-		GameObject ef = new GameObject("f");
+		GameObject footprint = new GameObject("f");
 		// Footprints are drawn at three times scale on sorting layer "t".
-		ef.transform.localScale = new Vector3(3, 3, 3);
-		ef.transform.parent = _Parent;
-	    ef.transform.localPosition = _CurEffectPos;
+		footprint.transform.localScale = new Vector3(3, 3, 3);
+		footprint.transform.parent = _Parent;
+	    footprint.transform.localPosition = _CurEffectPos;
 		
-		SpriteRenderer s = ef.AddComponent<SpriteRenderer>();
-		s.sprite = _EffectSprite;
-		s.sortingLayerName = "t";
+		SpriteRenderer spriteRenderer = footprint.AddComponent<SpriteRenderer>();
+		spriteRenderer.sprite = _EffectSprite;
+		spriteRenderer.sortingLayerName = "t";
 		_FooterCount++;
 		}else{
 		// Removing the component also ends InvokeRepeating, which belongs to this component.
