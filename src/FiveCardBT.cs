@@ -21,27 +21,27 @@ public class FiveCardBT : MonoBehaviour {
         if (showFirst)
         {
             showFirst = false;
-            foreach (Transform a in first.transform)
+            foreach (Transform card in first.transform)
             {
                 // With DontRequireReceiver, children without these handlers are skipped instead of
                 // logging an error.
-                a.SendMessage("Visible",SendMessageOptions.DontRequireReceiver);
+                card.SendMessage("Visible",SendMessageOptions.DontRequireReceiver);
             }
-            foreach (Transform a in second.transform)
+            foreach (Transform card in second.transform)
             {
-                a.SendMessage("Invisible", SendMessageOptions.DontRequireReceiver);
+                card.SendMessage("Invisible", SendMessageOptions.DontRequireReceiver);
             }
         }
         else
         {
             showFirst = true;
-            foreach (Transform a in first.transform)
+            foreach (Transform card in first.transform)
             {
-                a.SendMessage("Invisible", SendMessageOptions.DontRequireReceiver);
+                card.SendMessage("Invisible", SendMessageOptions.DontRequireReceiver);
             }
-            foreach (Transform a in second.transform)
+            foreach (Transform card in second.transform)
             {
-                a.SendMessage("Visible", SendMessageOptions.DontRequireReceiver);
+                card.SendMessage("Visible", SendMessageOptions.DontRequireReceiver);
             }
         }
     }

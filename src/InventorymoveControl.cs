@@ -65,8 +65,8 @@ public class InventorymoveControl : MonoBehaviour {
 			if(!hasTouched && Input.touchCount == 1){	
 				hasTouched = true;
 			} else if (hasTouched && Input.touchCount == 1){
-				Vector2 ver2 = Input.GetTouch(0).position;
-				if(ver2.y < _limitY && GameObject.Find("CashDiamon(Clone)"  ) == null && GameObject.Find("Cash(Clone)"  ) == null){
+				Vector2 touchPos = Input.GetTouch(0).position;
+				if(touchPos.y < _limitY && GameObject.Find("CashDiamon(Clone)"  ) == null && GameObject.Find("Cash(Clone)"  ) == null){
 					Vector2 delta = Input.GetTouch(0).deltaPosition;
 					_Rect.Translate(delta.x * camSpeed, 0f, 0f); 
 				}
@@ -80,11 +80,11 @@ public class InventorymoveControl : MonoBehaviour {
 				hasTouched = true;
 			}
 			if(Input.GetButton("Fire1")){
-				Vector3 ver3 = Input.mousePosition;
-				if(ver3.y < _limitY && GameObject.Find("CashDiamon(Clone)"  ) == null && GameObject.Find("Cash(Clone)"  ) == null){
-					Vector2 delta = ver3 - lastPositon;
+				Vector3 mousePos = Input.mousePosition;
+				if(mousePos.y < _limitY && GameObject.Find("CashDiamon(Clone)"  ) == null && GameObject.Find("Cash(Clone)"  ) == null){
+					Vector2 delta = mousePos - lastPositon;
 					_Rect.Translate(delta.x * camSpeed, 0f, 0f); 
-					lastPositon = ver3;
+					lastPositon = mousePos;
 				}
 			}
 		}

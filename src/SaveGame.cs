@@ -46,29 +46,27 @@ public class SaveGame : MonoBehaviour {
         // The key list is written before any of the data it names.
         PlayerPrefsX.SetStringArray(profileIndex+"", KeyArray);
 
-        List<MyCard> card = PlayerData.Data.mySkillCard;
         List<string> nameCard = new List<string>();
         List<int> levelCard = new List<int>();
 
         // Names and levels go into two parallel arrays, so a card's level sits at the same index
         // as its name; reading them back depends on equal lengths.
-        foreach (MyCard temp in card)
+        foreach (MyCard card in PlayerData.Data.mySkillCard)
         {
-            nameCard.Add(temp.cardName);
-            levelCard.Add(temp.level); 
+            nameCard.Add(card.cardName);
+            levelCard.Add(card.level); 
         }
 
         PlayerPrefsX.SetStringArray(KeyArray[0], nameCard.ToArray());
         PlayerPrefsX.SetIntArray(KeyArray[2], levelCard.ToArray());
 
-        List<MyCard> mcard = PlayerData.Data.myUnitCard;
         List<string> mnameCard = new List<string>();
         List<int> mlevelCard = new List<int>();
 
-        foreach (MyCard temp in mcard)
+        foreach (MyCard card in PlayerData.Data.myUnitCard)
         {
-            mnameCard.Add(temp.cardName);
-            mlevelCard.Add(temp.level);
+            mnameCard.Add(card.cardName);
+            mlevelCard.Add(card.level);
         }
 
         PlayerPrefsX.SetStringArray(KeyArray[1], mnameCard.ToArray());
@@ -87,20 +85,20 @@ public class SaveGame : MonoBehaviour {
         List<bool> winVeryHard = new List<bool>();
 
         // The three level arrays share one index per LevelStar entry, in myLevelStar order.
-        foreach (LevelStar temp in PlayerData.Data.myLevelStar)
+        foreach (LevelStar star in PlayerData.Data.myLevelStar)
         {
-            tempStar.Add(temp._LevelStar);
-            tempStarVeryHard.Add(temp._LevelStarVeryHard);
-            winVeryHard.Add(temp._WinVeryHard);
+            tempStar.Add(star._LevelStar);
+            tempStarVeryHard.Add(star._LevelStarVeryHard);
+            winVeryHard.Add(star._WinVeryHard);
         }
 
         List<bool> tempstatusAchi = new List<bool>();
 
         // Achievement statuses are kept by position in Achievement.Achievements, so reordering
         // that collection shifts every saved status.
-        foreach (AchievementStatus temp in Achievement.Achievements)
+        foreach (AchievementStatus status in Achievement.Achievements)
         {
-            tempstatusAchi.Add(temp._Status);
+            tempstatusAchi.Add(status._Status);
         }
 
         // Like otherTemp, this array is positional, and its order is its format.

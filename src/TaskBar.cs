@@ -142,15 +142,10 @@ public class TaskBar: MonoBehaviour {
 	{
 		data = GameObject.Find("PlayerCustom").GetComponent<PlayerData>();
 		
-		var skills = data.mySkillCard;
-		var units = data.myUnitCard;
-		var skillsUse = data.cardSkillUse;
-		var unitsUse = data.cardUnitUse;
-		
 		//load available skill;
-		foreach(var use in skillsUse)
+		foreach(var use in data.cardSkillUse)
 		{
-			foreach(var mySkill in skills)
+			foreach(var mySkill in data.mySkillCard)
 			{
 				if(use.CardName == mySkill.cardName)
 				{
@@ -160,9 +155,9 @@ public class TaskBar: MonoBehaviour {
 		}
 		
 		//load available unit;
-		foreach(var use in unitsUse)
+		foreach(var use in data.cardUnitUse)
 		{
-			foreach(var myUnit in units)
+			foreach(var myUnit in data.myUnitCard)
 			{
 				if(use.CardName == myUnit.cardName)
 				{
