@@ -87,12 +87,12 @@ public class CardUpgraInfo : Card
                             }
 
                             // The last argument marks a skill card; the unit branch passes false.
-                            CardInventory tem = new CardInventory(cardSelectName, s.level, true);
-                            skillCardPara[0] = tem.coolDown;
-                            skillCardPara[1] = tem.power;
-                            skillCardPara[2] = tem.range;
-                            skillCardPara[3] = tem.durationSpeed;
-                            skillCardPara[4] = tem.costIngame;
+                            CardInventory owned = new CardInventory(cardSelectName, s.level, true);
+                            skillCardPara[0] = owned.coolDown;
+                            skillCardPara[1] = owned.power;
+                            skillCardPara[2] = owned.range;
+                            skillCardPara[3] = owned.durationSpeed;
+                            skillCardPara[4] = owned.costIngame;
 
                             break;
                         }
@@ -127,17 +127,17 @@ public class CardUpgraInfo : Card
                                 }
                             }
 
-                            CardInventory tem = new CardInventory(cardSelectName, c.level, false);
-                            unitCardPara[0] = tem.coolDown;
-                            unitCardPara[1] = tem.power;
-                            unitCardPara[2] = tem.maxHP;
-                            unitCardPara[3] = tem.defense;
-                            unitCardPara[4] = tem.armor;
-                            unitCardPara[5] = tem.magicRes;
-                            unitCardPara[6] = tem.range;
-                            unitCardPara[7] = tem.durationSpeed;
-                            unitCardPara[8] = tem.costIngame;
-                            unitCardPara[9] = tem.idieTime;
+                            CardInventory owned = new CardInventory(cardSelectName, c.level, false);
+                            unitCardPara[0] = owned.coolDown;
+                            unitCardPara[1] = owned.power;
+                            unitCardPara[2] = owned.maxHP;
+                            unitCardPara[3] = owned.defense;
+                            unitCardPara[4] = owned.armor;
+                            unitCardPara[5] = owned.magicRes;
+                            unitCardPara[6] = owned.range;
+                            unitCardPara[7] = owned.durationSpeed;
+                            unitCardPara[8] = owned.costIngame;
+                            unitCardPara[9] = owned.idieTime;
 
                             break;
                         }
@@ -160,7 +160,7 @@ public class CardUpgraInfo : Card
 
     /// <summary>
     /// When the card is not owned, the current stats come from _SkillCardData. The upgraded stats
-    /// always come from _SkillCardDataUp, so the selected name must exist there or c stays null.
+    /// always come from _SkillCardDataUp, so the selected name must exist there or upgrade stays null.
     /// </summary>
     private void ShowSkillCardInfor(bool isUpgra)
     {
@@ -187,23 +187,23 @@ public class CardUpgraInfo : Card
 
         }
 
-        CardInventory c = null;
+        CardInventory upgrade = null;
         foreach (CardInventory data in inventoryInfo._SkillCardDataUp)
         {
             if (data.cardName == cardSelectName)
             {
-                c = data;
+                upgrade = data;
                 break;
             }
         }
 
         // Each bar gets the current value, the upgraded value, whether an upgrade is allowed, and
         // a flag that is true for power and cost and false for cooldown, range and duration.
-        coolDownBar.ChangeValue(skillCardPara[0], c.coolDown,allowUp,false);
-        powerBar.ChangeValue(skillCardPara[1], c.power,allowUp,true);       
-        rangeBar.ChangeValue(skillCardPara[2], c.range, allowUp,false);
-        durationSpeedBar.ChangeValue(skillCardPara[3], c.durationSpeed,allowUp,false);
-        costBar.ChangeValue(skillCardPara[4], c.costIngame, allowUp,true);
+        coolDownBar.ChangeValue(skillCardPara[0], upgrade.coolDown,allowUp,false);
+        powerBar.ChangeValue(skillCardPara[1], upgrade.power,allowUp,true);       
+        rangeBar.ChangeValue(skillCardPara[2], upgrade.range, allowUp,false);
+        durationSpeedBar.ChangeValue(skillCardPara[3], upgrade.durationSpeed,allowUp,false);
+        costBar.ChangeValue(skillCardPara[4], upgrade.costIngame, allowUp,true);
 
         _BuyButton._CardNameToUp = cardSelectName;
         _BuyButton._IsMagic = cardSelectIsMagic;
@@ -240,27 +240,27 @@ public class CardUpgraInfo : Card
             unitCardPara[9] = setting.idieTime;
         }
 
-        CardInventory c = null;
+        CardInventory upgrade = null;
         foreach (CardInventory data in inventoryInfo._UnitCardDataUp)
         {
             if (data.cardName == cardSelectName)
             {
-                c = data;
+                upgrade = data;
                 break;
             }
         }
 
-        coolDownBar.ChangeValue(unitCardPara[0], c.coolDown,allowUp,false);
-        powerBar.ChangeValue(unitCardPara[1], c.power,allowUp,true);
-        maxHPBar.ChangeValue(unitCardPara[2], c.maxHP,allowUp,true);
-        defenseBar.ChangeValue(unitCardPara[3], c.defense,allowUp,true);
-        armorBar.ChangeValue(unitCardPara[4], c.armor,allowUp,true);
-        magicResBar.ChangeValue(unitCardPara[5], c.magicRes,allowUp,true);
-        rangeBar.ChangeValue(unitCardPara[6], c.range,allowUp,false);
-        durationSpeedBar.ChangeValue(unitCardPara[7], c.durationSpeed,allowUp,false);
-        costBar.ChangeValue(unitCardPara[8], c.costIngame,allowUp,true);
+        coolDownBar.ChangeValue(unitCardPara[0], upgrade.coolDown,allowUp,false);
+        powerBar.ChangeValue(unitCardPara[1], upgrade.power,allowUp,true);
+        maxHPBar.ChangeValue(unitCardPara[2], upgrade.maxHP,allowUp,true);
+        defenseBar.ChangeValue(unitCardPara[3], upgrade.defense,allowUp,true);
+        armorBar.ChangeValue(unitCardPara[4], upgrade.armor,allowUp,true);
+        magicResBar.ChangeValue(unitCardPara[5], upgrade.magicRes,allowUp,true);
+        rangeBar.ChangeValue(unitCardPara[6], upgrade.range,allowUp,false);
+        durationSpeedBar.ChangeValue(unitCardPara[7], upgrade.durationSpeed,allowUp,false);
+        costBar.ChangeValue(unitCardPara[8], upgrade.costIngame,allowUp,true);
         // Index 9 holds idle time, so the speedAtk bar shows it.
-        speedAtk.ChangeValue(unitCardPara[9], c.idieTime,allowUp,false);
+        speedAtk.ChangeValue(unitCardPara[9], upgrade.idieTime,allowUp,false);
 
         _BuyButton._CardNameToUp = cardSelectName;
         _BuyButton._IsMagic = cardSelectIsMagic;

@@ -279,44 +279,44 @@ public class Shop : MonoBehaviour {
 		
 		if(isSkillShop){
 			foreach(MyCard item in PlayerData.Data.mySkillCard){
-				foreach(GameObject item2 in PlayerData.Data._ShopSkillCard)
-					if(item.cardName == item2.name)
-						_allShopCard.Add(item2);
+				foreach(GameObject prefab in PlayerData.Data._ShopSkillCard)
+					if(item.cardName == prefab.name)
+						_allShopCard.Add(prefab);
 				cardNames.Add(item.cardName);
 			}
 
 			foreach(string item in PlayerData.Data.skillCardUnlocked){
 				if(!cardNames.Contains(item))
 				{
-				foreach(GameObject item2 in PlayerData.Data._ShopSkillCard)
-						if(item == item2.name)
-							_allShopCard.Add(item2);
+				foreach(GameObject prefab in PlayerData.Data._ShopSkillCard)
+						if(item == prefab.name)
+							_allShopCard.Add(prefab);
 					cardNames.Add(item);
 				}
 			}
 
 			foreach(string item in PlayerData.Data._AllSkill){
 				if(!cardNames.Contains(item)){
-					foreach(GameObject item2 in PlayerData.Data._ShopSkillCard)
-						if(item == item2.name)
-						_allShopCard.Add(item2);
+					foreach(GameObject prefab in PlayerData.Data._ShopSkillCard)
+						if(item == prefab.name)
+						_allShopCard.Add(prefab);
 					cardNames.Add(item);
 				}
 			}
 
 		}else{
 			foreach(MyCard item in PlayerData.Data.myUnitCard){
-				foreach(GameObject item2 in PlayerData.Data._ShopUnitCard)
-					if(item.cardName == item2.name)
-						_allShopCard.Add(item2);
+				foreach(GameObject prefab in PlayerData.Data._ShopUnitCard)
+					if(item.cardName == prefab.name)
+						_allShopCard.Add(prefab);
 				cardNames.Add(item.cardName);
 			}
 
 			foreach(string item in PlayerData.Data.unitCardUnlocked){
 				if(!cardNames.Contains(item)){
-					foreach(GameObject item2 in PlayerData.Data._ShopUnitCard)
-						if(item == item2.name)
-							_allShopCard.Add(item2);
+					foreach(GameObject prefab in PlayerData.Data._ShopUnitCard)
+						if(item == prefab.name)
+							_allShopCard.Add(prefab);
 					cardNames.Add(item);
 				}
 			}
@@ -325,9 +325,9 @@ public class Shop : MonoBehaviour {
 				// to have at least two characters.
 				if(item.UnitName.Substring(0,2) != "No"){
 					if(!cardNames.Contains(item.UnitName)){
-						foreach(GameObject item2 in PlayerData.Data._ShopUnitCard)
-							if(item.UnitName == item2.name) 
-								_allShopCard.Add(item2);
+						foreach(GameObject prefab in PlayerData.Data._ShopUnitCard)
+							if(item.UnitName == prefab.name) 
+								_allShopCard.Add(prefab);
 						cardNames.Add(item.UnitName);
 					}
 				}
