@@ -40,8 +40,8 @@ public class Award : MonoBehaviour {
             // Splits the elapsed time into minutes and leftover seconds. For example, 125 s shows
             // as "2 : 5", since the seconds are not zero-padded.
             int minute = (int)(Time.time - bl._timeStart) / 60;
-            int minutes = (int)(Time.time - bl._timeStart) - minute * 60;
-            timeShow = minute + " : " + minutes;
+            int seconds = (int)(Time.time - bl._timeStart) - minute * 60;
+            timeShow = minute + " : " + seconds;
             if (PlayerData.Data.levelToPlay == 997)
             {
                 _Killshow.text = bl.kill.ToString();
@@ -56,13 +56,13 @@ public class Award : MonoBehaviour {
             {
                 _Timeshow.text = timeShow.ToString();
                 _Total.text = Mathf.Round((Time.time - bl._timeStart) * 4).ToString(); ;
-                float T = Time.time - bl._timeStart;
+                float survived = Time.time - bl._timeStart;
                 // Survival pays 4 gold per whole second survived; for example, 30.7 s pays 120.
                 // The displayed total rounds the unfloored time, so it can differ by up to 3.
                 PlayerData.Data.gold += (int)(Time.time - bl._timeStart) * 4;
                 // SurvivalScore only ever rises.
-                if (PlayerData.Data.SurvivalScore < T)
-                    PlayerData.Data.SurvivalScore = (int)T;
+                if (PlayerData.Data.SurvivalScore < survived)
+                    PlayerData.Data.SurvivalScore = (int)survived;
                 _Killshow.gameObject.SetActive(false);
                 _MoneyStarshow.gameObject.SetActive(false);
             }
@@ -86,9 +86,9 @@ public class Award : MonoBehaviour {
         else
         {
             print("start tutorial");
-            foreach (GameObject a in _Text)
+            foreach (GameObject text in _Text)
             {
-                a.SetActive(false);
+                text.SetActive(false);
             }
             _Timeshow.text = _Killshow.text = _MoneyStarshow.text = "";
             _Tut.text = "Tutorial completed : 200";

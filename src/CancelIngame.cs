@@ -30,9 +30,9 @@ public class CancelIngame : EnableBT {
 
 	void Pause(){
 		// Broadcasts to every GameObject in the scene; receivers without the method are ignored.
-		Object[] obJ = FindObjectsOfType(typeof(GameObject)); 
-		foreach(GameObject tran in obJ){
-			tran.SendMessage("OnPauseGame", SendMessageOptions.DontRequireReceiver);
+		Object[] allObjects = FindObjectsOfType(typeof(GameObject)); 
+		foreach(GameObject go in allObjects){
+			go.SendMessage("OnPauseGame", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 	
@@ -41,9 +41,9 @@ public class CancelIngame : EnableBT {
 		if(Time.timeScale == 0){
 			Time.timeScale = 1;
 		}
-		Object[] obJ = FindObjectsOfType(typeof(GameObject)); 
-		foreach(GameObject tran in obJ){
-			tran.SendMessage("OnResumeGame", SendMessageOptions.DontRequireReceiver);
+		Object[] allObjects = FindObjectsOfType(typeof(GameObject)); 
+		foreach(GameObject go in allObjects){
+			go.SendMessage("OnResumeGame", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

@@ -37,9 +37,9 @@ public class LogoVictory : MonoBehaviour {
             if (PlayerData.Data.levelToPlay % 2 == 0)
             {
             string nameLevelSKipToPlay = "Level " + PlayerData.Data.levelToPlay;
-            Dictionary<string, object> eventData2 = new Dictionary<string, object>();
-            eventData2.Add("So lan choi", 1);
-            UnityAnalytics.CustomEvent(nameLevelSKipToPlay, eventData2);
+            Dictionary<string, object> eventData = new Dictionary<string, object>();
+            eventData.Add("So lan choi", 1);
+            UnityAnalytics.CustomEvent(nameLevelSKipToPlay, eventData);
             }
             // Switches the animator back to scaled time before showing the card background.
             ani.updateMode = AnimatorUpdateMode.Normal;	

@@ -120,9 +120,9 @@ public class Medal : MonoBehaviour
 				int j = 0;
 				// unit card
 				foreach (string name in _unitCardUnlocked) {
-					GameObject o = Resources.Load ("UnitCards/" + name) as GameObject;
+					GameObject cardPrefab = Resources.Load ("UnitCards/" + name) as GameObject;
 
-					_AwardImage [j].sprite = Sprite.Create (o.GetComponent<UnitCard> ().originImage, new Rect (0f, 0f, 36f, 36f), Vector2.zero);
+					_AwardImage [j].sprite = Sprite.Create (cardPrefab.GetComponent<UnitCard> ().originImage, new Rect (0f, 0f, 36f, 36f), Vector2.zero);
 					_AwardImage [j].gameObject.SetActive (true);
 					_AwardImage [j].transform.GetChild (0).gameObject.SetActive (true);// set play sound
 					j++;
@@ -131,11 +131,11 @@ public class Medal : MonoBehaviour
 				// skill card
 				foreach (string name in _skillCardUnlocked) {
 					//load image of skill card
-					GameObject o = Resources.Load ("SkillCards/" + name) as GameObject;
+					GameObject cardPrefab = Resources.Load ("SkillCards/" + name) as GameObject;
 					// Skill cards whose prefab fails to load are skipped without taking a slot.
 					// Unit cards have no such check.
-					if (o) {
-						_AwardImage [j].sprite = Sprite.Create (o.GetComponent<SpellCard> ().originImage, new Rect (0f, 0f, 36f, 36f), Vector2.zero);
+					if (cardPrefab) {
+						_AwardImage [j].sprite = Sprite.Create (cardPrefab.GetComponent<SpellCard> ().originImage, new Rect (0f, 0f, 36f, 36f), Vector2.zero);
 						_AwardImage [j].gameObject.SetActive (true);
 						_AwardImage [j].transform.GetChild (1).gameObject.SetActive (true); // set play sound
 						j++;
@@ -379,40 +379,40 @@ public class Medal : MonoBehaviour
 
 		// Total counts both star slots of every level. For example, 3 normal + 2 very hard on one
 		// level and 1 on another gives 6.
-		int num = 0;
+		int totalStars = 0;
 		foreach (LevelStar lvStar in setting.myLevelStar) {
-			num += lvStar._LevelStar + lvStar._LevelStarVeryHard;
+			totalStars += lvStar._LevelStar + lvStar._LevelStarVeryHard;
 		}
 
 		// Each threshold check raises StarAchivementEarn by one, so a big jump can award several
 		// star achievements in one call, in ascending order.
-		if (num >= 3 && Achievement.StarAchivementEarn < 1) {
+		if (totalStars >= 3 && Achievement.StarAchivementEarn < 1) {
 			setting.ShowAchivementRunTimes ("EARN 3 STAR", false);
 			Achievement.StarAchivementEarn++;
 		}
-		if (num >= 9 && Achievement.StarAchivementEarn < 2) {
+		if (totalStars >= 9 && Achievement.StarAchivementEarn < 2) {
 			setting.ShowAchivementRunTimes ("EARN 9 STAR", false);
 			Achievement.StarAchivementEarn++;
 		}
-		if (num >= 15 && Achievement.StarAchivementEarn < 3) {
+		if (totalStars >= 15 && Achievement.StarAchivementEarn < 3) {
 			setting.ShowAchivementRunTimes ("EARN 15 STAR", false);
 			Achievement.StarAchivementEarn++;
 		}
-		if (num >= 30 && Achievement.StarAchivementEarn < 4) {
+		if (totalStars >= 30 && Achievement.StarAchivementEarn < 4) {
 			setting.ShowAchivementRunTimes ("EARN 30 STAR", false);
 			Achievement.StarAchivementEarn++;
 		}
-		if (num >= 45 && Achievement.StarAchivementEarn < 5) {
+		if (totalStars >= 45 && Achievement.StarAchivementEarn < 5) {
 			setting.ShowAchivementRunTimes ("EARN 45 STAR", false);
 			Achievement.StarAchivementEarn++;
 		}
-		if (num >= 60 && Achievement.StarAchivementEarn < 6) {
+		if (totalStars >= 60 && Achievement.StarAchivementEarn < 6) {
 			setting.ShowAchivementRunTimes ("EARN 60 STAR", false);
 			Achievement.StarAchivementEarn++;
 		}
 
-		if (Achievement.StarEarned < num) {
-			Achievement.StarEarned = num;
+		if (Achievement.StarEarned < totalStars) {
+			Achievement.StarEarned = totalStars;
 		}
 	}
 

@@ -17,7 +17,7 @@ public class PauseGameBT : MonoBehaviour
 
 	private Texture2D pauTex;
 
-	GameObject dr;
+	GameObject pauseMenu;
 
 	Vector2 scaleOld;
 	Vector2 ratioOld;
@@ -26,13 +26,13 @@ public class PauseGameBT : MonoBehaviour
 
 	PlayerData data;
 
-	CamControl drag;
+	CamControl camControl;
 
 	private bool _havePauseMenu;
 
 	void Start ()
 	{
-		drag = Camera.main.GetComponent<CamControl> ();
+		camControl = Camera.main.GetComponent<CamControl> ();
 		data = GameObject.Find ("PlayerCustom").GetComponent<PlayerData> ();
 	}
 
@@ -51,7 +51,7 @@ public class PauseGameBT : MonoBehaviour
 	{
 		// Ignored while the camera is being dragged, so a drag that ends on the button does not
 		// pause the game.
-		if (!data || drag.drag)
+		if (!data || camControl.drag)
 			return;
 
 		Pause (showPauseMenu);
@@ -74,11 +74,11 @@ public class PauseGameBT : MonoBehaviour
 
 			if (showPauseMenu) {
 				PlayerData.Data._UltimateMobileScripts.ShowFullScreenAds (50);
-				dr = Instantiate (dropDownMenuPause) as GameObject;
-				dr.transform.parent = GameObject.Find ("Canvas").transform;
+				pauseMenu = Instantiate (dropDownMenuPause) as GameObject;
+				pauseMenu.transform.parent = GameObject.Find ("Canvas").transform;
 
-				dr.transform.localPosition = Vector2.zero;
-				dr.transform.GetChild (0).FindChild ("ButtonResume").GetComponent<Button> ().onClick.AddListener (() => {
+				pauseMenu.transform.localPosition = Vector2.zero;
+				pauseMenu.transform.GetChild (0).FindChild ("ButtonResume").GetComponent<Button> ().onClick.AddListener (() => {
 					ChoseBT (true);
 				});
 			}
@@ -97,8 +97,8 @@ public class PauseGameBT : MonoBehaviour
 
 			Time.timeScale = 1;
 			_havePauseMenu = false;
-			if (dr) {
-				Destroy (dr.gameObject);
+			if (pauseMenu) {
+				Destroy (pauseMenu.gameObject);
 			}
 
 		}
