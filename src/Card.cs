@@ -219,9 +219,9 @@ public class Card : HUBControl {
 					// card material.
 					if(Application.loadedLevelName=="1"){
 					
-						foreach(CardInventory m2 in PlayerData.Data._SkillCardData){
-							if(m2.cardName == m.cardName){
-								cardLVShow= m2.costIngame.ToString();
+						foreach(CardInventory card in PlayerData.Data._SkillCardData){
+							if(card.cardName == m.cardName){
+								cardLVShow= card.costIngame.ToString();
 								if(_showText){
 								_text.text= cardLVShow;
 								}else{
@@ -253,9 +253,9 @@ public class Card : HUBControl {
 			{
 				if(m.cardName== cardName){
 					if(Application.loadedLevelName=="1"){
-						foreach(CardInventory m2 in PlayerData.Data._UnitCardData){
-							if(m2.cardName == m.cardName){
-								cardLVShow = m2.costIngame.ToString();
+						foreach(CardInventory card in PlayerData.Data._UnitCardData){
+							if(card.cardName == m.cardName){
+								cardLVShow = card.costIngame.ToString();
 								if(_showText){
 								_text.text= cardLVShow;
 								}else{

@@ -3,15 +3,15 @@ using UnityEngine.UI;
 
 public class CardTutorial : MonoBehaviour {
 
-	public UnitCard u{ get; set;}
+	public UnitCard unitCard{ get; set;}
 	private SpellCard _spell;
-	public SpellCard s{ get{ return _spell; } set{ _spell = value; } }
+	public SpellCard spellCard{ get{ return _spell; } set{ _spell = value; } }
 	
 	/// <summary>
-	/// u must be assigned before this runs.
+	/// unitCard must be assigned before this runs.
 	/// </summary>
 	public void BuyUnit(){
-		u.TutorialBuy();
+		unitCard.TutorialBuy();
 	}
 	
 	public void CashSpell(){

@@ -149,17 +149,17 @@ public class TutorialCombat : MonoBehaviour {
                 CardButton[0].anchoredPosition = _TaskBar.allUnitCard[0].GetCardImageRect().anchoredPosition;
                 CardButton[0].localScale = _TaskBar.allUnitCard[0].GetCardImageRect().localScale;
                 CardButton[0].sizeDelta = _TaskBar.allUnitCard[0].GetCardImageRect().sizeDelta;
-                _CardTutorial[0].u = _TaskBar.allUnitCard[0];
+                _CardTutorial[0].unitCard = _TaskBar.allUnitCard[0];
                 _Point.anchoredPosition = CardButton[0].anchoredPosition;
                 _Point.gameObject.SetActive(true);
                 CardButton[1].anchoredPosition = _TaskBar.allUnitCard[1].GetCardImageRect().anchoredPosition;
                 CardButton[1].localScale = _TaskBar.allUnitCard[1].GetCardImageRect().localScale;
                 CardButton[1].sizeDelta = _TaskBar.allUnitCard[1].GetCardImageRect().sizeDelta;
-                _CardTutorial[1].u = _TaskBar.allUnitCard[1];
+                _CardTutorial[1].unitCard = _TaskBar.allUnitCard[1];
                 CardButton[2].anchoredPosition = _TaskBar.allSpellCard[0].GetCardImageRect().anchoredPosition;
                 CardButton[2].localScale = _TaskBar.allSpellCard[0].GetCardImageRect().localScale;
                 CardButton[2].sizeDelta = _TaskBar.allSpellCard[0].GetCardImageRect().sizeDelta;
-                _CardTutorial[2].s = _TaskBar.allSpellCard[0];
+                _CardTutorial[2].spellCard = _TaskBar.allSpellCard[0];
                 break;
 
             }
@@ -187,13 +187,13 @@ public class TutorialCombat : MonoBehaviour {
         _Point.gameObject.SetActive(true);
         // TutorialCashSkill goes only on the first unit tagged Player; ChechUnitHP and MoveBG rely
         // on _PlayerUnit being set here.
-        AIMove[] _AIMove = FindObjectsOfType<AIMove>();
-        foreach (AIMove a in _AIMove)
+        AIMove[] units = FindObjectsOfType<AIMove>();
+        foreach (AIMove unit in units)
         {
-            if (a.CompareTag("Player"))
+            if (unit.CompareTag("Player"))
             {
 
-                _PlayerUnit = a.GetComponent<InforUnitBar>();
+                _PlayerUnit = unit.GetComponent<InforUnitBar>();
                 skill = _PlayerUnit.gameObject.AddComponent<TutorialCashSkill>();
                 skill.Active = false;
                 skill.Tut =this;
@@ -241,15 +241,15 @@ public class TutorialCombat : MonoBehaviour {
         // Each background scrolls by the camera's jump times its speed ratio to the camera. For
         // example, a jump of 10 with background speed 0.5 and camera speed 1 moves that background
         // by 5.
-        float dis =Camera.main.transform.position.x;
+        float oldX =Camera.main.transform.position.x;
         Camera.main.transform.position = new Vector3(_PlayerUnit.transform.position.x, Camera.main.transform.position.y, Camera.main.transform.position.z);
-        float dis1 = _PlayerUnit.transform.position.x;
+        float newX = _PlayerUnit.transform.position.x;
         for (int i = 0; i <= bg.Length - 1; i++)
         {
             if (bg[i].GetComponent<CamControl>())
             {
-                float a =(dis1-dis)*bg[i].GetComponent<CamControl>().camSpeed/Camera.main.GetComponent<CamControl>().camSpeed;
-                bg[i].GetComponent<CamControl>().BGTranslate(a);
+                float shift =(newX-oldX)*bg[i].GetComponent<CamControl>().camSpeed/Camera.main.GetComponent<CamControl>().camSpeed;
+                bg[i].GetComponent<CamControl>().BGTranslate(shift);
             }
         }
     }
@@ -259,7 +259,7 @@ public class TutorialCombat : MonoBehaviour {
         _Dialog[1].SetActive(false);
         _ButtonTutorial[2].SetActive(false);
         
-        _CardTutorial[2].s.ChooseTutorial();
+        _CardTutorial[2].spellCard.ChooseTutorial();
         _OtherTut[2].SetActive(false);
         _OtherTut[3].SetActive(true);
         _Point.anchoredPosition = Vector2.zero;
