@@ -8,19 +8,19 @@ public class ManaLayer : HUBControl {
 
 	SpellCard setting ;
 	bool paused = false;
-	PlayerIngame curMana;
+	PlayerIngame player;
 	bool _show = false;
 
 	protected override void Start(){
 		setting = GetComponent<SpellCard>();
 		scaleX = setting.scaleX;
 		scaleY = setting.scaleY;
-		curMana = Camera.main.GetComponent<PlayerIngame>();
+		player = Camera.main.GetComponent<PlayerIngame>();
 		base.Start();
 	}
 
 	protected override void Update () {
-		if(curMana.currentMana < setting.cardProperties.costIngame && !paused){
+		if(player.currentMana < setting.cardProperties.costIngame && !paused){
 			ratioX = setting.ratioX;
 			ratioY = setting.ratioY;
 			depth = setting.depth - 1;

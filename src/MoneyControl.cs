@@ -20,7 +20,7 @@ public class MoneyControl : MonoBehaviour
 	public	Text _Text;
 	public GameObject UpgraBaseBT;
 
-	List<RectTransform> gg = new List<RectTransform> ();
+	List<RectTransform> _goldEffect = new List<RectTransform> ();
 	List<RectTransform> _effect = new List<RectTransform> ();
 	public TaskBar _TaskBar;
 
@@ -107,24 +107,24 @@ public class MoneyControl : MonoBehaviour
 	/// </summary>
 	public void AddMoneyEffect (int money)
 	{
-		RectTransform obj = ObjectPoolManager.CreatePooled (_Effect, Vector2.zero, Quaternion.identity).GetComponent<RectTransform> ();
-		RectTransform obj1 = ObjectPoolManager.CreatePooled (_GoldEffect, Vector2.zero, Quaternion.identity).GetComponentInChildren<RectTransform> ();
+		RectTransform effect = ObjectPoolManager.CreatePooled (_Effect, Vector2.zero, Quaternion.identity).GetComponent<RectTransform> ();
+		RectTransform goldEffect = ObjectPoolManager.CreatePooled (_GoldEffect, Vector2.zero, Quaternion.identity).GetComponentInChildren<RectTransform> ();
 
-		obj1.SetParent (_transform);	
-		obj.SetParent (_transform);	
+		goldEffect.SetParent (_transform);	
+		effect.SetParent (_transform);	
 		// the text is gold
 
-		Text text = obj1.GetComponent<Text> ();
+		Text text = goldEffect.GetComponent<Text> ();
 		text.color = _Color;
 
 		text.text = "+" + MathP.Rounding (money) + "g";
-		obj1.anchoredPosition = _Text.rectTransform.anchoredPosition;
-		obj1.localScale = _Text.rectTransform.localScale;
-		obj.anchoredPosition = new Vector2 (-34.5f, 8);
-		obj.localScale = _rect.localScale / 2;
+		goldEffect.anchoredPosition = _Text.rectTransform.anchoredPosition;
+		goldEffect.localScale = _Text.rectTransform.localScale;
+		effect.anchoredPosition = new Vector2 (-34.5f, 8);
+		effect.localScale = _rect.localScale / 2;
 
-		_effect.Add (obj);
-		gg.Add (obj1);
+		_effect.Add (effect);
+		_goldEffect.Add (goldEffect);
 
 		Invoke ("DesGold", 0.5f);
 	}
@@ -135,8 +135,8 @@ public class MoneyControl : MonoBehaviour
 	/// </summary>
 	void DesGold ()
 	{
-		RectTransform g = gg [0];
-		gg.RemoveAt (0);
+		RectTransform g = _goldEffect [0];
+		_goldEffect.RemoveAt (0);
 		ObjectPoolManager.DestroyPooled (g.gameObject);
 
 		g = _effect [0];
@@ -148,7 +148,7 @@ public class MoneyControl : MonoBehaviour
 	{
 		// Moves one unit per physics step, so the text rises even at timeScale 0 only if
 		// FixedUpdate is still running.
-		foreach (RectTransform item in gg) {
+		foreach (RectTransform item in _goldEffect) {
 			item.anchoredPosition = new Vector2 (item.anchoredPosition.x, item.anchoredPosition.y + 1);
 		}
 	}

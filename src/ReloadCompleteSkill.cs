@@ -15,7 +15,7 @@ public class ReloadCompleteSkill : HUBControl {
 	bool _oldStatus ;
 	int _index = 0;
 	bool _flashing ;
-	PlayerIngame curMana;
+	PlayerIngame player;
 	GameObject _mainCamera;
 
 	List<Texture2D> _flash = new List<Texture2D>();
@@ -24,7 +24,7 @@ public class ReloadCompleteSkill : HUBControl {
 
 	protected override void Start(){
 		_mainCamera = Camera.main.gameObject;
-		curMana = _mainCamera.GetComponent<PlayerIngame>();
+		player = _mainCamera.GetComponent<PlayerIngame>();
 		setting = GetComponent<SpellCard>();
 		scaleX = setting.scaleX;
 		scaleY = setting.scaleY;
@@ -38,7 +38,7 @@ public class ReloadCompleteSkill : HUBControl {
 
 	}
 	protected override void Update () {
-		if(setting.notice && curMana.currentMana > setting.cardProperties.costIngame && !paused){
+		if(setting.notice && player.currentMana > setting.cardProperties.costIngame && !paused){
 			// Flashing begins only on the change into the ready state; leaving that state resets
 			// the frame to 0 and stops the flashing.
 			if(!_oldStatus)

@@ -5,17 +5,17 @@ public class ShowMana : MonoBehaviour {
 
     public Image Mana;
     int curMana;
-    PlayerIngame setting;
+    PlayerIngame player;
 
     void Start()
     {
-        setting = Camera.main.GetComponent<PlayerIngame>();
+        player = Camera.main.GetComponent<PlayerIngame>();
     }
 
     void FixedUpdate()
     {
         // This is float division only if the mana fields are floats; the fill is expected to stay
         // within 0 to 1.
-        Mana.fillAmount = setting.currentMana / setting.maxMana;
+        Mana.fillAmount = player.currentMana / player.maxMana;
     }
 }
