@@ -234,7 +234,7 @@ public class SpellCard : Card
 			if(Application.isMobilePlatform)
 			{
 				Vector2 mouseTouch = Input.GetTouch(0).position;
-				Vector2 pos = (Vector2) Camera.main.ScreenToWorldPoint(mouseTouch);
+				Vector2 pos = Camera.main.ScreenToWorldPoint(mouseTouch);
 				
 				bool cashNext = true;
 				
@@ -258,10 +258,9 @@ public class SpellCard : Card
 				{
 					inUse = false;
 					allowUse = false;
-					float posX = pos.x;
 					// Without atMousePos the spell falls at the aimed x but from skyPos height.
 					if(!atMousePos)
-						fallPos = new Vector2(posX, skyPos.y);
+						fallPos = new Vector2(pos.x, skyPos.y);
 					else
 					{
 						// Aim points below 1.45 are raised to 2.5, so the spell zone never spawns
@@ -310,10 +309,9 @@ public class SpellCard : Card
 				{
 					inUse = false;
 					allowUse = false;
-					float posX = pos.x;
 					
 					if(!atMousePos)
-						fallPos = new Vector2(posX, skyPos.y);
+						fallPos = new Vector2(pos.x, skyPos.y);
 					else
 					{
 						if(pos.y < 1.45f)
@@ -531,8 +529,7 @@ public class SpellCard : Card
 			if(card != this)
 				card._LickingAnother = false;
 		
-		Vector2 pos = fallPos;
 		_Cash = true;
-		Instantiate(_effectItemZone, pos, Quaternion.identity);		
+		Instantiate(_effectItemZone, fallPos, Quaternion.identity);		
 	}
 }

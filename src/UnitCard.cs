@@ -248,9 +248,7 @@ public class UnitCard : Card
 	/// </summary>
 	public void BuyUnitNow()
 	{
-		GameObject setUnit = null;
-		
-		setUnit = Instantiate(unit, spawnPoint.position, spawnPoint.rotation) as GameObject;
+		GameObject setUnit = Instantiate(unit, spawnPoint.position, spawnPoint.rotation) as GameObject;
 		
 		// Get new properties 
 		InforUnitBar inforUnit = setUnit.GetComponent<InforUnitBar>();
