@@ -296,10 +296,10 @@ public class EnemyInstantiate : MonoBehaviour
         yield return new WaitForSeconds(1f);
         GameObject hub = Instantiate(_NewEnemyHUB);
         hub.GetComponent<RectTransform>().SetParent(_Canvas);
-        NewEnemy n = hub.GetComponent<NewEnemy>();
-        n._EnemyName = name;
+        NewEnemy newEnemy = hub.GetComponent<NewEnemy>();
+        newEnemy._EnemyName = name;
 
-        GetComponent<NewEnemys>().ShowEnemyInfo(n);
+        GetComponent<NewEnemys>().ShowEnemyInfo(newEnemy);
     }
 
     void BuyUnit(EnemyApproaching enemy)
@@ -313,11 +313,10 @@ public class EnemyInstantiate : MonoBehaviour
                 enemy._NewEnemy = false;
                 StartCoroutine("ShowNewEnemy", enemy.unitName);
             }
-            GameObject unitObj = null;
             // Jitters the x position by up to 0.5 either way so stacked spawns do not overlap
             // exactly.
             Vector2 pos = new Vector2(Random.Range(spawnPos.x - 0.5f, spawnPos.x + 0.5f), spawnPos.y);
-            unitObj = Instantiate(enemy.unitObj, pos, spawnPoint.rotation) as GameObject;
+            GameObject unitObj = Instantiate(enemy.unitObj, pos, spawnPoint.rotation) as GameObject;
             unitObj.tag = "Enemy";
             // Layer 9 marks enemies; mask 256 is bit 8, so they raycast only against the other
             // side's layer.

@@ -16,13 +16,13 @@ public class NewEnemy : MonoBehaviour
         _canvas = GameObject.Find("Canvas").GetComponent<RectTransform>();
         _camControl = Camera.main.GetComponent<CamControl>();
         _pause = GameObject.Find("PauseButton").GetComponent<PauseGameBT>();
-        // Needs a prefab at UnitShop/ plus the enemy name that carries a ShopCard; otherwise T or
-        // a is null and Start fails.
-        GameObject T = Resources.Load("UnitShop/"+_EnemyName) as GameObject;
-        ShopCard a = T.GetComponent<ShopCard>();
-        Texture2D _Texture=a.originImage;
-        _content = a._Description;
-        _Image.sprite = Sprite.Create(_Texture, new Rect(0, 0, _Texture.width, _Texture.height), new Vector2(0.5f, 0.5f));
+        // Needs a prefab at UnitShop/ plus the enemy name that carries a ShopCard; otherwise prefab or
+        // shopCard is null and Start fails.
+        GameObject prefab = Resources.Load("UnitShop/"+_EnemyName) as GameObject;
+        ShopCard shopCard = prefab.GetComponent<ShopCard>();
+        Texture2D texture=shopCard.originImage;
+        _content = shopCard._Description;
+        _Image.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
     }
 
     public void ChangePosition(Vector2 newPos)
@@ -36,7 +36,7 @@ public class NewEnemy : MonoBehaviour
         if (!_camControl.drag)
         {
             
-             GameObject obj = Resources.Load("Other/NewEnemyInfo") as GameObject;
+             GameObject infoPrefab = Resources.Load("Other/NewEnemyInfo") as GameObject;
             // If an info window is already open, it is replaced without toggling pause again; only
             // the first window pauses the game.
             if (GameObject.Find("info")!=null)
@@ -45,18 +45,18 @@ public class NewEnemy : MonoBehaviour
             }
             else
                 _pause.Pause(false);
-            GameObject obj1 = Instantiate(obj);
-            RectTransform _size = obj1.GetComponent<RectTransform>();
-            _size.SetParent(_canvas);
-            _size.anchoredPosition = Vector2.zero;
+            GameObject info = Instantiate(infoPrefab);
+            RectTransform rect = info.GetComponent<RectTransform>();
+            rect.SetParent(_canvas);
+            rect.anchoredPosition = Vector2.zero;
             // Copies exactly 5 description lines, so both _Description and _Content need at least
             // 5 entries.
             for (int i = 0; i < 5; i++)
             {
-                obj1.GetComponent<CardInfo>()._Content[i].text = _content[i];
+                info.GetComponent<CardInfo>()._Content[i].text = _content[i];
             }
             // The name "info" is how the next tap finds and replaces this window.
-            obj1.name = "info";
+            info.name = "info";
 
             // Drops this alert from the stack before destroying it, so the other alerts are
             // repacked.
