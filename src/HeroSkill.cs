@@ -141,8 +141,8 @@ public class HeroSkill : CashSkill
             {
                 // Each background layer moves by the camera's shift scaled by its own speed
                 // relative to the camera's, giving parallax.
-                float t_speed = (_tranX - oldX) * bg[i].GetComponent<CamControl>().camSpeed / cam.GetComponent<CamControl>().camSpeed;
-                bg[i].GetComponent<CamControl>().BGTranslate (t_speed);
+                float shift = (_tranX - oldX) * bg[i].GetComponent<CamControl>().camSpeed / cam.GetComponent<CamControl>().camSpeed;
+                bg[i].GetComponent<CamControl>().BGTranslate (shift);
             }
         }
         

@@ -24,8 +24,8 @@ public class SpecicalSkill : MonoBehaviour
 
     public bool IsRandomHero { get; set; }
 
-    private HeroSkill sk;
-    private SpriteHuB endTime;
+    private HeroSkill heroSkill;
+    private SpriteHuB spriteHuB;
     private AIMove ai;
     private float _SkillAfferTime;
     private bool _coolDown;
@@ -38,8 +38,8 @@ public class SpecicalSkill : MonoBehaviour
    
     void Start()
     {
-        endTime = GetComponentInChildren<SpriteHuB>();
-        _SkillAfferTime = endTime.skillAffter.length;
+        spriteHuB = GetComponentInChildren<SpriteHuB>();
+        _SkillAfferTime = spriteHuB.skillAffter.length;
         ai = GetComponent<AIMove>();
 
         if (ai._InShop == false)
@@ -47,7 +47,7 @@ public class SpecicalSkill : MonoBehaviour
 
             // Every hero reaches the shared HeroSkill through a scene object found by name, so
             // that object must exist outside the shop.
-            sk = GameObject.Find("TestHero").GetComponent<HeroSkill>();
+            heroSkill = GameObject.Find("TestHero").GetComponent<HeroSkill>();
 
             if (_IsPlayer)
             {
@@ -70,15 +70,15 @@ public class SpecicalSkill : MonoBehaviour
         if (_coolDown == true)
         { StartCoroutine(SkillNow()); }
 
-        // sk._Wait == 0 means the shared HeroSkill is free, so two heroes never run a special
+        // heroSkill._Wait == 0 means the shared HeroSkill is free, so two heroes never run a special
         // skill at the same moment.
-        if (_aiCoolDownComplete == true && sk._Wait == 0 && Time.time != 0)
+        if (_aiCoolDownComplete == true && heroSkill._Wait == 0 && Time.time != 0)
         {
             // Heroes with _MustSeeEnemy hold a ready skill until AIMove has a target.
             if ((ai.enemy != null && _MustSeeEnemy) || _MustSeeEnemy == false)
             {
                 _aiCoolDownComplete = false;
-                sk.Skill(skill.length, transform, _SkillAfferTime);
+                heroSkill.Skill(skill.length, transform, _SkillAfferTime);
                 _coolDown = true;
             }
         }
@@ -119,7 +119,7 @@ public class SpecicalSkill : MonoBehaviour
     {
          if (GameObject.Find(transform.name + "SkillButton") == false)
         {
-            bt =  GameObject.Instantiate(sk._CashSkillButton, Vector2.zero, Quaternion.identity) as GameObject;
+            bt =  GameObject.Instantiate(heroSkill._CashSkillButton, Vector2.zero, Quaternion.identity) as GameObject;
             bt.name = (transform.name + "SkillButton");
             bt.transform.SetParent(GameObject.Find("Canvas").transform);
         }
@@ -156,7 +156,7 @@ public class SpecicalSkill : MonoBehaviour
         _ButtonPlayerImage.sprite = _SkillImage;
 
         CashSkillButton cashSK = bt.transform.GetComponent<CashSkillButton>();
-        cashSK._HeroSkill = sk;
+        cashSK._HeroSkill = heroSkill;
         cashSK._SecicalSkill = this;
 
         _CoolDownLayer = bt.transform.GetChild(0).GetComponent<CoolDownLayer>();
@@ -175,7 +175,7 @@ public class SpecicalSkill : MonoBehaviour
     /// </summary>
     public void SkillNowByHand()
     {
-        sk.Skill(skill.length, transform, _SkillAfferTime);
+        heroSkill.Skill(skill.length, transform, _SkillAfferTime);
         _coolDown = true;
     }
 
