@@ -19,7 +19,7 @@ public class DamageAlpha : MonoBehaviour
     IEnumerator Delay()
     {
         yield return new WaitForSeconds(0.2f);
-        var textColor = gameObject.GetComponent<UnityEngine.UI.Text>();
-        textColor.color -= new Color(0, 0, 0, 0.015f);
+        var text = gameObject.GetComponent<UnityEngine.UI.Text>();
+        text.color -= new Color(0, 0, 0, 0.015f);
     }
 }

@@ -38,13 +38,13 @@ public class EnableBT : HUBControl {
 	}
 
 	void ZoomNow(){
-		Vector2 _NewScale = new Vector2(scaleX,scaleY);
+		Vector2 scale = new Vector2(scaleX,scaleY);
 		if(zoomOut)
-			_NewScale = Vector2.Lerp(_NewScale,newScale,40*(Time.realtimeSinceStartup-_oldTime));
+			scale = Vector2.Lerp(scale,newScale,40*(Time.realtimeSinceStartup-_oldTime));
 		else
-			_NewScale = Vector2.Lerp(_NewScale,oldScale,40*(Time.realtimeSinceStartup-_oldTime));
-		scaleX = _NewScale.x;
-		scaleY = _NewScale.y;
+			scale = Vector2.Lerp(scale,oldScale,40*(Time.realtimeSinceStartup-_oldTime));
+		scaleX = scale.x;
+		scaleY = scale.y;
 		// Calling base Start again is what applies the new scaleX and scaleY to the drawn rect.
 		base.Start();
 	}
@@ -57,10 +57,10 @@ public class EnableBT : HUBControl {
 				// The shared PlayerData zooming flag blocks other buttons from taking input during
 				// any button's zoom.
 				if(Input.GetTouch(0).phase == TouchPhase.Ended && !d.zooming && !zooming){
-					Vector2 temp = Input.GetTouch(0).position;
+					Vector2 touch = Input.GetTouch(0).position;
 					// Touch y counts up from the bottom while the GUI rect counts down, hence the
 					// flip with Screen.height.
-					if(temp.x > r.xMin && temp.x < r.xMax && Screen.height - temp.y > r.yMin && Screen.height - temp.y < r.yMax)
+					if(touch.x > r.xMin && touch.x < r.xMax && Screen.height - touch.y > r.yMin && Screen.height - touch.y < r.yMax)
 						Choose();
 					else
 						Out();

@@ -69,8 +69,7 @@ public class Ground : MonoBehaviour
 
     void Shaken()
     {
-        Vector3 old = new Vector3(Random.Range(-0.06f, 0.06f), Random.Range(-0.06f, 0.06f)); 
-            _Old = old;
+        _Old = new Vector3(Random.Range(-0.06f, 0.06f), Random.Range(-0.06f, 0.06f)); 
             _Earth[0].Translate(_Old);
             _Earth[1].Translate(_Old);
             _Earth[2].Translate(_Old);

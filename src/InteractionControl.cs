@@ -19,10 +19,9 @@ public class InteractionControl : MonoBehaviour {
 		
 		// The effect's height is jittered randomly within 0.5 above or below pos.y; x and z are
 		// kept.
-		Vector3 ver3 = new Vector3(pos.x,Random.Range(pos.y - 0.5f,pos.y + 0.5f),pos.z);
-		GameObject game = null;
-			game = ObjectPoolManager.CreatePooled(_AttackEffect,ver3,Quaternion.identity);
-		game.GetComponent<SoundTextEffect>()._Type = effect;
+		Vector3 effectPos = new Vector3(pos.x,Random.Range(pos.y - 0.5f,pos.y + 0.5f),pos.z);
+		GameObject attackEffect = ObjectPoolManager.CreatePooled(_AttackEffect,effectPos,Quaternion.identity);
+		attackEffect.GetComponent<SoundTextEffect>()._Type = effect;
 		allow = false;
 		StartCoroutine("AllowEffect");
 		}

@@ -128,13 +128,13 @@ public class MiniMap : MonoBehaviour {
 		_StatusBar[2].fillAmount = (_RightMiniMapPos.x-_enemyFront)/_x+0.015f;
 	}
 
-	public void TurnMiniMap(Image i){
+	public void TurnMiniMap(Image image){
 		if(_Canvas.gameObject.activeInHierarchy){
-			i.sprite = _Off;
+			image.sprite = _Off;
 			_Canvas.gameObject.SetActive(false);
 		}
 		else{
-			i.sprite = _On;
+			image.sprite = _On;
 			_Canvas.gameObject.SetActive(true);
 		}
 		

@@ -22,10 +22,10 @@ public class ReceiveMoney : MonoBehaviour
 
 	
 
-	IEnumerator DestroyGoldEffect (GameObject e)
+	IEnumerator DestroyGoldEffect (GameObject effect)
 	{
 		yield return new WaitForSeconds (1f);
-		ObjectPoolManager.DestroyPooled (e);
+		ObjectPoolManager.DestroyPooled (effect);
 
 	}
 

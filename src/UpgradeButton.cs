@@ -161,16 +161,16 @@ public class UpgradeButton : MonoBehaviour {
             {
                 if (GameObject.Find("Tutorial"))
                 {
-                    Transform T = GameObject.Find("Tutorial").transform;
-                    if (T.GetChild(3).gameObject.activeInHierarchy)
+                    Transform tutorial = GameObject.Find("Tutorial").transform;
+                    if (tutorial.GetChild(3).gameObject.activeInHierarchy)
                     {
                         transform.parent.FindChild("Point").gameObject.SetActive(false);
-                        T.FindChild("Point").gameObject.SetActive(true);
-                        T.FindChild("Point").GetComponent<RectTransform>().anchoredPosition = GameObject.Find("skeleton_warrior(Clone)info").GetComponent<RectTransform>().anchoredPosition;
-                        T.GetChild(3).GetComponent<TutorialPanel>().TurnOfPanel();
-                        ArrayGameobject A = GameObject.Find("Tutorial").GetComponent<ArrayGameobject>();
-                        A._GameObject[1].SetActive(false);
-                        A._GameObject[2].SetActive(true);
+                        tutorial.FindChild("Point").gameObject.SetActive(true);
+                        tutorial.FindChild("Point").GetComponent<RectTransform>().anchoredPosition = GameObject.Find("skeleton_warrior(Clone)info").GetComponent<RectTransform>().anchoredPosition;
+                        tutorial.GetChild(3).GetComponent<TutorialPanel>().TurnOfPanel();
+                        ArrayGameobject tutorialList = GameObject.Find("Tutorial").GetComponent<ArrayGameobject>();
+                        tutorialList._GameObject[1].SetActive(false);
+                        tutorialList._GameObject[2].SetActive(true);
                     }
                     else
                     {
