@@ -36,10 +36,10 @@ public class LogoVictory : MonoBehaviour {
             // Only even level numbers send the play-count analytics event.
             if (PlayerData.Data.levelToPlay % 2 == 0)
             {
-            string nameLevelSKipToPlay = "Level " + PlayerData.Data.levelToPlay;
+            string levelName = "Level " + PlayerData.Data.levelToPlay;
             Dictionary<string, object> eventData = new Dictionary<string, object>();
             eventData.Add("So lan choi", 1);
-            UnityAnalytics.CustomEvent(nameLevelSKipToPlay, eventData);
+            UnityAnalytics.CustomEvent(levelName, eventData);
             }
             // Switches the animator back to scaled time before showing the card background.
             ani.updateMode = AnimatorUpdateMode.Normal;	

@@ -368,19 +368,19 @@ public class SpellCard : Card
 	{
 		// Casting point is at height 1.3; the right ray must reach a Player-tagged object first on
 		// layers 12 or 8.
-		RaycastHit2D info = Physics2D.Raycast(new Vector2(posX, 1.3f), Vector2.right, Mathf.Infinity
+		RaycastHit2D rightHit = Physics2D.Raycast(new Vector2(posX, 1.3f), Vector2.right, Mathf.Infinity
 														, (1 << 12) | (1 << 8));
 		
 		// The left ray, on layers 12 or 9, must hit nothing or an Enemy-tagged object.
-		RaycastHit2D info2 = Physics2D.Raycast(new Vector2(posX, 1.3f), -Vector2.right, Mathf.Infinity 
+		RaycastHit2D leftHit = Physics2D.Raycast(new Vector2(posX, 1.3f), -Vector2.right, Mathf.Infinity 
 														, (1 << 12) | (1 << 9));
 		
-		if(info && info.transform.tag == "Player")
+		if(rightHit && rightHit.transform.tag == "Player")
 		{
-			if(!info2)
+			if(!leftHit)
 				return true;
 			else
-				if(info2.transform.tag == "Enemy")
+				if(leftHit.transform.tag == "Enemy")
 					return true;
 		}
 		
