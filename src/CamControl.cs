@@ -104,7 +104,7 @@ public class CamControl : MonoBehaviour {
 	public void BGTranslate(float value){
 		float x = _transform.position.x + value;
 		x = Mathf.Clamp(x, miniX, maxX);
-		_transform.position = new Vector3(x,_transform.position.y,_transform.position.z);;
+		_transform.position = new Vector3(x,_transform.position.y,_transform.position.z);
 	}
 	void OnPauseGame(){
 		paused = true;

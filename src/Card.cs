@@ -115,7 +115,7 @@ public class Card : HUBControl {
 					_rectTransform.anchoredPosition = new Vector2(centerHub.x - _halfScreen.x , Screen.height - centerHub.y - _halfScreen.y  - (scaleY-20)* Screen.height/532);
 					}else if(Screen.width>= 1920){
 						_rectTransform.anchoredPosition = new Vector2(centerHub.x - _halfScreen.x , Screen.height - centerHub.y - _halfScreen.y  - (scaleY+10)* Screen.height/532);
-						_text.fontSize= (28) ;
+						_text.fontSize= 28 ;
 					}
 					else{
 					_rectTransform.anchoredPosition = new Vector2(centerHub.x - _halfScreen.x , Screen.height - centerHub.y - _halfScreen.y  - (scaleY+10)* Screen.height/532);

@@ -3,10 +3,6 @@ using System.Collections;
 
 public class DamageAlpha : MonoBehaviour
 {
-    public DamageAlpha()
-    {
-    }
-
     void Start()
     {
     }

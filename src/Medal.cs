@@ -242,7 +242,7 @@ public class Medal : MonoBehaviour
 					}
 				} else if (i < 98) {
 					setting._GoldBuy += 50;
-					ChestDislay.transform.GetChild (3).GetComponent<Text> ().text = "YOU HAVE FOUND <color=#46C7D5>" + (50 ).ToString () + "</color> Gem";
+					ChestDislay.transform.GetChild (3).GetComponent<Text> ().text = "YOU HAVE FOUND <color=#46C7D5>50</color> Gem";
 					ChestDislay.transform.GetChild (slot).GetChild (6).gameObject.SetActive (true);
 					for (int j = 0; j < 3; j++) {
 						ChestDislay.transform.GetChild (j).GetChild (0).gameObject.SetActive (false);
@@ -257,7 +257,7 @@ public class Medal : MonoBehaviour
 					}
 				} else if (i == 98) {
 					setting._GoldBuy += 50;
-					ChestDislay.transform.GetChild (3).GetComponent<Text> ().text = "YOU HAVE FOUND <color=#46C7D5>" + (50).ToString () + "</color> Gem";
+					ChestDislay.transform.GetChild (3).GetComponent<Text> ().text = "YOU HAVE FOUND <color=#46C7D5>50</color> Gem";
 					ChestDislay.transform.GetChild (slot).GetChild (6).gameObject.SetActive (true);
 					for (int j = 0; j < 3; j++) {
 						ChestDislay.transform.GetChild (j).GetChild (0).gameObject.SetActive (false);
@@ -270,7 +270,7 @@ public class Medal : MonoBehaviour
 					}
 				} else {
 					setting._GoldBuy += 100;
-					ChestDislay.transform.GetChild (3).GetComponent<Text> ().text = "YOU HAVE FOUND <color=#46C7D5>" + (100).ToString () + "</color> Gem";
+					ChestDislay.transform.GetChild (3).GetComponent<Text> ().text = "YOU HAVE FOUND <color=#46C7D5>100</color> Gem";
 					ChestDislay.transform.GetChild (slot).GetChild (6).gameObject.SetActive (true);
 					for (int j = 0; j < 3; j++) {
 						ChestDislay.transform.GetChild (j).GetChild (0).gameObject.SetActive (false);
@@ -291,7 +291,7 @@ public class Medal : MonoBehaviour
 		} else {
 			if (!Click) {
 				setting.gold += 100;
-				ChestDislay.transform.GetChild (3).GetComponent<Text> ().text = "YOU HAVE FOUND <color=#E8E055>" + (100).ToString () + "</color> Gold";
+				ChestDislay.transform.GetChild (3).GetComponent<Text> ().text = "YOU HAVE FOUND <color=#E8E055>100</color> Gold";
 				ChestDislay.transform.GetChild (slot).GetChild (5).gameObject.SetActive (true);
 				for (int j = 0; j < 3; j++) {
 					ChestDislay.transform.GetChild (j).GetChild (0).gameObject.SetActive (false);

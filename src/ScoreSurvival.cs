@@ -6,9 +6,8 @@ public class ScoreSurvival : MonoBehaviour {
 	public Text _Text;
 
 	void Start(){
-		// Casting to int truncates; 125.7 seconds shows as 2 : 5.
-		int min = (int)PlayerData.Data.SurvivalScore/60;
-		int sec = (int)PlayerData.Data.SurvivalScore-min*60;
+		int min = PlayerData.Data.SurvivalScore/60;
+		int sec = PlayerData.Data.SurvivalScore-min*60;
 		if(sec <= 0){
 			sec = 0;
 		}
