@@ -42,8 +42,8 @@ public class AirfencerBullet : MonoBehaviour
 
     private void OnDesBullet(InforUnitBar target)
     {
-        ObjectPoolManager.CreatePooled(this._Hit, (Vector3)base.transform.position, base.transform.rotation);
-        MathP.PhysicRangeDamage((float) this._damage, target, true, false);
+        ObjectPoolManager.CreatePooled(this._Hit, base.transform.position, base.transform.rotation);
+        MathP.PhysicRangeDamage(this._damage, target, true, false);
         ObjectPoolManager.DestroyPooled(base.gameObject);
     }
 
@@ -80,12 +80,12 @@ public class AirfencerBullet : MonoBehaviour
             {
                 // Translate moves in local space, so the direction of travel also depends on the
                 // scale and rotation forced below.
-                this._tran.Translate((Vector2) (new Vector2(-35f * Time.deltaTime, 0f)));
+                this._tran.Translate(new Vector2(-35f * Time.deltaTime, 0f));
             }
         }
         else if (base.CompareTag("EnemyBullet") && this._fly)
         {
-            this._tran.Translate((Vector2) (new Vector2(35f * Time.deltaTime, 0f)));
+            this._tran.Translate(new Vector2(35f * Time.deltaTime, 0f));
         }
         if (base.CompareTag("EnemyBullet"))
         {

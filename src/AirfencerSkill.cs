@@ -21,7 +21,7 @@ public class AirfencerSkill : MonoBehaviour
 
     private void OnDesBullet(InforUnitBar info)
     {
-        MathP.PhysicRangeDamage((float) this._Damage, info, true, true);
+        MathP.PhysicRangeDamage(this._Damage, info, true, true);
     }
 
     private void Start()
@@ -38,7 +38,7 @@ public class AirfencerSkill : MonoBehaviour
         else if (this._Collider2D.enabled)
         {
             this._Collider2D.enabled = false;
-            this._tran.position =(Vector2) ((Vector3)(new Vector2(this._tran.position.x, 3f)));
+            this._tran.position = new Vector2(this._tran.position.x, 3f);
             base.Invoke("Destroy", 1f);
         }
     }

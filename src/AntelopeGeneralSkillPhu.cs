@@ -64,7 +64,7 @@ public class AntelopeGeneralSkillPhu : UnitSkill
     /// </summary>
     protected override void CashNow()
     {
-        _cut = ((GameObject)ObjectPoolManager.CreatePooled(_Cut, _Transform.position, Quaternion.identity)).GetComponent<BoomSimple>();
+        _cut = ObjectPoolManager.CreatePooled(_Cut, _Transform.position, Quaternion.identity).GetComponent<BoomSimple>();
         _cut._Damage = _UnitAttack.damage * 2;
 
         if(_Transform.CompareTag("Player"))
@@ -86,7 +86,7 @@ public class AntelopeGeneralSkillPhu : UnitSkill
         if(_AIMove.enemy)
             _target = _AIMove.enemy.position;
 
-        arrows _newAr = ((GameObject)ObjectPoolManager.CreatePooled(_Arrow, _Transform.position, Quaternion.identity)).GetComponent<arrows>();
+        arrows _newAr = ObjectPoolManager.CreatePooled(_Arrow, _Transform.position, Quaternion.identity).GetComponent<arrows>();
 
         _newAr.targetPos = _target;
         _newAr.damage = _UnitAttack.damage * 2;

@@ -43,8 +43,8 @@ public class AnubisCoffinBullet : StraightAhead
     {
         if (!info.Properties.Immu && (!info.Properties.Building && !info.Properties.Fly))
         {
-            AnublisMumy componentInChildren = ObjectPoolManager.CreatePooled(this._Mummy, info.transform.position, info.transform.rotation).GetComponentInChildren<AnublisMumy>();
-            componentInChildren.Active(info, this.skill._damage, this.skill._level, this.skill._rotation, PlayerData.Data);
+            AnublisMumy mummy = ObjectPoolManager.CreatePooled(this._Mummy, info.transform.position, info.transform.rotation).GetComponentInChildren<AnublisMumy>();
+            mummy.Active(info, this.skill._damage, this.skill._level, this.skill._rotation, PlayerData.Data);
             this.skill.Disable(true);
             ObjectPoolManager.DestroyPooled(base.gameObject);
         }

@@ -13,8 +13,7 @@ public class Axe : StraightAhead
     {
         if (!info.Properties.Immu)
         {
-            GameObject obj2 = info.gameObject;
-            TossEnemyPoint point = obj2.AddComponent<TossEnemyPoint>();
+            TossEnemyPoint point = info.gameObject.AddComponent<TossEnemyPoint>();
             point.flyForce =-0.06f;
             point.lifeTime = 0.2f;
             point.dying = true;

@@ -73,7 +73,7 @@ public class BossVenomSubSkill : UnitSkill
         // The target may have died during the delay.
         if (health)
         {
-            BossVenomBullet skill = ((GameObject)ObjectPoolManager.CreatePooled(_Bullet, _tranPos, Quaternion.identity)).GetComponent<BossVenomBullet>();
+            BossVenomBullet skill = ObjectPoolManager.CreatePooled(_Bullet, _tranPos, Quaternion.identity).GetComponent<BossVenomBullet>();
             skill.Target = health;
             skill.tag = tag;
             skill.Amount = 1000;

@@ -29,7 +29,7 @@ public class DruidSkill : UnitSkill {
 
             if (_enemyN.GetComponent<InforUnitBar>())
             {
-                DruidRock _newR = ((GameObject)ObjectPoolManager.CreatePooled(_Bullet, _enemyN.transform.position, _transform.rotation)).GetComponent<DruidRock>();
+                DruidRock _newR = ObjectPoolManager.CreatePooled(_Bullet, _enemyN.transform.position, _transform.rotation).GetComponent<DruidRock>();
 
                 // Removes any InforUnitBar left from earlier pooled use, so the rock starts as a
                 // bullet again.
