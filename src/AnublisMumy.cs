@@ -112,8 +112,8 @@ public class AnublisMumy : MonoBehaviour {
                 _Unit.tag = "Player";
             }
 
-            UnitAttack _class = _Unit.GetComponent<UnitAttack>();
-            _class.damage = MathP.Rounding(_Info.power);
+            UnitAttack _attack = _Unit.GetComponent<UnitAttack>();
+            _attack.damage = MathP.Rounding(_Info.power);
 
             InforUnitBar _infoH = _Unit.GetComponent<InforUnitBar>();
             _infoH.maxHP = _Info.maxHP;

@@ -102,9 +102,9 @@ public class BossFiresword : MonoBehaviour {
             }
             else if (!_Transformer)
             {
-                PlayerIngame _CardClass = Camera.main.GetComponent<PlayerIngame>();
-                _CardClass._CurNumberHero--;
-                _CardClass.ShowCurHero();
+                PlayerIngame _player = Camera.main.GetComponent<PlayerIngame>();
+                _player._CurNumberHero--;
+                _player.ShowCurHero();
 
                 _cardCretate.UnitDie();
             }
@@ -136,9 +136,7 @@ public class BossFiresword : MonoBehaviour {
         curInfor.armor = MathP.Rounding(_UnitInfo.armor);
         curInfor.magicRes = MathP.Rounding(_UnitInfo.magicRes);
 
-        InforUnitBar _this = GetComponent<InforUnitBar>();
-
-        curInfor.level = _this.level;
+        curInfor.level = GetComponent<InforUnitBar>().level;
         curInfor.Properties = new Unit(PlayerData.Data, "BossFiresword");
         // The hero takes over the card, so its later death is reported.
         curInfor.cardCreate = _cardCretate;
@@ -155,10 +153,10 @@ public class BossFiresword : MonoBehaviour {
 
         if (unitP.GetComponent<SpecicalSkill>())
         {
-            SpecicalSkill _class = unitP.GetComponent<SpecicalSkill>();
-            _class._IsPlayer = true;
-            _class.playerInfo = Camera.main.GetComponent<PlayerIngame>();
-            _class._SkillImage = _UnitSprite;
+            SpecicalSkill _skill = unitP.GetComponent<SpecicalSkill>();
+            _skill._IsPlayer = true;
+            _skill.playerInfo = Camera.main.GetComponent<PlayerIngame>();
+            _skill._SkillImage = _UnitSprite;
         }
 
         // Set before Die so OnDestroy does not count this as a hero loss.

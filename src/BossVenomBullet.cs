@@ -20,13 +20,13 @@ public class BossVenomBullet : StraightAhead
     {
         if (Target && info == Target)//nếu đúng đối tượng
         {
-            int c = info.curHP;
+            int oldHP = info.curHP;
 
             info.curHP += Amount;
             // Heal is capped at maxHP. For example, 80 HP plus 50 with max 100 gives 100, so the
             // bar gets -20.
             info.curHP = Mathf.Clamp(info.curHP, -1, info.maxHP);
-            info.RefrestHealthBar(c - info.curHP, false);
+            info.RefrestHealthBar(oldHP - info.curHP, false);
 
             ObjectPoolManager.DestroyPooled(gameObject);
         }

@@ -23,11 +23,11 @@ public class Cat : GiftOpen
     {
         _allowMove = false;
 
-        Quaternion ok = Quaternion.identity;
+        Quaternion rotation = Quaternion.identity;
         
         if(_Left)
         {
-            ok.eulerAngles = new Vector3(0, 180, 0);
+            rotation.eulerAngles = new Vector3(0, 180, 0);
             tag = "PlayerBullet";
         }
         else
@@ -35,7 +35,7 @@ public class Cat : GiftOpen
             tag = "EnemyBullet";
         }
 
-        transform.rotation = ok;
+        transform.rotation = rotation;
     }
 
     protected override void EnableCollider()

@@ -24,19 +24,19 @@ public class CrocodileGeneralZone : ZoneSkill
     {
     }
 
-    private void SetHeroSetting(Transform a)
+    private void SetHeroSetting(Transform hero)
     {
         // Enemy casters face left, so the rock visual is flipped and shifted and the skill targets
         // the player side.
-        if (a.tag == "Enemy")
+        if (hero.tag == "Enemy")
         {
             Rock.Rotate(0, 180, 0);
             Rock.Translate(-2.8f, 0, 0);
             targetTag = "Player";
         }
-        power = a.GetComponent<UnitAttack>().damage * 2.5f;
+        power = hero.GetComponent<UnitAttack>().damage * 2.5f;
         // Lifetime grows by 0.1 s per level, e.g. level 10 lasts 3 s.
-        lifeTime = 0.1f * a.GetComponent<InforUnitBar>().level + 2.0f;
+        lifeTime = 0.1f * hero.GetComponent<InforUnitBar>().level + 2.0f;
         arange = 4.0f;
 
        

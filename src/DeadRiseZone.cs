@@ -49,7 +49,7 @@ public class DeadRiseZone : CreateItemRandomZone
                 item.transform.position = new Vector2(BaseEPos + 0.5f, item.transform.position.y);
         }
 
-        var a = item.GetComponent<AIMove>();
+        var move = item.GetComponent<AIMove>();
         if (targetTag == "Enemy")
         {
             // Zombies fight for the caster, so they take the caster's side tag rather than the
@@ -63,15 +63,15 @@ public class DeadRiseZone : CreateItemRandomZone
             item.tag = "Enemy";
             // Enemy-side zombies move to layer 9 and scan layer 8 for their targets.
             item.layer = 9;
-            a.mask.value = 256;//layer 8
+            move.mask.value = 256;//layer 8
         }
         var unit = item.GetComponent<UnitAttack>();
         unit.damage = MathP.Rounding(ZombieInfo.power);
 
 
-        a.OriginArange = ZombieInfo.range;
-        a.speed = ZombieInfo.durationSpeed;
-        a.targetTag = targetTag;
+        move.OriginArange = ZombieInfo.range;
+        move.speed = ZombieInfo.durationSpeed;
+        move.targetTag = targetTag;
 
         var infor = item.GetComponent<InforUnitBar>();
 

@@ -28,8 +28,8 @@ public class MonkeySkill : UnitSkill
 			speed.lifeTime = 5f;
 			speed.dying = true;
 
-            GameObject kakaka = ObjectPoolManager.CreatePooled(_BuffEffect, _AIMove.transform.position, _AIMove.transform.rotation);
-            kakaka.transform.parent = _AIMove.transform.GetChild(0);
+            GameObject effect = ObjectPoolManager.CreatePooled(_BuffEffect, _AIMove.transform.position, _AIMove.transform.rotation);
+            effect.transform.parent = _AIMove.transform.GetChild(0);
             // The zone is open for 1 s; allies entering during that time get the buff.
             Invoke("Disable", 1f);
 		}
@@ -48,9 +48,9 @@ public class MonkeySkill : UnitSkill
                     speed.lifeTime = 5f;
                     speed.dying = true;
 
-                    GameObject kakaka = ObjectPoolManager.CreatePooled(_BuffEffect, 
+                    GameObject effect = ObjectPoolManager.CreatePooled(_BuffEffect, 
                                                     other.transform.position, other.transform.rotation);
-                    kakaka.transform.parent = other.transform;
+                    effect.transform.parent = other.transform;
                     
                 }
             }

@@ -62,8 +62,7 @@ public class Rock : MonoBehaviour {
 		MathP.PhysicNearDamage(Damage,target,false,true);
 		if(!target.Properties.Immu){
 		
-		GameObject _vB = ObjectPoolManager.CreatePooled(_AttackItem,target.transform.position,target.transform.rotation);
-		 StunPoint _stunPoint= _vB.GetComponent<StunPoint>();
+		 StunPoint _stunPoint= ObjectPoolManager.CreatePooled(_AttackItem,target.transform.position,target.transform.rotation).GetComponent<StunPoint>();
 		_stunPoint._StunTime=2;
 		_stunPoint._IsBerseker=false;
 		_stunPoint.Setup(null,target,null);

@@ -15,11 +15,10 @@ public class SantaGiftExp : BasicBullet
 		MathP.MagicDamage(damage, target, false, false, true);
 		if (!target.Properties.Immu)
 		{
-			GameObject g = ObjectPoolManager.CreatePooled(_AttackItem, target.transform.position, target.transform.rotation);
-			StunPoint a = g.GetComponent<StunPoint>();
-			a._StunTime = StunTime;
-			a._IsBerseker = false;
-			a.Setup(null, target, null);
+			StunPoint stunPoint = ObjectPoolManager.CreatePooled(_AttackItem, target.transform.position, target.transform.rotation).GetComponent<StunPoint>();
+			stunPoint._StunTime = StunTime;
+			stunPoint._IsBerseker = false;
+			stunPoint.Setup(null, target, null);
 		}
 
 	}

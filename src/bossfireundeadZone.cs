@@ -15,12 +15,12 @@ public class bossfireundeadZone : MonoBehaviour {
 		this.Hero = Hero;
 		int level = Hero.GetComponent<InforUnitBar>().level;
 		// Level 10 gives Rounding(6) = 6 skeletons.
-		int tt = MathP.Rounding(4f + (0.2f * level));
+		int count = MathP.Rounding(4f + (0.2f * level));
 		Info = new CardInventory("NoFireBone", level, false);
 		// x holds the player base, y the enemy base, as the random range bounds.
 		pos = new Vector2(GameObject.Find("base").transform.position.x, GameObject.Find("baseE").transform.position.x);
-		while(tt > 0){
-			tt--;
+		while(count > 0){
+			count--;
 			StartCoroutine("Rise");
 		}
 		// Coroutines run on this object, so it must live past the 1.75 s rise; the 2 s pool return
