@@ -40,12 +40,12 @@ public class BlizzardBearZone : ZoneSkill {
         if (SortTargets.Length != 0) {
             float AddTime = 0;
             for (int i = 0; i < SortTargets.Length; i++) {
-                float Range = Mathf.Abs(SortTargets[i].transform.position.x - TranPos);
+                float Distance = Mathf.Abs(SortTargets[i].transform.position.x - TranPos);
 
                 // Index counts IceWidth-wide steps reached so far. Each step adds Waittime + 0.03
                 // of delay, so nearer targets are hit first. Targets sorted at distances 1 and 5
                 // get delays 0.13 and 0.26.
-                if (Index * IceWidth < Range) { Index += 1; AddTime += Waittime + 0.03f; }
+                if (Index * IceWidth < Distance) { Index += 1; AddTime += Waittime + 0.03f; }
                 InforUnitBar infor = SortTargets[i].GetComponent<InforUnitBar>();
                 // Flying units are skipped entirely, and immune units take the spike but no slow.
                 if (!infor.Properties.Fly) {

@@ -14,8 +14,8 @@ public class CloneTroop : SkillPoint {
 	float yOff;
 	
 	protected override void Start () {
-		AIMove enemy = GetComponent<AIMove>();
-		if(enemy.attacking){
+		AIMove move = GetComponent<AIMove>();
+		if(move.attacking){
 			yOff=0.08f;
 		}
 		Vector2 cloneP = new Vector2(transform.position.x, transform.position.y-yOff);

@@ -21,15 +21,15 @@ public class ForestGuardianZone : MonoBehaviour
     private bool _player;
     #endregion
 
-    void SetHeroSetting(Transform setting)
+    void SetHeroSetting(Transform hero)
     {
-        _skill = setting.GetComponent<ForestGuardianSkillTwo>();
-        _tranPos = new Vector2(setting.position.x, setting.position.y);
-        _tran = setting;
+        _skill = hero.GetComponent<ForestGuardianSkillTwo>();
+        _tranPos = new Vector2(hero.position.x, hero.position.y);
+        _tran = hero;
         _startTime = Time.time;
-        _damage = setting.GetComponent<UnitAttack>().damage;
+        _damage = hero.GetComponent<UnitAttack>().damage;
         // Player heroes fire to the right of their position, enemy heroes to the left.
-        if (setting.tag == "Player") _player = true;
+        if (hero.tag == "Player") _player = true;
         while (_curFirst < _FirstBullet)
         {
             _curFirst++;

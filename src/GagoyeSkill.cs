@@ -10,13 +10,13 @@ public class GagoyeSkill : BasicBullet {
 
 	protected override void OnDes ()
 	{
-		InforUnitBar _tempSkill = ObjectPoolManager.CreatePooled(_Skill, new Vector2(transform.position.x,1.694f), transform.rotation).GetComponent<InforUnitBar>();
-		_tempSkill.Properties.Immu = true;
-		_tempSkill.maxHP = 400;
-		_tempSkill.tag = tag;
+		InforUnitBar _info = ObjectPoolManager.CreatePooled(_Skill, new Vector2(transform.position.x,1.694f), transform.rotation).GetComponent<InforUnitBar>();
+		_info.Properties.Immu = true;
+		_info.maxHP = 400;
+		_info.tag = tag;
 		if(!CompareTag("Player")){
 			// Non-player spawns use layer 9.
-			_tempSkill.gameObject.layer = 9;
+			_info.gameObject.layer = 9;
 		}
 	}
 }

@@ -18,28 +18,28 @@ public class GuardbreakerZone : MonoBehaviour
         ObjectPoolManager.DestroyPooled(gameObject,0.5f);
     }
     
-    void OnDesBullet(InforUnitBar _t)
+    void OnDesBullet(InforUnitBar info)
     {
         // Immune units and buildings take no effect and no damage.
-        if (!_t.Properties.Immu && !_t.Properties.Building)
+        if (!info.Properties.Immu && !info.Properties.Building)
         {
-            var tossEnemy = _t.gameObject.AddComponent<TossEnemyPoint>();
+            var tossEnemy = info.gameObject.AddComponent<TossEnemyPoint>();
             tossEnemy.flyForce = -0.6f;
             tossEnemy.lifeTime = 3f;
             tossEnemy.dying = true;
 
-            var slowP = _t.gameObject.AddComponent<SlowPoint>();
+            var slowP = info.gameObject.AddComponent<SlowPoint>();
             slowP._Blue = false;
             slowP._TimeWaitForAction = 0;
             slowP._SlowTime = 5f;
-            MathP.PhysicNearDamage(_damage, _t, true);
+            MathP.PhysicNearDamage(_damage, info, true);
 
             // The effect is shown only when the unit has more than half the damage value in HP
             // left after the hit.
-            if (_t.curHP > _damage / 2.0f)
+            if (info.curHP > _damage / 2.0f)
             {
-                var cloneEffect = ObjectPoolManager.CreatePooled(_Effect, _t.transform.position, Quaternion.identity);
-                cloneEffect.transform.SetParent(_t.transform);
+                var cloneEffect = ObjectPoolManager.CreatePooled(_Effect, info.transform.position, Quaternion.identity);
+                cloneEffect.transform.SetParent(info.transform);
             }
 
         }

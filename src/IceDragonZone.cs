@@ -16,7 +16,7 @@ public class IceDragonZone : MonoBehaviour {
     #region Private member
     private int _effectId;
     private Vector2 _tranPos;
-    private List<Transform> info = new List<Transform>();
+    private List<Transform> _targets = new List<Transform>();
     #endregion
     void SetHeroSetting(Transform hero)
     {
@@ -25,7 +25,7 @@ public class IceDragonZone : MonoBehaviour {
 
         _tranPos = hero.position;
         _Collider.enabled = true;
-        info.Clear();
+        _targets.Clear();
         transform.rotation = hero.rotation;
         Invoke("Disable", _Lengh.length);
         _effectId = 0;
@@ -47,7 +47,7 @@ public class IceDragonZone : MonoBehaviour {
     void Disable()
     {
         _Collider.enabled = false;
-        info.Clear();
+        _targets.Clear();
     }
     void OnDesBullet(InforUnitBar info)
     {
@@ -56,9 +56,9 @@ public class IceDragonZone : MonoBehaviour {
             var allow = true;
             // A unit already in the list is ignored, so each unit is pushed and frozen only once
             // per use.
-            if(this.info.Count != 0)
+            if(this._targets.Count != 0)
             {
-                foreach (Transform t in this.info)
+                foreach (Transform t in this._targets)
                 {
                     if (t == info.transform)
                         allow = false; 
@@ -68,18 +68,18 @@ public class IceDragonZone : MonoBehaviour {
 
             if(allow)
             {
-                this.info.Add(info.transform);
+                this._targets.Add(info.transform);
                 StartCoroutine("StopMoveTarget", info.transform);
             }
          }
     }
 
-    IEnumerator StopMoveTarget(Transform e)
+    IEnumerator StopMoveTarget(Transform target)
     {
         yield return new WaitForSeconds(3.0f);
-        if (e)
+        if (target)
         {
-            var ice = e.gameObject.AddComponent<IceFallPoint>();
+            var ice = target.gameObject.AddComponent<IceFallPoint>();
             ice.IceWall = _IceWall;
             ice.lifeTime = 3.0f;
         }
@@ -87,7 +87,7 @@ public class IceDragonZone : MonoBehaviour {
 
     void Update()
     {
-        foreach (Transform t in info)
+        foreach (Transform t in _targets)
         {
             // Listed units slide at 5 units/s in their local left direction until they are 7.36
             // units from the cast point.

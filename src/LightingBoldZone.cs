@@ -25,16 +25,16 @@ public class LightingBoldZone : CreateItemRandomZone
 
     protected override void SetItemInfo(GameObject item)
     {
-        var damge = item.GetComponent<Lighting>();
-        damge.Damage = power;
+        var lighting = item.GetComponent<Lighting>();
+        lighting.Damage = power;
         if(CompareTag("EnemyZone"))
         {
             // Targets are chosen from this zone's own tag, not from targetTag.
-            damge.targetTag = "Player";
+            lighting.targetTag = "Player";
         }
         else
         {
-            damge.targetTag = "Enemy";
+            lighting.targetTag = "Enemy";
         }
     }
 }

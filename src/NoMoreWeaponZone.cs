@@ -18,11 +18,11 @@ public class NoMoreWeaponZone : ZoneSkill {
 	{
 		base.ActionOnTargets(target);
 		if(!target.GetComponent<InforUnitBar>().Properties.Building){
-		NoMoreWeaponPoint NoMoreWeaponPoint = target.AddComponent<NoMoreWeaponPoint>();
+		NoMoreWeaponPoint point = target.AddComponent<NoMoreWeaponPoint>();
 		
-		NoMoreWeaponPoint.AmountBuffFPercent = setting.power;
-		NoMoreWeaponPoint.lifeTime = setting.durationSpeed;
-		NoMoreWeaponPoint.Effect = Effect;
+		point.AmountBuffFPercent = setting.power;
+		point.lifeTime = setting.durationSpeed;
+		point.Effect = Effect;
 		}
 	}
 }

@@ -33,11 +33,11 @@ public class SantaZone : MonoBehaviour {
 
 	void DropGift(){
 		// Gifts spawn at a fixed height of 3.5 under the reindeer's world x.
-		SantaGift a =ObjectPoolManager.CreatePooled(_Gift,new Vector2(_Reindeer.position.x, 3.5f), _Reindeer.rotation).GetComponent<SantaGift>();
-		a.Damage = _damage;
-		a.StunTime = _stunTime;
-		a.IsPlayer = _isPlayer;
-		a._Sprite.sprite = _GiftSprites[Random.Range(0, _GiftSprites.Length)];
+		SantaGift gift =ObjectPoolManager.CreatePooled(_Gift,new Vector2(_Reindeer.position.x, 3.5f), _Reindeer.rotation).GetComponent<SantaGift>();
+		gift.Damage = _damage;
+		gift.StunTime = _stunTime;
+		gift.IsPlayer = _isPlayer;
+		gift._Sprite.sprite = _GiftSprites[Random.Range(0, _GiftSprites.Length)];
 	}
 
 	void Update(){

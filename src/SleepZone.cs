@@ -30,9 +30,9 @@ public class SleepZone : ZoneSkill {
 				// Needs a CircleCollider2D on the target; the 1.5 scale and 0.25 lift place the
 				// effect above the head.
 				Vector2 newpos = new Vector2(pos.x, pos.y + collider.offset.y * 1.5f + 0.25f);
-				GameObject zone = Instantiate(Effect, newpos, Quaternion.identity) as GameObject;
-				zone.transform.parent = target.transform.GetChild(0);
-				p.Effect = zone;
+				GameObject effect = Instantiate(Effect, newpos, Quaternion.identity) as GameObject;
+				effect.transform.parent = target.transform.GetChild(0);
+				p.Effect = effect;
 				p.lifeTime = skillTimes;
 			}
 		}
