@@ -15,24 +15,24 @@ public class BuffArmorPoint : SkillPoint
     public bool _ChangeSprite;
     bool _isPlayer = true;
 
-    InforUnitBar armor;
+    InforUnitBar info;
     float oldArmor;
     float _armor;
-    GameObject e;
-    Animator ani;
+    GameObject _effect;
+    Animator _effectAnimator;
     GameObject _gameObject;
     bool _haveEffect;
     SpriteRenderer _effectSpriteRenderer;
 
     protected override void Start()
     {
-        armor = GetComponent<InforUnitBar>();
+        info = GetComponent<InforUnitBar>();
         _gameObject = gameObject;
         
         // For example, armour 40 at 25 percent gives 10, which is added to the buff after
         // rounding.
-        _armor = armor.armor * AmountBuffFPercent / 100;
-        armor._BuffArmor += MathP.Rounding(_armor);
+        _armor = info.armor * AmountBuffFPercent / 100;
+        info._BuffArmor += MathP.Rounding(_armor);
 
         if (_Effect)
         {
@@ -40,14 +40,14 @@ public class BuffArmorPoint : SkillPoint
             {
                 _isPlayer = false;
             }
-            e = ObjectPoolManager.CreatePooled(_Effect, transform.position, Quaternion.identity);
-            ani = e.GetComponent<Animator>();
-            _effectSpriteRenderer = e.GetComponent<SpriteRenderer>();
+            _effect = ObjectPoolManager.CreatePooled(_Effect, transform.position, Quaternion.identity);
+            _effectAnimator = _effect.GetComponent<Animator>();
+            _effectSpriteRenderer = _effect.GetComponent<SpriteRenderer>();
             if (_ChangeSprite)
             {
                 StartCoroutine("ChangeSprite");              
             }
-            e.transform.parent = transform.GetChild(0);
+            _effect.transform.parent = transform.GetChild(0);
             _haveEffect = true;
         }
 
@@ -72,12 +72,12 @@ public class BuffArmorPoint : SkillPoint
     IEnumerator ChangeSprite()
     {
         yield return new WaitForSeconds(0.44f);
-        ani.SetBool("d", true);
+        _effectAnimator.SetBool("d", true);
     }
 
     protected override void RepareToDead()
     {
-        if (e)
+        if (_effect)
         {
             StartCoroutine("WailtDead");
         }
@@ -97,13 +97,13 @@ public class BuffArmorPoint : SkillPoint
     {
         // The effect goes back to the pool only while it is active and no scene change is
         // underway. Its renderer is re-enabled first so a reused copy does not start hidden.
-        if (e && e.activeInHierarchy && !ApLoadLevel.ChangeScene)
+        if (_effect && _effect.activeInHierarchy && !ApLoadLevel.ChangeScene)
         {
             _effectSpriteRenderer.enabled = true;
-            ObjectPoolManager.DestroyPooled(e);
-            e = null;
+            ObjectPoolManager.DestroyPooled(_effect);
+            _effect = null;
         }
-        armor._BuffArmor -= MathP.Rounding(_armor);       
+        info._BuffArmor -= MathP.Rounding(_armor);       
     }
 
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class BuffDamagePoint : SkillPoint {
 
-    UnitAttack m;
+    UnitAttack atk;
     float oldDamage;
     float _damage;
     
@@ -15,10 +15,10 @@ public class BuffDamagePoint : SkillPoint {
 
     protected override void Start()
     {
-        m = GetComponent<UnitAttack>();
-        oldDamage = m.damage;
+        atk = GetComponent<UnitAttack>();
+        oldDamage = atk.damage;
         _damage = oldDamage * AmountBuffFPercent / 100;
-        m._BuffDamage += MathP.Rounding(_damage);
+        atk._BuffDamage += MathP.Rounding(_damage);
         base.Start();
     }
 
@@ -29,7 +29,7 @@ public class BuffDamagePoint : SkillPoint {
 
     void OnDestroy()
     {
-        m._BuffDamage -= MathP.Rounding(_damage);
+        atk._BuffDamage -= MathP.Rounding(_damage);
     }
 
 }

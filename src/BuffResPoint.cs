@@ -13,38 +13,38 @@ public float AmountBuffFPercent;
 
 	public GameObject _Effect;
 	
-	private InforUnitBar armor;
+	private InforUnitBar info;
 	
 	private float oldArmor;
 	
 	private float _armor;
 	
-	private GameObject e;
+	private GameObject _effect;
 	
 	private bool _isPlayer=true;
 	
 	public bool _ChangeSprite;
-	private Animator ani;
+	private Animator _effectAnimator;
 	
 	
 	protected override void Start () {
-		armor = GetComponent<InforUnitBar>();
+		info = GetComponent<InforUnitBar>();
 		_gameObject=gameObject;
 		// Armour 20 at 50 percent gives 10 after rounding, and OnDestroy subtracts that same
 		// rounded value.
-		_armor = armor.armor*AmountBuffFPercent/100f;
-		armor._BuffArmor+=MathP.Rounding(_armor);
+		_armor = info.armor*AmountBuffFPercent/100f;
+		info._BuffArmor+=MathP.Rounding(_armor);
 		if(_Effect){
 			if(CompareTag("Enemy")){
 				_isPlayer=false;
 			}
-			e = ObjectPoolManager.CreatePooled(_Effect,transform.position,Quaternion.identity);
-			ani=e.GetComponent<Animator>();
-			_effectSpriteRenderer=e.GetComponent<SpriteRenderer>();
+			_effect = ObjectPoolManager.CreatePooled(_Effect,transform.position,Quaternion.identity);
+			_effectAnimator=_effect.GetComponent<Animator>();
+			_effectSpriteRenderer=_effect.GetComponent<SpriteRenderer>();
 		if(_ChangeSprite){
 			StartCoroutine("ChangeSprite");
 		}
-		e.transform.parent = transform.GetChild(0);
+		_effect.transform.parent = transform.GetChild(0);
 			_haveEffect=true;
 		}
 		base.Start();
@@ -69,12 +69,12 @@ public float AmountBuffFPercent;
 IEnumerator ChangeSprite(){
              yield return new WaitForSeconds(0.44f);
              
-             ani.SetBool("d",true);
+             _effectAnimator.SetBool("d",true);
 }
 	
 	protected override void RepareToDead ()
 	{
-		if(e){
+		if(_effect){
 			StartCoroutine("WailtDead");
 		}else{
 			base.RepareToDead ();
@@ -92,11 +92,11 @@ IEnumerator ChangeSprite(){
 				
 	}
 	void OnDestroy(){
-		if(e && e.activeInHierarchy && !ApLoadLevel.ChangeScene){
+		if(_effect && _effect.activeInHierarchy && !ApLoadLevel.ChangeScene){
 			_effectSpriteRenderer.enabled=true;
-			ObjectPoolManager.DestroyPooled(e);
-			e=null;
+			ObjectPoolManager.DestroyPooled(_effect);
+			_effect=null;
 		}
-		armor._BuffArmor-=MathP.Rounding(_armor);
+		info._BuffArmor-=MathP.Rounding(_armor);
 	}
 }

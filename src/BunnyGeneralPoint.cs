@@ -13,16 +13,16 @@ public class BunnyGeneralPoint : MonoBehaviour {
 	
 	public InforUnitBar info;
 	Transform _transform;
-	private GameObject e;
+	private GameObject _effect;
 	// Use this for initialization
 	void Start () {
 		_transform=transform;
 		if(CompareTag("Player")){
-			e=ObjectPoolManager.CreatePooled(_Effect,_transform.position,new Quaternion(0,1,0,0));
+			_effect=ObjectPoolManager.CreatePooled(_Effect,_transform.position,new Quaternion(0,1,0,0));
 		}else{
-			e=ObjectPoolManager.CreatePooled(_Effect,_transform.position,new Quaternion(0,0,0,1));
+			_effect=ObjectPoolManager.CreatePooled(_Effect,_transform.position,new Quaternion(0,0,0,1));
 		}
-		e.transform.parent = _transform.GetChild(0);
+		_effect.transform.parent = _transform.GetChild(0);
 		info = GetComponent<InforUnitBar>();
 		info.BlockEffect=_BlockEffect;
 		info._ShieldNumber=hitNumer;
@@ -34,8 +34,8 @@ public class BunnyGeneralPoint : MonoBehaviour {
 	void OnDestroy(){
 		if(info){
 			info.BlockEffect=null;
-if(e.activeInHierarchy){
-			ObjectPoolManager.DestroyPooled(e);
+if(_effect.activeInHierarchy){
+			ObjectPoolManager.DestroyPooled(_effect);
 }
 			info._ShieldNumber=0;
 		}

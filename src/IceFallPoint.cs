@@ -10,24 +10,24 @@ public class IceFallPoint : SkillPoint {
 
 	public GameObject IceWall;
 	
-	AIMove m;
-	Animator ani;
-	SpriteMelee me;
+	AIMove move;
+	Animator animator;
+	SpriteMelee melee;
 	GameObject _IceWall;
 	
 	// Use this for initialization
 	
 	protected override void Start () {
-		m=GetComponent<AIMove>();
-		Transform Ani =	transform.FindChild("Animations");
-		ani = Ani.GetComponent<Animator>();
-		me=Ani.GetComponent<SpriteMelee>();
+		move=GetComponent<AIMove>();
+		Transform animations =	transform.FindChild("Animations");
+		animator = animations.GetComponent<Animator>();
+		melee=animations.GetComponent<SpriteMelee>();
 		
-		me.Blue(1);
+		melee.Blue(1);
 		
-		m.ChangeSkillTopMove(1);
-		me.enabled=false;
-		ani.enabled=false;
+		move.ChangeSkillTopMove(1);
+		melee.enabled=false;
+		animator.enabled=false;
 		if(CompareTag("Player")){
 			_IceWall=ObjectPoolManager.CreatePooled(IceWall,new Vector2(transform.position.x,2.12f),new Quaternion(0,1,0,0));
 		}else{
@@ -38,11 +38,11 @@ public class IceFallPoint : SkillPoint {
 	}
 	
 	void OnDestroy(){
-		if(m){
-			m.ChangeSkillTopMove(-1);
-		me.Blue(-1);
-			me.enabled=true;
-			ani.enabled=true;
+		if(move){
+			move.ChangeSkillTopMove(-1);
+		melee.Blue(-1);
+			melee.enabled=true;
+			animator.enabled=true;
 		}
 		ObjectPoolManager.DestroyPooled(_IceWall);
 		

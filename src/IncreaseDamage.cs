@@ -10,17 +10,17 @@ public class IncreaseDamage : SkillPoint
 	public float _Exp{get;set;}
 	UnitAttack _Attack;
 	float dam;
-	Animator ani;
-	GameObject e;
+	Animator animator;
+	GameObject effect;
 
 	protected override void Start ()
 	{
 		dying = true;
 		_Attack = GetComponent<UnitAttack>();
 		if(_Effect != null){
-			e = Instantiate(_Effect, transform.position, Quaternion.identity) as GameObject;
-			e.transform.parent = transform;
-			ani = e.GetComponent<Animator>();
+			effect = Instantiate(_Effect, transform.position, Quaternion.identity) as GameObject;
+			effect.transform.parent = transform;
+			animator = effect.GetComponent<Animator>();
 			StartCoroutine("ChangeEffect");
 		}
 		// Damage 50 with _Exp 2 adds 1.
@@ -31,7 +31,7 @@ public class IncreaseDamage : SkillPoint
 
 	IEnumerator ChangeEffect(){
 		yield return new WaitForSeconds(1.4f);
-		ani.SetBool("oho", true);
+		animator.SetBool("oho", true);
 	}
 
 	protected override void RepareToDead ()
@@ -43,7 +43,7 @@ public class IncreaseDamage : SkillPoint
 	/// The same rounded value is taken back, so dam must not change in between.
 	/// </summary>
 	void OnDestroy(){
-		Destroy(e);
+		Destroy(effect);
 		_Attack._BuffDamage -= MathP.Rounding(dam);
 
 	}

@@ -8,28 +8,28 @@ using UnityEngine;
 public class NoMoreWeaponPoint : SkillPoint {
 
 	public float AmountBuffFPercent {get;set;}
-	UnitAttack damage;
+	UnitAttack atk;
 	int _damage=0;
 	public GameObject Effect{get;set;}
 	Transform eff;
 	
 	protected override void Start () {
 		if(Effect){
-			GameObject e = Instantiate(Effect, transform.position, Quaternion.identity) as GameObject;
-			e.transform.parent = transform.GetChild(0);
+			GameObject effect = Instantiate(Effect, transform.position, Quaternion.identity) as GameObject;
+			effect.transform.parent = transform.GetChild(0);
 		}
 		
-		damage = GetComponent<UnitAttack>();
-        _damage = MathP.Rounding((damage.damage/100f)*AmountBuffFPercent);
+		atk = GetComponent<UnitAttack>();
+        _damage = MathP.Rounding((atk.damage/100f)*AmountBuffFPercent);
 		
       
-		 damage._BuffDamage-=_damage;
+		 atk._BuffDamage-=_damage;
 		
 		base.Start();
 	}
 	protected override void RepareToDead ()
 	{
-		damage._BuffDamage+=_damage;
+		atk._BuffDamage+=_damage;
 		base.RepareToDead ();
 	}
 }

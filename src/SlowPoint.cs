@@ -12,7 +12,7 @@ public class SlowPoint : MonoBehaviour {
 	public bool _Blue=true;
 	public float _TimeWaitForAction;
 	public float _SlowTime;
-	private AIMove AIMove;
+	private AIMove aiMove;
 	private SpriteMelee spriteMelee;
 	
 	void Start(){
@@ -22,11 +22,11 @@ public class SlowPoint : MonoBehaviour {
 	IEnumerator WaitForAction(){
 		yield return new WaitForSeconds(_TimeWaitForAction);
 		spriteMelee = GetComponentInChildren<SpriteMelee>();
-		AIMove = GetComponent<AIMove>();
+		aiMove = GetComponent<AIMove>();
 		if(_Blue)
 			spriteMelee.Blue(1);
 		spriteMelee.Slow(true);
-		this.AIMove.BuffSpeed(-this.AIMove.OriginSpeed/100*_Percent);
+		this.aiMove.BuffSpeed(-this.aiMove.OriginSpeed/100*_Percent);
 		yield return new WaitForSeconds(_SlowTime);
 		Destroy(this);
 	}
@@ -37,8 +37,8 @@ public class SlowPoint : MonoBehaviour {
 				if(_Blue)
 					spriteMelee.Blue(-1);
 		}
-		if(AIMove){
-		this.AIMove.BuffSpeed(this.AIMove.OriginSpeed/100*_Percent);
+		if(aiMove){
+		this.aiMove.BuffSpeed(this.aiMove.OriginSpeed/100*_Percent);
 		}
 		
 	}
