@@ -73,27 +73,27 @@ public class BossVenomSubSkill : UnitSkill
         // The target may have died during the delay.
         if (health)
         {
-            BossVenomBullet skill = ObjectPoolManager.CreatePooled(_Bullet, _tranPos, Quaternion.identity).GetComponent<BossVenomBullet>();
-            skill.Target = health;
-            skill.tag = tag;
-            skill.Amount = 1000;
-            skill.Flight();
+            BossVenomBullet bullet = ObjectPoolManager.CreatePooled(_Bullet, _tranPos, Quaternion.identity).GetComponent<BossVenomBullet>();
+            bullet.Target = health;
+            bullet.tag = tag;
+            bullet.Amount = 1000;
+            bullet.Flight();
 
             // Both sides use the same rule: the bullet moves at +15 if the target is left of the
             // owner, otherwise -15.
             if (_UnitAttack.CompareTag("Player"))
             {
                 if(health.transform.position.x < _UnitAttack.transform.position.x)
-                    skill.bulletSpeed = 15.0f;
+                    bullet.bulletSpeed = 15.0f;
                 else 
-                    skill.bulletSpeed = -15.0f;
+                    bullet.bulletSpeed = -15.0f;
             }
             else
             {
                 if (health.transform.position.x < _UnitAttack.transform.position.x)
-                    skill.bulletSpeed = 15.0f;
+                    bullet.bulletSpeed = 15.0f;
                 else
-                    skill.bulletSpeed = -15.0f;
+                    bullet.bulletSpeed = -15.0f;
             }
         }
     }

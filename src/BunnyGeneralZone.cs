@@ -23,11 +23,11 @@ public class BunnyGeneralZone : ZoneSkill {
         }
 
         // The hero receives its own point here because ActionOnTargets skips it.
-        var dam = hero.gameObject.AddComponent<BunnyGeneralPoint>();
-        dam._Effect = _Effect;
-        dam._BlockEffect = _BlockEffect;
-        dam.hitNumer = MathP.Rounding(power);
-        dam.lifeTime = 10;
+        var point = hero.gameObject.AddComponent<BunnyGeneralPoint>();
+        point._Effect = _Effect;
+        point._BlockEffect = _BlockEffect;
+        point.hitNumer = MathP.Rounding(power);
+        point.lifeTime = 10;
 
         GetAllTargetNear();
         // All points are applied in Start, so the zone can be destroyed in the same frame.
@@ -36,11 +36,11 @@ public class BunnyGeneralZone : ZoneSkill {
 
     protected override void ActionOnTargets(GameObject Target) {
         if (Target != hero.gameObject) {
-            var dam = Target.AddComponent<BunnyGeneralPoint>();
-            dam._Effect = _Effect;
-            dam._BlockEffect = _BlockEffect;
-            dam.hitNumer = MathP.Rounding(power);
-            dam.lifeTime = 10;
+            var point = Target.AddComponent<BunnyGeneralPoint>();
+            point._Effect = _Effect;
+            point._BlockEffect = _BlockEffect;
+            point.hitNumer = MathP.Rounding(power);
+            point.lifeTime = 10;
         }
     }
 

@@ -47,30 +47,30 @@ public class DemonSkill : UnitSkill {
     {
         List<GameObject> _Enemies = new List<GameObject>();
 
-        GameObject[] _GameObject = GameObject.FindGameObjectsWithTag(_tartgetTag);
+        GameObject[] _units = GameObject.FindGameObjectsWithTag(_tartgetTag);
         // Reach covers 1 plus one spacing per spike; spacing 1.5 and 4 spikes give 7.
         float maxRange = 1 + Mathf.Abs(_DisX) * _MaxEarth;
         float _nearTarget = _transform.position.x;
 
         // Only units with AIMove that are ahead of the caster within reach are kept.
-        for (int i = 0; i < _GameObject.Length; i++ )
+        for (int i = 0; i < _units.Length; i++ )
         {
-            if (_GameObject[i].GetComponent<AIMove>())
+            if (_units[i].GetComponent<AIMove>())
             {
-                float distance = _GameObject[i].transform.position.x - _nearTarget;
+                float distance = _units[i].transform.position.x - _nearTarget;
 
                 if (CompareTag("Player"))
                 {
                     if (distance > 0  && distance < maxRange)
                     {
-                        _Enemies.Add(_GameObject[i]);
+                        _Enemies.Add(_units[i]);
                     }
                 }
                 else
                 {
                     if (distance < 0 && distance > -maxRange)
                     {
-                        _Enemies.Add(_GameObject[i]);
+                        _Enemies.Add(_units[i]);
                     }
                 }
             }

@@ -13,7 +13,7 @@ public class ForestGuadianBullet : SmartBullet
     public Sprite _originSprite;
     public CircleCollider2D _collider;
 
-    Transform _transform;
+    Transform _owner;
     Transform _transformm;
     ForestGuardianSkillTwo _unit;
     Darts _darts;
@@ -47,12 +47,12 @@ public class ForestGuadianBullet : SmartBullet
         _transformm =transform;
         if(!isSpecicalSkill)//nếu không phải skill đặc biệt
         {
-            _transform = tran;
+            _owner = tran;
             _unit = unit;
             _darts = darts;
 
             // Parented to the owner so the dart follows it until launch.
-            transform.parent = _transform;
+            transform.parent = _owner;
         }
 
         StartCoroutine("Appear");

@@ -8,20 +8,20 @@ public class MiniTree : MonoBehaviour
     public GameObject Boom;
     private GameObject boom;
     private bool Quit;
-    private Quaternion r;
+    private Quaternion rotation;
 
 	void Start()
 	{
 		if(CompareTag("Player"))
 		{
-			r = Quaternion.identity;
+			rotation = Quaternion.identity;
 			// Sets the raw y component rather than a rotation, matching how other units here flip
 			// to face.
-			r.y = 180;
+			rotation.y = 180;
 		}
 		else
 		{
-			r = Quaternion.identity;
+			rotation = Quaternion.identity;
 		}
         Destroy(gameObject, 10f);
     }
@@ -38,7 +38,7 @@ public class MiniTree : MonoBehaviour
         if(!Quit && !ApLoadLevel.ChangeScene)
         {
             Vector2 pos = new Vector2(transform.position.x, 1.7f);
-            boom = ObjectPoolManager.CreatePooled(Boom, pos, r);
+            boom = ObjectPoolManager.CreatePooled(Boom, pos, rotation);
             BoomSimple boomSimple = boom.GetComponent<BoomSimple>();
             UnitAttack unitAttack = GetComponent<UnitAttack>();
             boomSimple._Damage = unitAttack.damage + unitAttack._BuffDamage;

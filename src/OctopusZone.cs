@@ -16,7 +16,7 @@ public class OctopusZone : MonoBehaviour {
 	Transform _hero;
 	string _tag;
 	List<GameObject> _hoses = new List<GameObject>();
-	Quaternion r = Quaternion.identity;
+	Quaternion _rotation = Quaternion.identity;
 	bool _heroLive = true;
 
 	/// <summary>
@@ -26,9 +26,9 @@ public class OctopusZone : MonoBehaviour {
 	void SetHeroSetting (Transform hero) {
 		if(hero.CompareTag("Player")){
 			// A 180-degree turn about Y, so hoses face left for the player side.
-			r = new Quaternion(0, 1f, 0f, 0f);
+			_rotation = new Quaternion(0, 1f, 0f, 0f);
 		}else{
-			r = Quaternion.identity;
+			_rotation = Quaternion.identity;
 		}
 		transform.position = hero.position;
 		_tag = hero.tag;
@@ -56,7 +56,7 @@ public class OctopusZone : MonoBehaviour {
 			pos = new Vector2(_hero.position.x + 0.5f, _hero.position.y + 1.25f);
 
 		}
-		OctoposHose hose = ObjectPoolManager.CreatePooled(_Hose, pos, r).GetComponent<OctoposHose>();
+		OctoposHose hose = ObjectPoolManager.CreatePooled(_Hose, pos, _rotation).GetComponent<OctoposHose>();
 		hose.OctopusZone = this;
 		hose.LifeTime = _LifeTime;
 		hose.Enable();
@@ -75,7 +75,7 @@ public class OctopusZone : MonoBehaviour {
 		while(sp > 0){
 			sp--;
 			pos = new Vector2(Random.Range(_hero.position.x, maxX), _hero.position.y + 1.25f);
-			hose = ObjectPoolManager.CreatePooled(_Hose,pos, r).GetComponent<OctoposHose>();
+			hose = ObjectPoolManager.CreatePooled(_Hose,pos, _rotation).GetComponent<OctoposHose>();
 			hose.OctopusZone = this;
 			hose.LifeTime = _LifeTime;
 			hose.Enable();

@@ -24,13 +24,13 @@ public class SantaGift : MonoBehaviour
 			_Tranform.position = new Vector2(_Tranform.position.x, _Tranform.position.y - _FallSpeed * Time.deltaTime);
 		else
 		{
-			SantaGiftExp e = ObjectPoolManager.CreatePooled(_Explo[Random.Range(0, _Explo.Length)], new Vector2(_Tranform.position.x, 1.65f), Quaternion.identity).GetComponent<SantaGiftExp>();
-			e.StunTime = StunTime;
-			e.damage = MathP.Rounding(Damage);
+			SantaGiftExp exp = ObjectPoolManager.CreatePooled(_Explo[Random.Range(0, _Explo.Length)], new Vector2(_Tranform.position.x, 1.65f), Quaternion.identity).GetComponent<SantaGiftExp>();
+			exp.StunTime = StunTime;
+			exp.damage = MathP.Rounding(Damage);
 			if (IsPlayer)
-				e.tag = "PlayerBullet";
+				exp.tag = "PlayerBullet";
 			else
-				e.tag = "EnemyBullet";
+				exp.tag = "EnemyBullet";
 			ObjectPoolManager.DestroyPooled(gameObject);
 		}
 

@@ -46,7 +46,7 @@ public class SuperMechaGoblinSubSkill : UnitSkill
 
             if (ran > 0)
             {
-                Gift vi = ObjectPoolManager.CreatePooled(_Gift, _transform.position, Quaternion.identity).GetComponent<Gift>();
+                Gift gift = ObjectPoolManager.CreatePooled(_Gift, _transform.position, Quaternion.identity).GetComponent<Gift>();
                 
                   int ran2 = Random.Range(0, 2);
                   if (ran2 == 0)
@@ -54,33 +54,33 @@ public class SuperMechaGoblinSubSkill : UnitSkill
                       // Gifts landing ahead of the unit, 6 to 10 units out, and gifts landing
                       // behind it get opposite Profit values, and the Player tag flips which is
                       // which.
-                      vi.targetPos = new Vector2(_transform.position.x + Random.Range(6f, 10f), 1.445f);
+                      gift.targetPos = new Vector2(_transform.position.x + Random.Range(6f, 10f), 1.445f);
                       
                       if (CompareTag("Player"))
                       {
-                          vi.Profit = false;
+                          gift.Profit = false;
                       }
                       else
                       {
-                          vi.Profit = true;
+                          gift.Profit = true;
                       }
                   }
                   else
                   {
-                      vi.targetPos = new Vector2(_transform.position.x + Random.Range(-6f, -10f), 1.445f);
+                      gift.targetPos = new Vector2(_transform.position.x + Random.Range(-6f, -10f), 1.445f);
                       if (CompareTag("Player"))
                       {
-                          vi.Profit = true;
+                          gift.Profit = true;
                       }
                       else
                       {
-                          vi.Profit = false;
+                          gift.Profit = false;
                       }
                   }
 
-                  vi._WailtForOpen = time;
-                  vi.tag = tag;
-                  vi.FlightNow();
+                  gift._WailtForOpen = time;
+                  gift.tag = tag;
+                  gift.FlightNow();
             }
             else
             {

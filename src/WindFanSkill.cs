@@ -19,15 +19,15 @@ public class WindFanSkill : UnitSkill {
     {
         if (_AIMove.enemy != null)
         {
-            GameObject obj = _AIMove.enemy.gameObject;
+            GameObject enemy = _AIMove.enemy.gameObject;
 
-            if (obj.GetComponent<InforUnitBar>() != null)
+            if (enemy.GetComponent<InforUnitBar>() != null)
             {
-                InforUnitBar _infor = obj.GetComponent<InforUnitBar>();
+                InforUnitBar _infor = enemy.GetComponent<InforUnitBar>();
 
                 if (_infor.Properties.Immu == false)
                 {
-                    TossEnemyPoint _point = obj.AddComponent<TossEnemyPoint>();
+                    TossEnemyPoint _point = enemy.AddComponent<TossEnemyPoint>();
                     // A damage of 50 gives a force of -0.1; the sign sets the push direction.
                     _point.flyForce = -_UnitAttack.damage * 0.002f;
                     _point.lifeTime = 1;
