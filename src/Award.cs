@@ -55,7 +55,7 @@ public class Award : MonoBehaviour {
             else if (PlayerData.Data.levelToPlay == 999)
             {
                 _Timeshow.text = timeShow.ToString();
-                _Total.text = Mathf.Round((Time.time - bl._timeStart) * 4).ToString(); ;
+                _Total.text = Mathf.Round((Time.time - bl._timeStart) * 4).ToString();
                 float survived = Time.time - bl._timeStart;
                 // Survival pays 4 gold per whole second survived; for example, 30.7 s pays 120.
                 // The displayed total rounds the unfloored time, so it can differ by up to 3.

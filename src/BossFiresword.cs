@@ -32,7 +32,7 @@ public class BossFiresword : MonoBehaviour {
             Vector3 pos = transform.position;
             // The pair is split by 1 unit: the partner is placed 0.5 left and this unit moves 0.5
             // right; z -0.1 sets draw order.
-            _otherUnit = Instantiate(_Boss, new Vector3(pos.x - 0.5f, pos.y, pos.z - 0.1f), transform.rotation) as GameObject; ;
+            _otherUnit = Instantiate(_Boss, new Vector3(pos.x - 0.5f, pos.y, pos.z - 0.1f), transform.rotation) as GameObject;
             pos.x += 0.5f;
             transform.position = pos;
 

@@ -17,9 +17,7 @@ public class BuffHealth : ZoneSkill {
         base.ActionOnTargets(target);
 
         if (!target.GetComponent<InforUnitBar>().Properties.Building) {
-            GameObject getEffect = null;
-
-            getEffect = ObjectPoolManager.CreatePooled(effects, target.transform.position, Quaternion.identity);
+            GameObject getEffect = ObjectPoolManager.CreatePooled(effects, target.transform.position, Quaternion.identity);
             getEffect.transform.parent = target.transform;
 
             BuffHealthPoint Point = target.AddComponent<BuffHealthPoint>();

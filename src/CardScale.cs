@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class CardScale : MonoBehaviour {
 
-    public CardScale()
-    {
-
-    }
-
 	// Use this for initialization
     void Start()
     {

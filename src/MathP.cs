@@ -9,11 +9,6 @@ using UnityEngine;
 
 public class MathP:MonoBehaviour {
 
-		public MathP()
-		{
-	
-		}
-
 		public static bool RoughlyEqual(float a,float b)
 		{
 				float epsilon=0.01f;

@@ -84,8 +84,7 @@ public class TowerFireSkill : MonoBehaviour {
 
         CardInventory Info = new CardInventory("NoFireBone", _TowerFallPoint.TowerLevel, false);
       
-        GameObject unit = null;
-        unit = Instantiate(_FireBone, _spawnPos , _boneRolation) as GameObject;
+        GameObject unit = Instantiate(_FireBone, _spawnPos , _boneRolation) as GameObject;
 
         AIMove move = unit.GetComponent<AIMove>();
         move.OriginArange = Info.range;
