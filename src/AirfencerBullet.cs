@@ -21,7 +21,7 @@ public class AirfencerBullet : MonoBehaviour
     {
         this._Ani.SetInteger("fly", 1);
         // Flight starts only after the prepare clip has played for its full length.
-        base.Invoke("FlyNow", this._RepareFly.length);
+        Invoke("FlyNow", this._RepareFly.length);
     }
 
     private void FlyNow()
@@ -32,26 +32,26 @@ public class AirfencerBullet : MonoBehaviour
 
     private void LifeTime()
     {
-        ObjectPoolManager.DestroyPooled(base.gameObject);
+        ObjectPoolManager.DestroyPooled(gameObject);
     }
 
     private void OnCollisionGround()
     {
-        ObjectPoolManager.DestroyPooled(base.gameObject);
+        ObjectPoolManager.DestroyPooled(gameObject);
     }
 
     private void OnDesBullet(InforUnitBar target)
     {
-        ObjectPoolManager.CreatePooled(this._Hit, base.transform.position, base.transform.rotation);
+        ObjectPoolManager.CreatePooled(this._Hit, transform.position, transform.rotation);
         MathP.PhysicRangeDamage(this._damage, target, true, false);
-        ObjectPoolManager.DestroyPooled(base.gameObject);
+        ObjectPoolManager.DestroyPooled(gameObject);
     }
 
     private void OnDisable()
     {
         // Clears pending invokes and the flight flag so a timer from an earlier use cannot fire
         // after the instance is reused from the pool.
-        base.CancelInvoke();
+        CancelInvoke();
         this._fly = false;
     }
 
@@ -60,21 +60,21 @@ public class AirfencerBullet : MonoBehaviour
         this._damage = damage;
         // Both timers count from SetUp: for example, a 0.5 s appear clip and a 0.4 s prepare clip
         // start flight at 0.9 s, while the 3 s lifetime runs regardless of these clips.
-        base.Invoke("AllowFly", this._Appear.length);
-        base.Invoke("LifeTime", 3f);
+        Invoke("AllowFly", this._Appear.length);
+        Invoke("LifeTime", 3f);
     }
 
     private void Start()
     {
         // This overwrites _Ani with the GameObject's Animator, so any value set in the inspector
         // is replaced once Start runs.
-        this._Ani = base.GetComponent<Animator>();
-        this._tran = base.transform;
+        this._Ani = GetComponent<Animator>();
+        this._tran = transform;
     }
 
     private void Update()
     {
-        if (base.CompareTag("PlayerBullet"))
+        if (CompareTag("PlayerBullet"))
         {
             if (this._fly)
             {
@@ -83,34 +83,34 @@ public class AirfencerBullet : MonoBehaviour
                 this._tran.Translate(new Vector2(-35f * Time.deltaTime, 0f));
             }
         }
-        else if (base.CompareTag("EnemyBullet") && this._fly)
+        else if (CompareTag("EnemyBullet") && this._fly)
         {
             this._tran.Translate(new Vector2(35f * Time.deltaTime, 0f));
         }
-        if (base.CompareTag("EnemyBullet"))
+        if (CompareTag("EnemyBullet"))
         {
-            if (base.transform.localScale.x > 0f)
+            if (transform.localScale.x > 0f)
             {
-                base.transform.localScale = new Vector3(-base.transform.localScale.x, base.transform.localScale.y, base.transform.localScale.z);
+                transform.localScale = new Vector3(-transform.localScale.x, transform.localScale.y, transform.localScale.z);
             }
             // Enemy bullets with a z rotation below 40 degrees have z negated; eulerAngles reports
             // 0 to 360, so 20 becomes -20, which reads back as 340 and stops further flips.
-            if (base.transform.rotation.eulerAngles.z < 40f)
+            if (transform.rotation.eulerAngles.z < 40f)
             {
-                base.transform.rotation = Quaternion.Euler(base.transform.rotation.eulerAngles.x, base.transform.rotation.eulerAngles.y, -base.transform.rotation.eulerAngles.z);
+                transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, -transform.rotation.eulerAngles.z);
             }
         }
-        else if (base.CompareTag("PlayerBullet"))
+        else if (CompareTag("PlayerBullet"))
         {
-            if (base.transform.localScale.x < 0f)
+            if (transform.localScale.x < 0f)
             {
-                base.transform.localScale = new Vector3(-base.transform.localScale.x, base.transform.localScale.y, base.transform.localScale.z);
+                transform.localScale = new Vector3(-transform.localScale.x, transform.localScale.y, transform.localScale.z);
             }
             // Player bullets with a z rotation above 40 degrees have z negated, for example 340
             // becomes -340, which reads back as 20.
-            if (base.transform.rotation.eulerAngles.z > 40f)
+            if (transform.rotation.eulerAngles.z > 40f)
             {
-                base.transform.rotation = Quaternion.Euler(base.transform.rotation.eulerAngles.x, base.transform.rotation.eulerAngles.y, -base.transform.rotation.eulerAngles.z);
+                transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, -transform.rotation.eulerAngles.z);
             }
         }
     }

@@ -16,7 +16,7 @@ public class AirfencerSkill : MonoBehaviour
     private void Destroy()
     {
         this._Collider2D.enabled = true;
-        ObjectPoolManager.DestroyPooled(base.gameObject);
+        ObjectPoolManager.DestroyPooled(gameObject);
     }
 
     private void OnDesBullet(InforUnitBar info)
@@ -26,7 +26,7 @@ public class AirfencerSkill : MonoBehaviour
 
     private void Start()
     {
-        this._tran = base.transform;
+        this._tran = transform;
     }
 
     private void Update()
@@ -39,7 +39,7 @@ public class AirfencerSkill : MonoBehaviour
         {
             this._Collider2D.enabled = false;
             this._tran.position = new Vector2(this._tran.position.x, 3f);
-            base.Invoke("Destroy", 1f);
+            Invoke("Destroy", 1f);
         }
     }
 }

@@ -23,11 +23,11 @@ public class AnubisCoffinBullet : StraightAhead
             // 180-degree turn about Y.
             if (this.skill._rotation == Quaternion.identity)
             {
-                ObjectPoolManager.CreatePooled(this._Effect, new Vector2(base.transform.position.x, 1.202f), new Quaternion(0f, 1f, 0f, 0f));
+                ObjectPoolManager.CreatePooled(this._Effect, new Vector2(transform.position.x, 1.202f), new Quaternion(0f, 1f, 0f, 0f));
             }
             else
             {
-                ObjectPoolManager.CreatePooled(this._Effect, new Vector2(base.transform.position.x, 1.202f), new Quaternion(0f, 0f, 0f, 1f));
+                ObjectPoolManager.CreatePooled(this._Effect, new Vector2(transform.position.x, 1.202f), new Quaternion(0f, 0f, 0f, 1f));
             }
         }
     }
@@ -46,14 +46,14 @@ public class AnubisCoffinBullet : StraightAhead
             AnublisMumy mummy = ObjectPoolManager.CreatePooled(this._Mummy, info.transform.position, info.transform.rotation).GetComponentInChildren<AnublisMumy>();
             mummy.Active(info, this.skill._damage, this.skill._level, this.skill._rotation, PlayerData.Data);
             this.skill.Disable(true);
-            ObjectPoolManager.DestroyPooled(base.gameObject);
+            ObjectPoolManager.DestroyPooled(gameObject);
         }
         else
         {
             this.skill.Disable(false);
             if (info.type == InforUnitBar.Type.Train)
             {
-                ObjectPoolManager.DestroyPooled(base.gameObject);
+                ObjectPoolManager.DestroyPooled(gameObject);
             }
         }
     }
@@ -62,7 +62,7 @@ public class AnubisCoffinBullet : StraightAhead
     {
         // The trail loop never ends by itself; it stops when the pooled object is deactivated,
         // which halts its coroutines.
-        base.StartCoroutine("CreateEffect");
+        StartCoroutine("CreateEffect");
     }
 
     public AnubisCoffinSkill skill { get; set; }

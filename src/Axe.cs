@@ -22,7 +22,7 @@ public class Axe : StraightAhead
 
     protected override void Enable()
     {
-        if (base.CompareTag("EnemyBullet"))
+        if (CompareTag("EnemyBullet"))
         {
             this._Sprite.rotation = Quaternion.identity;
         }

@@ -32,7 +32,7 @@ public class BalistarBullet : arrows
 
     protected override void ReSetTarget()
     {
-        if (base.CompareTag("PlayerBullet"))
+        if (CompareTag("PlayerBullet"))
         {
             this.targetPos = new Vector3(this.tran.position.x + 13f, this.targetPos.y, this.targetPos.z);
         }

@@ -24,17 +24,17 @@ public class BaseAttack : AIAttack
 
     protected override void Start()
     {
-        this._towerFallPoint = base.transform.parent.GetComponent <TowerFallPoint>();
+        this._towerFallPoint = transform.parent.GetComponent <TowerFallPoint>();
         this.damage = this._towerFallPoint.TowerPower;
         // A range of 999 is treated as unlimited, so the raycast covers the whole lane.
         if (this.arrangeAttack == 999f)
         {
             this.arrangeAttack = float.PositiveInfinity;
         }
-        this.shootPos = base.transform.position;
-        if (base.GetComponent<SpriteBaseAttack>())
+        this.shootPos = transform.position;
+        if (GetComponent<SpriteBaseAttack>())
         {
-            this._spritebaseattack = base.GetComponent<SpriteBaseAttack>();
+            this._spritebaseattack = GetComponent<SpriteBaseAttack>();
             // Gives the sprite component a reference back to this attack; the Pyramid type needs
             // this component, because Fire calls it directly.
             this._spritebaseattack._BaseAttack = this;
@@ -47,7 +47,7 @@ public class BaseAttack : AIAttack
         // runs at a time.
         if ((!this.paused && this.enemy) && (!this.reloading && this.attackItem))
         {
-            base.StartCoroutine(this.Fire());
+            StartCoroutine(this.Fire());
         }
     }
 
@@ -100,7 +100,7 @@ public class BaseAttack : AIAttack
             // The volley runs as a separate coroutine, so the cooldown starts at once; arrows go
             // out at 0.15 s steps up to 0.75 s, so a coolDown shorter than 0.75 s lets a new
             // volley overlap the last one.
-            base.StartCoroutine("ArrowAttack");
+            StartCoroutine("ArrowAttack");
         }
         else if (this.type == BaseAtkType.Pyramid)
         {

@@ -20,24 +20,24 @@ public class BasicBullet : MonoBehaviour
 
     protected virtual void Awake()
     {
-        this.tran = base.transform;
-        base.transform.name = base.transform.name.Replace("(Clone)", string.Empty).Trim();
+        this.tran = transform;
+        transform.name = transform.name.Replace("(Clone)", string.Empty).Trim();
     }
 
     private IEnumerator desThis()
     {
         yield return new WaitForSeconds(this.lifeTime);
         // Cleanup is skipped if the object is no longer active in the hierarchy.
-        if (base.gameObject.activeInHierarchy)
+        if (gameObject.activeInHierarchy)
         {
             this.OnDes();
             if (this.isPool)
             {
-                ObjectPoolManager.DestroyPooled(base.gameObject);
+                ObjectPoolManager.DestroyPooled(gameObject);
             }
             else
             {
-                UnityEngine.Object.Destroy(base.gameObject);
+                Destroy(gameObject);
             }
         }
     }
@@ -50,7 +50,7 @@ public class BasicBullet : MonoBehaviour
     {
         if (this.lifeTime != 999f)
         {
-            base.StartCoroutine(this.desThis());
+            StartCoroutine(this.desThis());
         }
     }
 
@@ -71,9 +71,9 @@ public class BasicBullet : MonoBehaviour
 
     private void Start()
     {
-        if (base.gameObject.name == "fireball_explo")
+        if (gameObject.name == "fireball_explo")
         {
-            base.transform.position -= new Vector3(0f, 0.58f, 0f);
+            transform.position -= new Vector3(0f, 0.58f, 0f);
         }
     }
 

@@ -19,7 +19,7 @@ public class BluFrogBullet : StraightAhead
             GameObject effect = ObjectPoolManager.CreatePooled(this.Effect, info.transform.position, Quaternion.identity);
             if (info.gameObject.GetComponent<Poisoned>())
             {
-                UnityEngine.Object.Destroy(info.gameObject.GetComponent(typeof(Poisoned)));
+                Destroy(info.gameObject.GetComponent(typeof(Poisoned)));
             }
             Poisoned poisoned = info.gameObject.AddComponent<Poisoned>();
             poisoned.CoolDown(this.lifeTime);

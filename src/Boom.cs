@@ -16,20 +16,20 @@ public class Boom : forwardBu
     private IEnumerator Burst()
     {
         yield return new WaitForSeconds(1f);
-        Vector3 expPos = new Vector3(base.transform.position.x, 2.66f, 0f);
+        Vector3 expPos = new Vector3(transform.position.x, 2.66f, 0f);
         BoomSimple boom = ObjectPoolManager.CreatePooled(this.Exp, expPos, Quaternion.identity).GetComponent<BoomSimple>();
         boom._TargetTag = this._TargetTag;
         boom._Damage = this.damage;
         boom._LifeTime = 1.517f;
         boom.Enable();
-        UnityEngine.Object.Destroy(base.gameObject);
+        Destroy(gameObject);
     }
 
     protected override void OnCollisionGround()
     {
-        base.stopMove = true;
-        base.transform.position = new Vector3(base.transform.position.x, 1.45f, 0f);
-        base.StartCoroutine(this.Burst());
+        stopMove = true;
+        transform.position = new Vector3(transform.position.x, 1.45f, 0f);
+        StartCoroutine(this.Burst());
     }
 
     private void Start()
@@ -38,7 +38,7 @@ public class Boom : forwardBu
         rotation.x = 180f;
         rotation.y = -180f;
         rotation.z = 0f;
-        base.transform.rotation =rotation;
+        transform.rotation =rotation;
     }
 
     public string _TargetTag { get; set; }

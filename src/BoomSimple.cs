@@ -39,7 +39,7 @@ public class BoomSimple : MonoBehaviour
         yield return new WaitForSeconds(this._LifeTime / 2f);
         this.infos.Clear();
         float life = (this._LifeTime - ((this._LifeTime / 100f) * this._PercentToDamage)) - (this._LifeTime / 2f);
-        ObjectPoolManager.DestroyPooled(base.gameObject, life);
+        ObjectPoolManager.DestroyPooled(gameObject, life);
     }
 
     public void Enable()
@@ -49,7 +49,7 @@ public class BoomSimple : MonoBehaviour
             Camera.main.GetComponent<SoundControl>().PlayOneSound(this._Sound);
         }
         this.infos.Clear();
-        base.StartCoroutine("DestroyBoom");
+        StartCoroutine("DestroyBoom");
     }
 
     protected virtual void OnTriggerEnter2D(Collider2D other)

@@ -10,12 +10,12 @@ public class Rotate : MonoBehaviour
 
     private void Start()
     {
-        this.angle = base.transform.eulerAngles;
+        this.angle = transform.eulerAngles;
     }
 
     private void Update()
     {
         this.angle.y += Time.deltaTime * 100f;
-        base.transform.eulerAngles = this.angle;
+        transform.eulerAngles = this.angle;
     }
 }

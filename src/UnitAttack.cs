@@ -30,9 +30,9 @@ public class UnitAttack : AIAttack
 
     protected override void Start()
     {
-        this.move = base.GetComponent<AIMove>();
+        this.move = GetComponent<AIMove>();
         this._soundEffect = Camera.main.GetComponent<SoundControl>();
-        this.tran = base.transform;
+        this.tran = transform;
         this._camTran = Camera.main.transform;
         // A missing clip leaves _haveSound false, so Fire falls back to SwordRandom.
         if (this._SoundEffect)
@@ -84,12 +84,12 @@ public class UnitAttack : AIAttack
                         GameObject effect = ObjectPoolManager.CreatePooled(this.attackItem, t.position, this.tran.rotation);
                         // The spawned skill receives the attacker's and the target's InforUnitBar
                         // plus this component; no damage is dealt in this branch itself.
-                        effect.GetComponent<MeleeSkill>().Setup(base.GetComponent<InforUnitBar>(), t.GetComponent<InforUnitBar>(), this);
+                        effect.GetComponent<MeleeSkill>().Setup(GetComponent<InforUnitBar>(), t.GetComponent<InforUnitBar>(), this);
                     }
                     else
                     {
                         // With no effect prefab, this branch only logs and deals no damage.
-                        Debug.Log("Unit " + base.name + "missing melee effect");
+                        Debug.Log("Unit " + name + "missing melee effect");
                     }
                     break;
 
